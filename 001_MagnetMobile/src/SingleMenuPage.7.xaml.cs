@@ -1,0 +1,76 @@
+using Magnet.Mobile.Utils;
+using Magnet.Mobile.ViewModels.Product;
+using Xamarin.Forms;
+using Xamarin.Forms.PancakeView;
+using Xamarin.Forms.Xaml;
+
+namespace Magnet.Mobile
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SingleMenuPage : ContentPage
+    {
+        public SingleMenuPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The cast assumes the tap's parameter is a ProductCategory, which the "." binding
+        /// supplies from the card's binding context; any other context would throw here.
+        /// </summary>
+        async void CategoryTapGestureRecognizerTapped(object sender, System.EventArgs e)
+        {
+            // The menu is popped first so the products page is pushed onto the underlying stack
+            // rather than on top of the modal.
+            await Navigation.PopModalAsync();
+            await NavigationUtils.NavigateToProductsInCategoryPage((ProductCategory)((TappedEventArgs)e).Parameter);
+        }
+
+        View CreateCategoryItemView()
+        {
+            var mainLabel = new Label
+            {
+                StyleId = "MainLabel",
+                Margin = new Thickness(15, 0, 15, 0),
+                BackgroundColor = Color.Transparent,
+                FontFamily = FindFontFamily("AvenirMedium"),
+                FontSize = 14,
+                TextColor = Color.Black,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                VerticalTextAlignment = TextAlignment.Center
+            };
+            mainLabel.SetBinding(Label.TextProperty, "Name");
+
+            var tapGestureRecognizer = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+            // Binding to "." passes the card's whole category object as the parameter.
+            tapGestureRecognizer.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            tapGestureRecognizer.Tapped += CategoryTapGestureRecognizerTapped;
+
+            var card = new PancakeView
+            {
+                BackgroundColor = Color.FromRgb(248, 245, 242),
+                CornerRadius = 18,
+                HasShadow = false,
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                Content = mainLabel
+            };
+            card.GestureRecognizers.Add(tapGestureRecognizer);
+
+            return card;
+        }
+
+        /// <summary>
+        /// Looks in page resources first, then application resources; returns null when neither has
+        /// the key, leaving the label's default font.
+        /// </summary>
+        string FindFontFamily(string key)
+        {
+            object value;
+            if (Resources.TryGetValue(key, out value))
+                return (string)value;
+            if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
+                return (string)value;
+            return null;
+        }
+    }
+}

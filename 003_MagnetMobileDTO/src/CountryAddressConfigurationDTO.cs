@@ -1,0 +1,12 @@
+namespace Magnet.Mobile.DTO
+{
+    /// <summary>
+    /// Whether an address field is shown and required for a country.
+    /// </summary>
+    public class CountryAddressConfigurationDTO
+    {
+        public AddressFieldType AddressFieldType { get; set; }
+        public bool IsVisible { get; set; }
+        public bool IsRequired { get; set; }
+    }
+}

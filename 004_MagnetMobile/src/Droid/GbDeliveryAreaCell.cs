@@ -1,0 +1,52 @@
+using Android.Content;
+using Android.Graphics;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using Magnet.Mobile.DTO;
+
+namespace Magnet.Mobile.Droid
+{
+	/// <summary>
+	/// Wraps one delivery area row; the caption for the minimum amount is set once when the cell is
+	/// made.
+	/// </summary>
+	public class GbDeliveryAreaCell
+	{
+		private ImageView imgBackground;
+		private TextView _postCodeAndNameTextView;
+		private TextView _minAmountTitleTextView;
+		private TextView _minAmountTextView;
+
+		public GbDeliveryAreaCell(View view)
+		{
+			this.View = view;
+			_postCodeAndNameTextView = View.FindViewById<TextView>(((Android.App.Activity)view.Context).GetId("GbPostCodeAndNameTextView"));
+
+			_minAmountTitleTextView = View.FindViewById<TextView>(((Android.App.Activity)view.Context).GetId("GbDeliveryAreaCellMinAmountTitleTextView"));
+			// The caption is fixed text, so it is set when the cell is built, not on every bind.
+			_minAmountTitleTextView.Text = Lang.Get(LangKey.MinAmountTitle);
+			_minAmountTextView = View.FindViewById<TextView>(((Android.App.Activity)view.Context).GetId("GbDeliveryAreaCellMinAmountTextView"));
+		}
+
+		public View View { get; set; }
+
+		public string PostCodeAndName
+		{
+			set
+			{
+				_postCodeAndNameTextView.Text = value;
+			}
+		}
+
+		public decimal MinAmount
+		{
+			set
+			{
+				// Formatted with the localised PriceFormat string, so the currency layout follows
+				// the language.
+				_minAmountTextView.Text = string.Format(Lang.Get(LangKey.PriceFormat), value);
+			}
+		}
+	}
+}
