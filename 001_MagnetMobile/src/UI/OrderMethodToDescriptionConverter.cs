@@ -1,0 +1,23 @@
+using System;
+using System.Globalization;
+using Magnet.Mobile.DTO;
+using Xamarin.Forms;
+
+namespace Magnet.Mobile.UI
+{
+    /// <summary>
+    /// Order method as its localized hint text; other methods give null.
+    /// </summary>
+    public class OrderMethodToDescriptionConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return EnumHelper.OrderMethodToDescription((OrderMethod)value);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
