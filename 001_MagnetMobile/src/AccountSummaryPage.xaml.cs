@@ -2,7 +2,6 @@ using System;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Helpers;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Utils;
 
 using Rg.Plugins.Popup.Extensions;
 using Unity.Resolution;

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Magnet.Mobile.Api;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Screens.Popups;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

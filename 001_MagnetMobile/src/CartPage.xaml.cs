@@ -1,16 +1,12 @@
 using System;
 using System.Threading.Tasks;
-using Unity.Attributes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using Unity.Resolution;
-using Magnet.Mobile.Screens.Remote;
-using Magnet.Mobile.Screens.Account;
 using Magnet.Mobile.Helpers;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Models;
 
 namespace Magnet.Mobile
 {

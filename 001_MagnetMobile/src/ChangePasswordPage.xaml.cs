@@ -2,9 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 
-using Magnet.Mobile.Dao;
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.CustomControl;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile

@@ -1,7 +1,5 @@
-using Magnet.Mobile.Api;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Helpers;
-using Magnet.Mobile.Models;
 using Magnet.Mobile.Services;
 using System;
 using System.Linq;

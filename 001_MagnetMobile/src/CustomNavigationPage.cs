@@ -2,7 +2,6 @@ using FFImageLoading.Forms;
 using FFImageLoading.Transformations;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Unity.Build;
 using Unity.Injection;
 using Xamarin.Essentials;
 using Xamarin.Forms;

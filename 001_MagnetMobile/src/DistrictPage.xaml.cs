@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Magnet.Mobile.Extensions;
 using Magnet.Mobile.Helpers;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Api.Core;
 
 namespace Magnet.Mobile
 {

@@ -1,10 +1,7 @@
 using System;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.DTO;
-using static Magnet.Mobile.MessageDialog;
 
-using Lang = Magnet.Mobile.LanguageManager;
-using LangKey = Magnet.Mobile.LanguageManager.Keys;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

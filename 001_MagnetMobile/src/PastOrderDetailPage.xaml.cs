@@ -1,5 +1,4 @@
 using Magnet.Mobile.DTO;
-using Unity.Attributes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,5 @@
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.Extensions;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Utility;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;

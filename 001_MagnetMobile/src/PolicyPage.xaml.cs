@@ -1,6 +1,5 @@
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using Magnet.Mobile.Screens.Popup;
 using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;

@@ -6,7 +6,7 @@ using Magnet.Mobile.Services;
 using Unity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Magnet.Mobile.Localization.Lang;
+using static Magnet.Mobile.Lang;
 
 #endregion
 

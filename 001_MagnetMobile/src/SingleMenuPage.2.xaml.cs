@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FFImageLoading.Forms;
-using Magnet.Mobile.Api;
-using Magnet.Mobile.Resources;
 using Magnet.Mobile.UI;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;

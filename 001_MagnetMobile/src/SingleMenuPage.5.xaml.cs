@@ -1,6 +1,4 @@
 using Magnet.Mobile.Helpers;
-using Magnet.Mobile.Popups;
-using ServiceAgents;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using System;
-using Magnet.Mobile.Api;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Unity.Resolution;

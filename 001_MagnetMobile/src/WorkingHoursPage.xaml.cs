@@ -1,4 +1,3 @@
-using Magnet.Mobile.Api;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using System;

@@ -28,6 +28,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
+#if OLDER_DTO_COPY // CartItemOptionDTO is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Pairs a product option with the chosen value when adding to the cart; both IDs come from
     /// ProductOptionDTO and ProductOptionValueDTO.
@@ -50,7 +51,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // CartListResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Full cart reply with totals. Every amount is computed by the server, and the client only
     /// displays them.
@@ -109,7 +112,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // CartResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Reply to a cart change; CartToken identifies the server-side cart in later calls.
     /// </summary>
@@ -136,6 +141,7 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
     public class PromotionDTO
     {
@@ -157,6 +163,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
+#if OLDER_DTO_COPY // CheckoutResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Checkout reply; OrderID and Points are only meaningful when ErrorCode is zero.
     /// </summary>
@@ -183,7 +190,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // ValidateDeliveryAddressResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Delivery check. An address can be valid while the order is still below DeliveryMinAmount, so
     /// both flags must be checked.
@@ -212,4 +221,5 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 }

@@ -2,6 +2,7 @@ using Magnet.Mobile.DTO;
 
 namespace Magnet.Mobile.DTO
 {
+#if OLDER_DTO_COPY // CategoryDTO is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Menu category with an optional image; Image can be null.
     /// </summary>
@@ -24,7 +25,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // CategoryImageDTO is built from 003_MagnetMobileDTO/src
     public class CategoryImageDTO
     {
         #region ctor
@@ -46,7 +49,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // CategoryListResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Category list reply, bundled with branch status so the menu can show whether ordering is
     /// possible.
@@ -95,6 +100,7 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
     /// <summary>
     /// Product as shown in a list. UnitType and Status are raw bytes with no enum here.
@@ -159,6 +165,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
+#if OLDER_DTO_COPY // ProductDetailResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Product detail reply; ProductDetail is null on failure.
     /// </summary>
@@ -183,7 +190,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // ProductImageDTO is built from 003_MagnetMobileDTO/src
     public class ProductImageDTO
     {
         #region ctor
@@ -202,7 +211,9 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
+#if OLDER_DTO_COPY // ProductListResponse is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Product list reply.
     /// </summary>
@@ -245,6 +256,7 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
     /// <summary>
     /// A choice group on a product. When IsMultiSelect is set, between MinSelected and MaxSelected

@@ -92,6 +92,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
+#if OLDER_DTO_COPY // RestaurantDistanceDTO is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Branch paired with its distance from the user, for sorting by nearest.
     /// </summary>
@@ -113,6 +114,7 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 
     /// <summary>
     /// Status of one branch, looked up by ID.
@@ -205,6 +207,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
+#if OLDER_DTO_COPY // WorkingHourDTO is built from 003_MagnetMobileDTO/src
     /// <summary>
     /// Opening hours for one weekday. The hours are longs whose unit is set by the server, so a
     /// close time below the open time may mean past midnight.
@@ -228,4 +231,5 @@ namespace Magnet.Mobile.DTO
 
         #endregion
     }
+#endif
 }

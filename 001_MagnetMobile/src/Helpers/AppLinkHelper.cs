@@ -8,7 +8,6 @@ using Unity.Injection;
 using Unity.Resolution;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static Magnet.Mobile.Consts;
 
 namespace Magnet.Mobile.Helpers
 {

@@ -1,10 +1,8 @@
 using System;
-using System.Web.Services;
 using System.Collections.Generic;
 using System.Web;
 using System.ComponentModel;
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.Api;
 using System.Globalization;
 
 namespace Magnet.Mobile.Services
