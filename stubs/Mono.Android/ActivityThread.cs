@@ -1,0 +1,217 @@
+// Stand-in for the system side of Android behind Mono.Android (the hidden android.app.ActivityThread and the
+// system services around it): the main thread's message queue, the activity back stack, started services,
+// shown dialogs and posted notifications. The device (stubs/AndroidDevice) drives it; app code never calls it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.Content;
+
+namespace Android.App
+{
+    public static class ActivityThread
+    {
+        static readonly object _lock = new object();
+        static readonly List<(DateTime Due, Action Action)> _queue = new List<(DateTime, Action)>();
+        static readonly Dictionary<Type, Service> _services = new Dictionary<Type, Service>();
+        static int _background, _startId;
+
+        public static Thread MainThread { get; private set; }
+        public static Assembly App { get; private set; }
+        public static List<Activity> Activities { get; } = new List<Activity>();
+        public static List<Dialog> Dialogs { get; } = new List<Dialog>();
+        public static SortedDictionary<int, Notification> Notifications { get; } = new SortedDictionary<int, Notification>();
+        public static Activity Top => Activities.LastOrDefault();
+        public static bool IsMainThread => Thread.CurrentThread == MainThread;
+        public static string DataDir => Path.GetFullPath(Environment.GetEnvironmentVariable("DEVICE_DATA") ?? ".device");
+
+        /// <summary>Raised each time the queue runs dry (MessageQueue.IdleHandler).</summary>
+        public static event Action Idle;
+
+        /// <summary>The calling thread becomes the main thread of the app in the given assembly.</summary>
+        public static void Attach(Assembly app)
+        {
+            MainThread = Thread.CurrentThread;
+            MainThread.Name = "main";
+            App = app;
+            SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
+            Application.Context = new Application();
+        }
+
+        public static void Post(Action action, long delayMillis = 0)
+        {
+            lock (_lock)
+            {
+                _queue.Add((DateTime.UtcNow.AddMilliseconds(delayMillis), action));
+                Monitor.PulseAll(_lock);
+            }
+        }
+
+        static bool HasDue => _queue.Any(m => m.Due <= DateTime.UtcNow);
+
+        /// <summary>Runs the message that is due first; false when none is due.</summary>
+        public static bool RunOne()
+        {
+            Action action;
+            lock (_lock)
+            {
+                int next = -1;
+                for (int i = 0; i < _queue.Count; i++)
+                    if (_queue[i].Due <= DateTime.UtcNow && (next < 0 || _queue[i].Due < _queue[next].Due))
+                        next = i;
+                if (next < 0)
+                    return false;
+                action = _queue[next].Action;
+                _queue.RemoveAt(next);
+            }
+            action();
+            return true;
+        }
+
+        /// <summary>Runs every due message, then the idle handlers, until nothing is due.</summary>
+        public static void RunPending()
+        {
+            do
+            {
+                while (RunOne()) { }
+                Idle?.Invoke();
+            }
+            while (HasDueLocked());
+        }
+
+        static bool HasDueLocked() { lock (_lock) return HasDue; }
+
+        public static bool IsIdle { get { lock (_lock) return _background == 0 && !HasDue; } }
+
+        /// <summary>Blocks until a message is due or background work ends, at most the given time.</summary>
+        public static void Sleep(int millis)
+        {
+            lock (_lock)
+            {
+                if (HasDue)
+                    return;
+                if (_queue.Count > 0)
+                    millis = Math.Max(1, Math.Min(millis, (int)(_queue.Min(m => m.Due) - DateTime.UtcNow).TotalMilliseconds + 1));
+                Monitor.Wait(_lock, millis);
+            }
+        }
+
+        /// <summary>Makes every delayed message due now, so pending timers fire once.</summary>
+        public static void ExpireDelays()
+        {
+            lock (_lock)
+                for (int i = 0; i < _queue.Count; i++)
+                    _queue[i] = (DateTime.UtcNow, _queue[i].Action);
+        }
+
+        /// <summary>Runs work on a worker thread; the device waits for it while it runs.</summary>
+        public static void RunInBackground(Action work)
+        {
+            lock (_lock)
+                _background++;
+            new Thread(() =>
+            {
+                try { work(); }
+                catch (Exception e) { Crash(e); }
+                finally
+                {
+                    lock (_lock) { _background--; Monitor.PulseAll(_lock); }
+                }
+            }) { IsBackground = true, Name = "worker" }.Start();
+        }
+
+        /// <summary>An uncaught exception ends the app's process, as on a phone.</summary>
+        public static void Crash(Exception e)
+        {
+            while (e is TargetInvocationException && e.InnerException != null)
+                e = e.InnerException;
+            Console.Out.WriteLine($"FATAL EXCEPTION: {Thread.CurrentThread.Name ?? "worker"}: {e.GetType().FullName}: {e.Message}");
+            Console.Error.WriteLine(e);
+            Console.Out.Flush();
+            Environment.Exit(1);
+        }
+
+        public static void StartActivity(Intent intent) => Post(() =>
+        {
+            if (intent.Flags.HasFlag(ActivityFlags.ClearTop))
+            {
+                int index = Activities.FindLastIndex(a => a.GetType() == intent.Component);
+                if (index >= 0)
+                    foreach (var above in Activities.Skip(index).Reverse().ToList())
+                        Destroy(above);
+            }
+            var previous = Top;
+            previous?.OnPause();
+            var activity = (Activity)Activator.CreateInstance(intent.Component, true);
+            activity.Intent = intent;
+            Activities.Add(activity);
+            activity.OnCreate(null);
+            activity.OnStart();
+            activity.OnResume();
+            previous?.OnStop();
+        });
+
+        public static void Finish(Activity activity) => Post(() =>
+        {
+            if (activity != Top)
+            {
+                if (Activities.Contains(activity))
+                    Destroy(activity);
+                return;
+            }
+            activity.OnPause();
+            Activities.Remove(activity);
+            Top?.OnStart();
+            Top?.OnResume();
+            activity.OnStop();
+            activity.OnDestroy();
+            Dialogs.RemoveAll(d => d.Context == activity);
+        });
+
+        static void Destroy(Activity activity)
+        {
+            if (activity == Top)
+                activity.OnPause();
+            activity.OnStop();
+            activity.OnDestroy();
+            Activities.Remove(activity);
+            Dialogs.RemoveAll(d => d.Context == activity);
+        }
+
+        /// <summary>Starts a service named by the intent, or the app's service whose intent filter takes its action.</summary>
+        public static void StartService(Intent intent) => Post(() =>
+        {
+            var type = intent.Component ?? App.GetTypes().FirstOrDefault(t => typeof(Service).IsAssignableFrom(t)
+                && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
+            if (type == null)
+                return;
+            if (!_services.TryGetValue(type, out var service))
+            {
+                _services[type] = service = (Service)Activator.CreateInstance(type, true);
+                service.OnCreate();
+            }
+            service.OnStartCommand(intent, 0, ++_startId);
+        });
+
+        class MainThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => ActivityThread.Post(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (IsMainThread)
+                {
+                    d(state);
+                    return;
+                }
+                using var done = new ManualResetEventSlim();
+                ActivityThread.Post(() => { try { d(state); } finally { done.Set(); } });
+                done.Wait();
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for Mono.Android's Android.Media and Android.Net namespaces: the members the app calls.
+namespace Android.Media
+{
+    public static class RingtoneManager
+    {
+        public static Net.Uri GetDefaultUri(RingtoneType type) => Net.Uri.Parse("content://settings/system/notification_sound");
+    }
+
+    public enum RingtoneType { Notification = 2 }
+
+    public enum AudioContentType { Sonification = 4 }
+
+    public enum AudioUsageKind { Notification = 5 }
+
+    public class AudioAttributes : Java.Lang.Object
+    {
+        public class Builder
+        {
+            public Builder SetContentType(AudioContentType contentType) => this;
+            public Builder SetUsage(AudioUsageKind usage) => this;
+            public AudioAttributes Build() => new AudioAttributes();
+        }
+    }
+}
+
+namespace Android.Net
+{
+    public class Uri : Java.Lang.Object
+    {
+        readonly string _text;
+
+        Uri(string text) { _text = text; }
+
+        public static Uri Parse(string uriString) => new Uri(uriString);
+
+        public override string ToString() => _text;
+    }
+}

@@ -1,0 +1,205 @@
+// Stand-in for Mono.Android's Android.Views, Android.Views.InputMethods, Android.Widget and Android.Util
+// namespaces: the views the app builds, kept as a tree that the device prints and operates (text, clicks).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Util;
+using Android.Views.InputMethods;
+
+namespace Android.Views
+{
+    public class View : Java.Lang.Object
+    {
+        static int _lastId;
+
+        public View(Context context) { Context = context; }
+        public View(Context context, IAttributeSet attrs) : this(context) { }
+        public View(Context context, IAttributeSet attrs, int defStyle) : this(context) { }
+
+        public Context Context { get; }
+        public int Id { get; set; }
+        public ViewStates Visibility { get; set; }
+        public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public bool Clickable { get; set; }
+
+        public event EventHandler Click;
+
+        public bool PerformClick()
+        {
+            Click?.Invoke(this, EventArgs.Empty);
+            return Click != null;
+        }
+
+        public void SetPadding(int left, int top, int right, int bottom) { }
+        public void SetMinimumHeight(int minHeight) { }
+        public void SetBackgroundDrawable(Drawable background) { }
+
+        public static int GenerateViewId() => Interlocked.Increment(ref _lastId);
+    }
+
+    public class ViewGroup : View
+    {
+        readonly List<View> _children = new List<View>();
+
+        public ViewGroup(Context context) : base(context) { }
+        public ViewGroup(Context context, IAttributeSet attrs) : base(context) { }
+        public ViewGroup(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
+
+        public int ChildCount => _children.Count;
+
+        public View GetChildAt(int index) => _children[index];
+
+        public void AddView(View child) => _children.Add(child);
+
+        public void AddView(View child, int index) => _children.Insert(index, child);
+
+        public class LayoutParams : Java.Lang.Object
+        {
+            public const int MatchParent = -1;
+            public const int WrapContent = -2;
+
+            public LayoutParams(int width, int height) { Width = width; Height = height; }
+
+            public int Width { get; set; }
+            public int Height { get; set; }
+        }
+
+        public class MarginLayoutParams : LayoutParams
+        {
+            public MarginLayoutParams(int width, int height) : base(width, height) { }
+
+            public int LeftMargin { get; set; }
+            public int TopMargin { get; set; }
+            public int RightMargin { get; set; }
+            public int BottomMargin { get; set; }
+        }
+    }
+
+    /// <summary>An activity's or a dialog's window; its decor view is the root of what it shows.</summary>
+    public class Window : Java.Lang.Object
+    {
+        public View DecorView { get; internal set; }
+    }
+
+    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+
+    [Flags]
+    public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17 }
+}
+
+namespace Android.Views.InputMethods
+{
+    [Flags]
+    public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+}
+
+namespace Android.Widget
+{
+    using Android.Views;
+
+    public enum Orientation { Horizontal = 0, Vertical = 1 }
+
+    public enum LayoutRules { AlignTop = 6, AlignRight = 7 }
+
+    public class LinearLayout : ViewGroup
+    {
+        public LinearLayout(Context context) : base(context) { }
+        public LinearLayout(Context context, IAttributeSet attrs) : base(context) { }
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
+
+        public Orientation Orientation { get; set; }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+        }
+    }
+
+    public class RelativeLayout : ViewGroup
+    {
+        public RelativeLayout(Context context) : base(context) { }
+
+        public void SetGravity(GravityFlags gravity) { }
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();
+
+            public LayoutParams(int width, int height) : base(width, height) { }
+
+            public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
+        }
+    }
+
+    public class TextView : View
+    {
+        public TextView(Context context) : base(context) { }
+
+        public string Text { get; set; }
+        public GravityFlags Gravity { get; set; }
+        public Typeface Typeface { get; set; }
+        public ImeAction ImeOptions { get; set; }
+
+        public void SetTextSize(ComplexUnitType unit, float size) { }
+        public void SetTextColor(Color color) { }
+    }
+
+    public class EditText : TextView
+    {
+        public EditText(Context context) : base(context) { }
+    }
+
+    public class Button : TextView
+    {
+        public Button(Context context) : base(context) { }
+    }
+
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context) : base(context) { }
+    }
+
+    public class ImageView : View
+    {
+        public ImageView(Context context) : base(context) { }
+
+        public void SetScaleType(ScaleType scaleType) { }
+        public void SetColorFilter(Color color) { }
+        public void SetImageDrawable(Drawable drawable) { }
+
+        public sealed class ScaleType : Java.Lang.Object
+        {
+            public static ScaleType FitCenter { get; } = new ScaleType();
+        }
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet { }
+
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
+
+    /// <summary>A 1080 x 2340 phone at 420 dpi.</summary>
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public float Density { get; set; } = 2.625f;
+        public float ScaledDensity { get; set; } = 2.625f;
+        public int WidthPixels { get; set; } = 1080;
+        public int HeightPixels { get; set; } = 2340;
+    }
+
+    public static class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) =>
+            unit == ComplexUnitType.Dip ? value * metrics.Density : unit == ComplexUnitType.Sp ? value * metrics.ScaledDensity : value;
+    }
+
+    public class AndroidRuntimeException : Java.Lang.Exception
+    {
+        public AndroidRuntimeException(string message) : base(message) { }
+    }
+}

@@ -1,0 +1,91 @@
+// Stand-in for Xamarin.Forms.Platform.Android's FormsAppCompatActivity and PlatformEffect. The activity shows the
+// loaded application's current page: the top modal page, else the main page, down through its navigation page.
+// As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
+// Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first.
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class FormsAppCompatActivity : Activity
+    {
+        Application _application;
+        List<Page> _shown = new List<Page>();
+        bool _started, _resumed;
+
+        protected void LoadApplication(Application application)
+        {
+            _application = application;
+            ActivityThread.Idle += ShowPages;
+        }
+
+        /// <summary>The shown page and the pages that hold it, outermost first.</summary>
+        public IEnumerable<Page> ShownPages()
+        {
+            var main = _application?.MainPage;
+            for (var page = main?.Navigation.ModalStack.LastOrDefault() ?? main; page != null; page = (page as IPageContainer<Page>)?.CurrentPage)
+                yield return page;
+        }
+
+        void ShowPages()
+        {
+            var shown = _resumed ? ShownPages().ToList() : _shown;
+            foreach (var page in _shown.Except(shown).Reverse())
+                page.SendDisappearing();
+            foreach (var page in shown.Except(_shown))
+                page.SendAppearing();
+            _shown = shown;
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            if (_started)
+                _application?.SendResume();
+            else
+                _application?.SendStart();
+            _started = true;
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            _resumed = true;
+        }
+
+        protected override void OnPause()
+        {
+            _resumed = false;
+            base.OnPause();
+        }
+
+        protected override void OnStop()
+        {
+            _application?.SendSleep();
+            base.OnStop();
+        }
+
+        protected override void OnDestroy()
+        {
+            ActivityThread.Idle -= ShowPages;
+            base.OnDestroy();
+        }
+
+        public override void OnBackPressed()
+        {
+            var main = _application?.MainPage;
+            var modal = main?.Navigation.ModalStack.LastOrDefault();
+            if ((modal ?? main)?.SendBackButtonPressed() == true)
+                return;
+            if (modal != null)
+                main.Navigation.PopModalAsync();
+            else
+                base.OnBackPressed();
+        }
+    }
+
+    public abstract class PlatformEffect : PlatformEffect<global::Android.Views.ViewGroup, global::Android.Views.View>
+    {
+    }
+}
