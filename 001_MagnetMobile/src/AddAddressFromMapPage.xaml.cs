@@ -70,7 +70,7 @@ namespace Magnet.Mobile
 
             // Single throws if the country configuration has no AddressDescription entry, or has
             // more than one.
-            DirectionsFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.AddressDescription).IsVisible;
+            DirectionsFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.Directions).IsVisible;
             DirectionsLabel.Text = Lang.Get(LangKey.ADDRESS_DIRECTIONS);
 
             // Shows the country code as a prefix, for example a PhoneCode of 90 displays as "+90".
@@ -125,7 +125,7 @@ namespace Magnet.Mobile
                 return false;
             }
 
-            var directionConfiguration = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.AddressDescription);
+            var directionConfiguration = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.Directions);
             // Directions are required only when the country both shows and requires the field. A
             // hidden field is never enforced.
             if (directionConfiguration.IsVisible && directionConfiguration.IsRequired && string.IsNullOrWhiteSpace(DirectionsEntry.Text))

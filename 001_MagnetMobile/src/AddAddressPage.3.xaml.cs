@@ -12,7 +12,6 @@ using Rg.Plugins.Popup.Extensions;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddAddressPage : ContentPage
     {
         #region Controls

@@ -61,7 +61,7 @@ namespace Magnet.Mobile
             {
                 // Without a session token the user is sent to sign in first, except for web
                 // orders, which go straight to checkout.
-                if (String.IsNullOrWhiteSpace(_userService.SessionToken) && _sessionService.LastOrderMethod != OrderMethod.Web)
+                if (String.IsNullOrWhiteSpace(_userService.SessionToken) && _sessionService.LastOrderMethod != OrderMethod.TableOrder)
                 {
                     Navigation.PushModalAsync(ScreenHelper.GetAccountLandingPage(), true);
                     return;
@@ -78,9 +78,9 @@ namespace Magnet.Mobile
                             
                             break;
                         }
-                    case OrderMethod.PickUp:
-                    case OrderMethod.DineIn:
-                    case OrderMethod.Web:
+                    case OrderMethod.Pickup:
+                    case OrderMethod.EatIn:
+                    case OrderMethod.TableOrder:
                         {
                             // Orders that are not delivered need no address, so checkout gets
                             // address ID 0.

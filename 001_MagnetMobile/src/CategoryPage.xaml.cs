@@ -49,15 +49,15 @@ namespace Magnet.Mobile
                 case OrderMethod.Pickup:
                     OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_PICKUP);
                     break;
-                case OrderMethod.Eatin:
+                case OrderMethod.EatIn:
                     OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_EATIN);
                     break;
-                case OrderMethod.Tableorder:
+                case OrderMethod.TableOrder:
                     OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_TABLEORDER);
                     break;
             }
 
-            if (currentOrderMethod.Status == OrderMethodStatus.Active)
+            if (currentOrderMethod.Status == OrderMethodStatus.Open)
             {
                 OrderMethodFrame.BackgroundColor = Color.Green;
             }
@@ -183,7 +183,7 @@ namespace Magnet.Mobile
         void LoadCategories()
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-            _shopService.GetCategoryList(_sessionService.LastCartRestaurant.ID, HandleGetCategoryListCompleted);
+            _shopService.GetCategoryList(_sessionService.LastCartRestaurant.ID, null, HandleGetCategoryListCompleted);
         }
 
         /// <summary>

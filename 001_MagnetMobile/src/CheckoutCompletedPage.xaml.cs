@@ -100,7 +100,7 @@ namespace Magnet.Mobile
       {
         // A null _orderStatus means no successful response has arrived yet, so it counts as still
         // waiting and the user is asked before leaving.
-        if (_orderStatus == null || _orderStatus.Status == OrderStatus.Waiting)
+        if (_orderStatus == null || _orderStatus.Status == OrderStatus.Pending)
         {
           _messageDialog.Confirm(Lang.Get(LangKey.WARNING),
                                  Lang.Get(LangKey.CONFIRM_EXIT_STATUS),
@@ -192,7 +192,7 @@ namespace Magnet.Mobile
 
           // Only Accepted or Rejected end polling. A Waiting result keeps the timer running and
           // leaves the screen unchanged.
-          if (_orderStatus.Status != OrderStatus.Waiting)
+          if (_orderStatus.Status != OrderStatus.Pending)
           {
             _stopTimer = true;
             ShowOrderStatus();

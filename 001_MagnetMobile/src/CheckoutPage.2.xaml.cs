@@ -242,7 +242,7 @@ namespace Magnet.Mobile
         {
             // Checks run in order and stop at the first failure, so the guest sees one warning at
             // a time. Reordering them changes which field is reported first.
-            if (_sessionService.LastOrderMethod == OrderMethod.DineIn && !_numberOfPeople.HasValue)
+            if (_sessionService.LastOrderMethod == OrderMethod.EatIn && !_numberOfPeople.HasValue)
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.NUMBER_OF_PEOPLE)), Lang.Get(LangKey.OK));
 
@@ -518,7 +518,7 @@ namespace Magnet.Mobile
                     var orderStatus = response.Data.Data;
 
                     // OnHold counts as completed, the same as Paid.
-                    if (orderStatus.PaymentStatus == PaymentStatus.Paid || orderStatus.PaymentStatus == PaymentStatus.OnHold)
+                    if (orderStatus.PaymentStatus == PaymentStatus.Paid || orderStatus.PaymentStatus == PaymentStatus.Authorized)
                     {
                         CheckoutCompleted();
                     }

@@ -14,7 +14,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CheckoutPage : ContentPage
     {
         private void DeliveryOptionButton_Tapped(object s, EventArgs e)

@@ -67,7 +67,7 @@ namespace Magnet.Mobile
 			MainFlexLayout.IsVisible = false;
 
 			// Party size is asked only for reservations.
-			if (_sessionService.LastOrderMethod == OrderMethod.Reservation)
+			if (_sessionService.LastOrderMethod == OrderMethod.EatIn)
 			{
 				NumberOfPeopleFrame.IsVisible = true;
 				NumberOfPeopleLabel.Text = Lang.Get(LangKey.NUMBER_OF_PEOPLE);
@@ -90,7 +90,7 @@ namespace Magnet.Mobile
 			}
 
 			// Dine-in orders need no order date.
-			if (_sessionService.LastOrderMethod == OrderMethod.DineIn)
+			if (_sessionService.LastOrderMethod == OrderMethod.EatIn)
 			{
 				OrderDateFrame.IsVisible = false;
 			}
@@ -215,7 +215,7 @@ namespace Magnet.Mobile
 			};
 
 			// The table is asked only for dine-in orders.
-			if (_sessionService.LastOrderMethod != OrderMethod.DineIn)
+			if (_sessionService.LastOrderMethod != OrderMethod.EatIn)
 			{
 				TableFrame.IsVisible = false;
 			}
@@ -302,7 +302,7 @@ namespace Magnet.Mobile
 			// on phone
 			CountryPhoneCodeLabel.Text = "+" + _sessionService.Company.Country.PhoneCode;
 			// Dine-in orders skip the phone number.
-			if (_sessionService.LastOrderMethod == OrderMethod.DineIn)
+			if (_sessionService.LastOrderMethod == OrderMethod.EatIn)
 			{
 				PhoneNumberFrame.IsVisible = false;
 			}

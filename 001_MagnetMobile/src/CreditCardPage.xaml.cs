@@ -383,7 +383,7 @@ namespace Magnet.Mobile
 
                     // Any other status, or a request that fails, only hides the waiting dialog and
                     // keeps this page open.
-                    if (order.PaymentStatus == PaymentStatus.Success || order.PaymentStatus == PaymentStatus.Charged)
+                    if (order.PaymentStatus == PaymentStatus.Authorized || order.PaymentStatus == PaymentStatus.Paid)
                     {
                         Navigation.PopAsync();
                         OnCreditCardCompleted(true);

@@ -1,5 +1,4 @@
 using FFImageLoading.Forms;
-using FFImageLoading.Transformations;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Unity.Injection;

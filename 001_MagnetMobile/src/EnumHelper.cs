@@ -80,13 +80,13 @@ namespace Magnet.Mobile
                 case DTO.CreditCardType.MasterCard:
                     return "MasterCard";
 
-                case DTO.CreditCardType.Amex:
+                case DTO.CreditCardType.AmericanExpress:
                     return "Amex";
 
                 case DTO.CreditCardType.Discover:
                     return "Discover";
 
-                case DTO.CreditCardType.Diners:
+                case DTO.CreditCardType.DinersClub:
                     return "Diners Club";
 
                 case DTO.CreditCardType.Unknown:

@@ -229,12 +229,12 @@ namespace Magnet.Mobile
                 if (_sessionService.Company.Restaurants.Count == 1)
                 {
                     _sessionService.LastCartRestaurant = _sessionService.Company.Restaurants[0];
-                    // A restaurant whose only method is QROrder or QROrderRasPos goes straight to
+                    // A restaurant whose only method is TableOrder or QROrderRasPos goes straight to
                     // the menu with that method preset. Any other single method still goes through
                     // OrderMethodsPage.
                     if(_sessionService.LastCartRestaurant.OrderMethods.Count == 1)
                     {
-                        if(_sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod == OrderMethod.QROrder
+                        if(_sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod == OrderMethod.TableOrder
                             || _sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod == OrderMethod.QROrderRasPos)
                         {
                             _sessionService.LastOrderMethod = _sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod;
@@ -258,7 +258,7 @@ namespace Magnet.Mobile
             }
             else
             {
-                _sessionService.LastOrderMethod = OrderMethod.QROrder;
+                _sessionService.LastOrderMethod = OrderMethod.TableOrder;
                 _sessionService.LastCartRestaurant = _sessionService.Company.Restaurants.Where(x => x.ID == _sessionService.KioskRestaurantID).Single();
                 Navigation.PushAsync(ScreenHelper.GetMenuPage());
             }
@@ -331,13 +331,13 @@ namespace Magnet.Mobile
             {
                 switch (widget.WidgetType)
                 {
-                    case WidgetType.SliderWidget:
+                    case WidgetType.Slider:
                         {
                             var sliderWidgetContent = new SliderWidgetContent(widget.SliderWidget);
                             MainStackLayout.Children.Add(sliderWidgetContent);
                         }
                         break;
-                    case WidgetType.ImageWidget:
+                    case WidgetType.Image:
                         {
                             var imageWidgetContent = new ImageWidgetContent(widget.ImageWidget);
                             MainStackLayout.Children.Add(imageWidgetContent);

@@ -11,6 +11,6 @@ namespace Magnet.Mobile
         /// <summary>
         /// Either action may be null when that button needs no handling.
         /// </summary>
-        void Confirm(string title, string message, string positiveButtonTitle, string negativeButtonTitle, Action dismissPositive, Action dismissNegative);
+        void Confirm(string title, string message, string positiveButtonTitle, string negativeButtonTitle, Action dismissPositive, Action dismissNegative = null);
     }
 }

@@ -262,7 +262,7 @@ namespace Magnet.Mobile
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
 
             // Every platform other than iOS is reported as Android.
-            DeviceType deviceType = (DeviceInfo.Platform == DevicePlatform.iOS) ? DeviceType.iOS : DeviceType.Android;
+            DeviceType deviceType = (DeviceInfo.Platform == DevicePlatform.iOS) ? DeviceType.iPhone : DeviceType.Android;
 
             _shopService.GetCompany(_companyPreview.ID, deviceType,
                 DeviceInfo.VersionString, HandleGetCompanyCompleted);

@@ -148,10 +148,10 @@ namespace Magnet.Mobile
                     }
                     _sessionService.LastCartRestaurant = restaurant;
                     // A branch with exactly one order method skips the method picker when that
-                    // method is Delivery or RoomService. With Count == 1, the Any check can only
+                    // method is Delivery or Pickup. With Count == 1, the Any check can only
                     // match OrderMethods[0], so LastOrderMethod is always that single method.
                     if (_sessionService.LastCartRestaurant.OrderMethods.Count == 1 &&
-                        (_sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod == OrderMethod.Delivery || _sessionService.LastCartRestaurant.OrderMethods.Any(x => x.OrderMethod == OrderMethod.RoomService)))
+                        (_sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod == OrderMethod.Delivery || _sessionService.LastCartRestaurant.OrderMethods.Any(x => x.OrderMethod == OrderMethod.Pickup)))
                     {
                         _sessionService.LastOrderMethod = _sessionService.LastCartRestaurant.OrderMethods[0].OrderMethod;
                         Navigation.PushAsync(Helpers.ScreenHelper.GetMenuPage());

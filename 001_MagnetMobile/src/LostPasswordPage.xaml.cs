@@ -68,7 +68,7 @@ namespace Magnet.Mobile
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 
                 _shopService.SendEmailValidationCode(_companyService.CompanyID,
-                    EmailValidationType.ForgotPassword,
+                    EmailValidationType.LostPassword,
                     EmailEntry.Text,
                     HandleSendValidationCodeCompleted );
 

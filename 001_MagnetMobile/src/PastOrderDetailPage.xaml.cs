@@ -76,13 +76,13 @@ namespace Magnet.Mobile
                 case Mobile.DTO.OrderMethod.Delivery:
                     DeliveryTypeLabel.Text = Lang.Get(LangKey.ORDER_METHOD_DELIVERY);
                     break;
-                case Mobile.DTO.OrderMethod.TakeAway:
+                case Mobile.DTO.OrderMethod.Pickup:
                     DeliveryTypeLabel.Text = Lang.Get(LangKey.ORDER_METHOD_PICKUP);
                     break;
                 case Mobile.DTO.OrderMethod.EatIn:
                     DeliveryTypeLabel.Text = Lang.Get(LangKey.ORDER_METHOD_EATIN);
                     break;
-                case Mobile.DTO.OrderMethod.Table:
+                case Mobile.DTO.OrderMethod.TableOrder:
                     DeliveryTypeLabel.Text = Lang.Get(LangKey.ORDER_METHOD_TABLEORDER);
                     break;
             }

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Magnet.Mobile
 {
-    [XamlFilePath("Screens/Address/PinAddressPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PinAddressPage : ContentPage
     {

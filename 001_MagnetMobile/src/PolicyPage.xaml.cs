@@ -34,10 +34,10 @@ namespace Magnet.Mobile
             // Any other policy type leaves the title unset.
             switch(_policyType)
             {
-                case PolicyType.TERMS:
+                case PolicyType.TermsAndConditions:
                     Title = Lang.Get(LangKey.POLICY_TERMS);
                     break;
-                case PolicyType.PRIVACY:
+                case PolicyType.Privacy:
                     Title = Lang.Get(LangKey.POLICY_PRIVACY);
                     break;
             }

@@ -17,7 +17,7 @@ namespace Magnet.Mobile
         {
 			// Wired to the button's Clicked in XAML; the push is not awaited, so the handler
 			// returns before the pop-up finishes appearing.
-			PopupNavigation.Instance.PushAsync(new PopupSuccessTimePage());
+			PopupNavigation.Instance.PushAsync(new PopupSuccessPage());
         }
     }
 }

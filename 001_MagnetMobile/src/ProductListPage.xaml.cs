@@ -101,18 +101,18 @@ namespace Magnet.Mobile
             // XAML default list template and single column.
             switch (_sessionService.Company.Theme.ProductListType)
             {
-                case ProductListType.Default:
+                case ProductListType.ListType:
                     ProductCollectionView.ItemTemplate = ProductListDataTemplate;
                     ProductCollectionView.Margin       = 0;
                     MainGridItemsLayout.Span         = 1;
 
                     break;
-                case ProductListType.Grid:
+                case ProductListType.GridType:
                     ProductCollectionView.ItemTemplate = ProductListGridDataTemplate;
                     ProductCollectionView.Margin       = 10;
                     MainGridItemsLayout.Span         = 2;
                     break;
-                case ProductListType.Single:
+                case ProductListType.SingleType:
                     ProductCollectionView.ItemTemplate = ProductListSingleDataTemplate;
                     ProductCollectionView.Margin       = 10;
                     MainGridItemsLayout.Span         = 1;

@@ -164,7 +164,7 @@ namespace Magnet.Mobile
                     {
                         OrderStatusDTO orderDTO = baseDTO.Data;
 
-                        if (orderDTO.PaymentStatus == PaymentStatus.Paid || orderDTO.PaymentStatus == PaymentStatus.Processed)
+                        if (orderDTO.PaymentStatus == PaymentStatus.Paid || orderDTO.PaymentStatus == PaymentStatus.Processing)
                         {
                             PaymentCompleted(true);
                         }

@@ -106,11 +106,11 @@ namespace Magnet.Mobile
             }) });
             TermsLabel.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() =>
             {
-                Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", DTO.PolicyType.TERMS)), true);
+                Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", DTO.PolicyType.TermsAndConditions)), true);
             })});
             // The row is shown only if the company has this policy. FieldsAreValid requires
             // acceptance only while the row is visible.
-            TermsStackLayout.IsVisible = _sessionService.Company.Policies.Contains(DTO.PolicyType.TERMS);
+            TermsStackLayout.IsVisible = _sessionService.Company.Policies.Contains(DTO.PolicyType.TermsAndConditions);
 
             PrivacyLabel.Text = Lang.Get(LangKey.ACCEPT_POLICY_PRIVACY);
             PrivacyCheckBox.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() =>
@@ -120,9 +120,9 @@ namespace Magnet.Mobile
             })});
             PrivacyLabel.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() =>
             {
-                Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", DTO.PolicyType.PRIVACY)), true);
+                Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", DTO.PolicyType.Privacy)), true);
             })});
-            PrivacyStackLayout.IsVisible = _sessionService.Company.Policies.Contains(DTO.PolicyType.PRIVACY);
+            PrivacyStackLayout.IsVisible = _sessionService.Company.Policies.Contains(DTO.PolicyType.Privacy);
 
             EmailMarketingLabel.Text = Lang.Get(LangKey.IS_EMAIL_MARKETING_ALLOWED);
             // The marketing rows are always visible and carry no requirement. Tapping anywhere on
@@ -160,7 +160,7 @@ namespace Magnet.Mobile
                     // ANDROID. Mobile is sent as typed, without the country prefix shown beside
                     // it.
                     _shopService.Register(_companyService.CompanyID,
-                                          Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS ? DTO.DeviceType.IOS : DTO.DeviceType.ANDROID,
+                                          Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS ? DTO.DeviceType.iPhone : DTO.DeviceType.Android,
                                           _userService.DeviceToken,
                                           FullNameEntry.Text,
                                           MobileEntry.Text,
@@ -176,7 +176,7 @@ namespace Magnet.Mobile
                     _shopService.VerifyMobileRegister(_companyService.CompanyID,
                                           _mobile,
                                           _code,
-                                          Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS ? DTO.DeviceType.IOS : DTO.DeviceType.ANDROID,
+                                          Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS ? DTO.DeviceType.iPhone : DTO.DeviceType.Android,
                                           _userService.DeviceToken,
                                           FullNameEntry.Text,
                                           EmailEntry.Text,

@@ -14,7 +14,6 @@ using TimeSpan = System.TimeSpan;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SingleMenuPage : ContentPage
     {
    

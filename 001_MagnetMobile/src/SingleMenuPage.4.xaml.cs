@@ -18,7 +18,6 @@ using NavigationPage = Magnet.Mobile.Screens.BaseScreens.NavigationPage;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SingleMenuPage : ContentPage
     {
         #region inner classes

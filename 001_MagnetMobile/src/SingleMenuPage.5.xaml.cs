@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SingleMenuPage : ContentPage
     {
         /// <summary>

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Magnet.Mobile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SingleMenuPage : ContentPage
     {
         public SingleMenuPage()

@@ -64,21 +64,21 @@ namespace Magnet.Mobile
 
                 switch (setting.OrderMethod)
                 {
-                    case OrderMethod.DELIVERY:
+                    case OrderMethod.Delivery:
                         OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_DELIVERY);
                         break;
-                    case OrderMethod.PICKUP:
+                    case OrderMethod.Pickup:
                         OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_PICKUP);
                         break;
-                    case OrderMethod.EAT_IN:
+                    case OrderMethod.EatIn:
                         OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_EATIN);
                         break;
-                    case OrderMethod.TABLE_ORDER:
+                    case OrderMethod.TableOrder:
                         OrderMethodLabel.Text = Lang.Get(LangKey.ORDER_METHOD_TABLEORDER);
                         break;
                 }
 
-                if (setting.Status == OrderMethodStatus.OPEN)
+                if (setting.Status == OrderMethodStatus.Open)
                 {
                     OrderMethodFrame.BackgroundColor = Color.Green;
                 }

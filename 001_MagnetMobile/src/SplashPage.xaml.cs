@@ -83,7 +83,7 @@ namespace Magnet.Mobile
         public void LoadCompany()
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-            var deviceType = DeviceInfo.Platform == DevicePlatform.iOS ? DeviceType.IOS : DeviceType.ANDROID;
+            var deviceType = DeviceInfo.Platform == DevicePlatform.iOS ? DeviceType.iPhone : DeviceType.Android;
             _shopService.GetCompany(_companyService.CompanyID, deviceType, DeviceInfo.VersionString,
                 HandleGetCompanyCompleted);
         }

@@ -159,11 +159,11 @@ namespace Magnet.Mobile
         {
             if (isSelected)
             {
-                checkbox.Source = ImageSource.FromResource("Magnet.Mobile.Images.checkboxchecked.png", null);
+                checkbox.Source = ImageSource.FromResource("Magnet.Mobile.Images.checkboxchecked.png");
             }
             else
             {
-                checkbox.Source = ImageSource.FromResource("Magnet.Mobile.Images.checkboxnull.png", null);
+                checkbox.Source = ImageSource.FromResource("Magnet.Mobile.Images.checkboxnull.png");
             }
         }
 

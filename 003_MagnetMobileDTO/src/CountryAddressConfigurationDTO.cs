@@ -6,6 +6,10 @@ namespace Magnet.Mobile.DTO
     public class CountryAddressConfigurationDTO
     {
         public AddressFieldType AddressFieldType { get; set; }
+        /// <summary>
+        /// AddressFieldType as the byte that the address pages compare.
+        /// </summary>
+        public byte FieldID => (byte)AddressFieldType;
         public bool IsVisible { get; set; }
         public bool IsRequired { get; set; }
     }

@@ -8,6 +8,7 @@ namespace Magnet.Mobile.DTO
         Delivery = 1,
         Pickup = 2,
         EatIn = 3,
-        TableOrder = 4
+        TableOrder = 4,
+        QROrderRasPos = 5
     }
 }

@@ -24,6 +24,14 @@ namespace Magnet.Mobile.DTO
         public decimal Price { get; set; }
         public int Quantity { get; set; }
         public decimal SubTotal { get; set; }
+        /// <summary>
+        /// The line after its discount; below SubTotal when a promotion applies.
+        /// </summary>
+        public decimal Total { get; set; }
+        /// <summary>
+        /// The main item's ID on a combo's child line; null on a main line.
+        /// </summary>
+        public int? ParentID { get; set; }
 
         #endregion
     }

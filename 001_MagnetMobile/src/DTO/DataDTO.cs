@@ -131,6 +131,7 @@ namespace Magnet.Mobile.DTO
         public decimal Price { get; set; }
         public byte Status { get; set; }
         public ProductImageDTO Image { get; set; }
+        public System.Collections.Generic.List<IngredientInfoDTO> IngredientInfo { get; set; }
 
         #endregion
     }
@@ -161,6 +162,7 @@ namespace Magnet.Mobile.DTO
         public byte Status { get; set; }
         public System.Collections.Generic.List<ProductOptionDTO> Options { get; set; }
         public System.Collections.Generic.List<ProductImageDTO> Images { get; set; }
+        public System.Collections.Generic.List<ProductSizeDTO> Sizes { get; set; }
 
         #endregion
     }
@@ -306,6 +308,11 @@ namespace Magnet.Mobile.DTO
         public int ID { get; set; }
         public string Name { get; set; }
         public decimal Price { get; set; }
+        /// <summary>
+        /// Set when this value is a combo's linked product (and size), added to the cart with it.
+        /// </summary>
+        public int? ProductID { get; set; }
+        public int? ProductSizeID { get; set; }
 
         #endregion
     }

@@ -42,6 +42,9 @@ namespace Magnet.Mobile.DTO
         public byte PaymentType { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        public PaymentMethodType PaymentMethodType { get; set; }
+        public bool IsDefault { get; set; }
+        public PaymentMethodConfigurationDTO Configuration { get; set; }
 
         #endregion
     }
@@ -82,6 +85,7 @@ namespace Magnet.Mobile.DTO
         /// Raw bytes matching the DeliveryType enum: 1 is delivery, 2 is pickup.
         /// </summary>
         public System.Collections.Generic.List<byte> DeliveryTypes { get; set; }
+        public System.Collections.Generic.List<OrderMethodDTO> OrderMethods { get; set; }
         public System.Collections.Generic.List<PaymentMethodDTO> PaymentMethods { get; set; }
         public System.Collections.Generic.List<WorkingHourDTO> WorkingHours { get; set; }
         public bool IsOrderingEnabled { get; set; }

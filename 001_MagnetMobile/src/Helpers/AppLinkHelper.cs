@@ -55,11 +55,11 @@ namespace Magnet.Mobile.Helpers
                     }
 
                     break;
-                case MobileAppLinkType.Page:
+                case MobileAppLinkType.MobileAppPage:
                     // Page types other than Order and Feedback fall through without navigating.
                     switch (mobileAppLink.Page.PageType)
                     {
-                        case MobileAppPageType.Order:
+                        case MobileAppPageType.MenuOrder:
                             // Null category and product are passed as typed InjectionParameters so
                             // Unity can match the constructor parameters despite the null values.
                             element.Navigation.PushAsync(Container.Resolve<LocationSearchPage>(new ParameterOverride("navigateScreen", NavigateScreen.Order),
@@ -123,7 +123,7 @@ namespace Magnet.Mobile.Helpers
                     }, null);
 
                     break;
-                case MobileAppLinkType.Csat:
+                case MobileAppLinkType.Survey:
                     // Without a session token the user is sent to account landing modally instead
                     // of the survey.
                     if (string.IsNullOrEmpty(userService.SessionToken))
@@ -135,7 +135,7 @@ namespace Magnet.Mobile.Helpers
                         element.Navigation.PushAsync(Container.Resolve<SurveyPage>(new ParameterOverride("surveyID", mobileAppLink.Survey.ID)));
                     }
                     break;
-                case MobileAppLinkType.Restaurant:
+                case MobileAppLinkType.Location:
 
                     var sessionService = Container.Resolve<ISessionService>();
 

@@ -839,19 +839,19 @@ namespace Magnet.Mobile.Services
 
             // The session token is cleared to an empty string. AddSessionParameters treats this
             // the same as null, so the token stops being sent.
-            if (response.ErrorCode == (byte)ErrorCode.INVALID_SESSION)
+            if (response.ErrorCode == (byte)ErrorCode.InvalidSession)
                 this._userService.SessionToken = string.Empty;
 
             // The cart token becomes null, so later cart calls are sent without a cart and the
             // server sees no current cart.
-            if (response.ErrorCode == (byte)ErrorCode.INVALID_CART)
+            if (response.ErrorCode == (byte)ErrorCode.InvalidCart)
                 this._userService.CartToken = null;
 
             string message = string.Empty;
 
             if (response == null)
-                message = this.GetErrorMessage(ErrorCode.GENERIC);
-            else if (response.ErrorCode == (byte)ErrorCode.GENERIC && !string.IsNullOrEmpty(response.Message))
+                message = this.GetErrorMessage(ErrorCode.Generic);
+            else if (response.ErrorCode == (byte)ErrorCode.Generic && !string.IsNullOrEmpty(response.Message))
                 message= response.Message;
             else
                 message = this.GetErrorMessage((ErrorCode)response.ErrorCode);
@@ -875,15 +875,15 @@ namespace Magnet.Mobile.Services
 
             // Drops the token as in the other overload, so the following requests are sent without
             // the session.
-            if (errorCode == ErrorCode.INVALID_SESSION)
+            if (errorCode == ErrorCode.InvalidSession)
                 this._userService.SessionToken = string.Empty;
 
-            if (errorCode == ErrorCode.INVALID_CART)
+            if (errorCode == ErrorCode.InvalidCart)
                 this._userService.CartToken = null;
 
             if (!errorCode.HasValue)
-                message = this.GetErrorMessage(ErrorCode.GENERIC);
-            else if (errorCode != ErrorCode.GENERIC || string.IsNullOrEmpty(message))
+                message = this.GetErrorMessage(ErrorCode.Generic);
+            else if (errorCode != ErrorCode.Generic || string.IsNullOrEmpty(message))
                 message = this.GetErrorMessage(errorCode.Value);
 
             this._messageDialog.Show(Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
@@ -905,27 +905,27 @@ namespace Magnet.Mobile.Services
                 // The format gets the enum value, so the code's name is inserted into the text.
                 // The default branch does the same for defined codes that have no entry of their
                 // own.
-                case ErrorCode.GENERIC: return string.Format(Lang.Get(LangKey.ERROR_GENERIC_FORMAT), errorCode);
-                case ErrorCode.INVALID_EMAIL: return Lang.Get(LangKey.ERROR_INVALID_EMAIL);
-                case ErrorCode.INVALID_MOBILE_PHONE: return Lang.Get(LangKey.ERROR_INVALID_MOBILE_PHONE); 
-                case ErrorCode.INVALID_VALIDATION_CODE: return Lang.Get(LangKey.ERROR_INVALID_ACTIVATION_CODE);
-                case ErrorCode.MOBILE_PHONE_ALREADY_EXISTS: return Lang.Get(LangKey.ERROR_MOBILE_NUMBER_ALREADY_REGISTERED);
-                case ErrorCode.EMAIL_ALREADY_EXISTS: return Lang.Get(LangKey.ERROR_EMAIL_ALREADY_REGISTERED);
-                case ErrorCode.INVALID_SESSION: return Lang.Get(LangKey.ERROR_INVALID_SESSION);
-                case ErrorCode.INVALID_CART: return Lang.Get(LangKey.ERROR_INVALID_CART);
-                case ErrorCode.PASSWORD_DOES_NOT_MATCH: return Lang.Get(LangKey.ERROR_INVALID_CREDENTIALS);
-                case ErrorCode.BRANCH_CLOSED: return Lang.Get(LangKey.ERROR_STORE_CLOSED);
-                case ErrorCode.WORK_TIME_EXPIRED: return Lang.Get(LangKey.ERROR_OUT_OF_WORKING_TIME);
-                case ErrorCode.UNREACHABLE_ADDRESS: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_ADDRESS);
-                case ErrorCode.DELIVERY_MINIMUM_AMOUNT: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_MIN_AMOUNT);
-                case ErrorCode.DELIVERY_PAYMENT_TYPE_MISMATCH: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_PAYMENT);
-                case ErrorCode.INSUFFICIENT_POINT: return Lang.Get(LangKey.ERROR_INSUFFICIENT_POINTS);
-                case ErrorCode.CREDIT_CARD_PAYMENT_FAILED: return Lang.Get(LangKey.ERROR_CREDIT_CARD_PAYMENT_FAILED);
-                case ErrorCode.INVALID_ORDER_CODE: return Lang.Get(LangKey.ERROR_INVALID_ORDER_CODE);
-                case ErrorCode.INVALID_COUPON_CODE: return Lang.Get(LangKey.ERROR_INVALID_COUPON_CODE);
-                case ErrorCode.MENU_UPDATED: return Lang.Get(LangKey.ERROR_MENU_UPDATED);
-                case ErrorCode.ADDRESS_VALIDATION_FAILED: return Lang.Get(LangKey.ERROR_ADDRESS_VALIDATION_FAILED);
-                case ErrorCode.RESTAURANT_CAPACITY_FULL: return Lang.Get(LangKey.ERROR_RESTAURANT_CAPACITY);
+                case ErrorCode.Generic: return string.Format(Lang.Get(LangKey.ERROR_GENERIC_FORMAT), errorCode);
+                case ErrorCode.InvalidEmail: return Lang.Get(LangKey.ERROR_INVALID_EMAIL);
+                case ErrorCode.InvalidMobilNumber: return Lang.Get(LangKey.ERROR_INVALID_MOBILE_PHONE); 
+                case ErrorCode.InvalidActivationCode: return Lang.Get(LangKey.ERROR_INVALID_ACTIVATION_CODE);
+                case ErrorCode.MobileNumberAlreadyRegistered: return Lang.Get(LangKey.ERROR_MOBILE_NUMBER_ALREADY_REGISTERED);
+                case ErrorCode.EmailAlreadyRegistered: return Lang.Get(LangKey.ERROR_EMAIL_ALREADY_REGISTERED);
+                case ErrorCode.InvalidSession: return Lang.Get(LangKey.ERROR_INVALID_SESSION);
+                case ErrorCode.InvalidCart: return Lang.Get(LangKey.ERROR_INVALID_CART);
+                case ErrorCode.InvalidCredentials: return Lang.Get(LangKey.ERROR_INVALID_CREDENTIALS);
+                case ErrorCode.Closed: return Lang.Get(LangKey.ERROR_STORE_CLOSED);
+                case ErrorCode.OutOfWorkingTime: return Lang.Get(LangKey.ERROR_OUT_OF_WORKING_TIME);
+                case ErrorCode.InvalidDeliveryAddress: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_ADDRESS);
+                case ErrorCode.InvalidDeliveryMinAmount: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_MIN_AMOUNT);
+                case ErrorCode.InvalidDeliveryPayment: return Lang.Get(LangKey.ERROR_INVALID_DELIVERY_PAYMENT);
+                case ErrorCode.InsufficientPoints: return Lang.Get(LangKey.ERROR_INSUFFICIENT_POINTS);
+                case ErrorCode.CreditCardPaymentFailed: return Lang.Get(LangKey.ERROR_CREDIT_CARD_PAYMENT_FAILED);
+                case ErrorCode.InvalidOrderCode: return Lang.Get(LangKey.ERROR_INVALID_ORDER_CODE);
+                case ErrorCode.InvalidCouponCode: return Lang.Get(LangKey.ERROR_INVALID_COUPON_CODE);
+                case ErrorCode.MenuUpdated: return Lang.Get(LangKey.ERROR_MENU_UPDATED);
+                case ErrorCode.AddressValidationFailed: return Lang.Get(LangKey.ERROR_ADDRESS_VALIDATION_FAILED);
+                case ErrorCode.RestaurantIsOutOfCapacity: return Lang.Get(LangKey.ERROR_RESTAURANT_CAPACITY);
                 // Reached only by defined codes with no case above, because undefined values
                 // already returned. A new enum member shows the generic text until a case is added
                 // here.

@@ -18,11 +18,11 @@ namespace Magnet.Mobile.UI
 			{
 				case OrderMethod.Delivery:
                     return ImageSource.FromResource("Magnet.Mobile.Images.icsmalladreseteslim.png", (Assembly)null);
-				case OrderMethod.Takeaway:
+				case OrderMethod.Pickup:
                     return ImageSource.FromResource("Magnet.Mobile.Images.icsmallgelal.png", (Assembly)null);
 				case OrderMethod.EatIn:
                     return ImageSource.FromResource("Magnet.Mobile.Images.EatIn.png", (Assembly)null);
-				case OrderMethod.Table:
+				case OrderMethod.TableOrder:
 					return ImageSource.FromResource("Magnet.Mobile.Images.icsmallmasaya.png", (Assembly)null);
 				// Any order method not listed yields no icon, leaving the image empty.
 				default:

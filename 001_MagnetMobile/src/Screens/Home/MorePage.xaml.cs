@@ -79,11 +79,11 @@ namespace Magnet.Mobile.Screens.Home
             // items that survived filtering.
             if (_sessionService.Company.Policies != null)
             {
-                if (_sessionService.Company.Policies.Contains(PolicyType.Terms))
+                if (_sessionService.Company.Policies.Contains(PolicyType.TermsAndConditions))
                 {
                     // Single throws if Terms appears more than once in Policies, so a duplicate
                     // policy entry stops the page from being built.
-                    var selectedTerm = _sessionService.Company.Policies.Single(x => x == PolicyType.Terms);
+                    var selectedTerm = _sessionService.Company.Policies.Single(x => x == PolicyType.TermsAndConditions);
                     listViewMenuItems.Add(new MenuItemDTO()
                     {
                         Type = MenuItemType.TermsPolicy,
@@ -164,7 +164,7 @@ namespace Magnet.Mobile.Screens.Home
                 }
                 else if (selectedItem.Type == MenuItemType.TermsPolicy)
                 {
-                    Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", PolicyType.Terms)), true);
+                    Navigation.PushAsync(Container.Resolve<PolicyPage>(new ParameterOverride("policyType", PolicyType.TermsAndConditions)), true);
                 }
                 else if (selectedItem.Type == MenuItemType.PrivacyPolicy)
                 {
