@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Android.OS and Android.Runtime namespaces, and the framework's Android.Resource
-// constants: the members the app calls. The phone runs Android 13 (API 33).
+// constants: the members the app calls. The phone runs Android 11 (API 30).
 using System.Collections.Generic;
 
 namespace Android.OS
@@ -17,11 +17,11 @@ namespace Android.OS
     {
         public static class VERSION
         {
-            public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
         }
     }
 
-    public enum BuildVersionCodes { M = 23, Oreo = 26, Tiramisu = 33 }
+    public enum BuildVersionCodes { M = 23, Oreo = 26, R = 30, Tiramisu = 33 }
 }
 
 namespace Android.Runtime

@@ -92,7 +92,6 @@ namespace Android.Views
 
 namespace Android.Views.InputMethods
 {
-    [Flags]
     public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
 }
 
@@ -183,13 +182,13 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
-    /// <summary>A 1080 x 2340 phone at 420 dpi.</summary>
+    /// <summary>A 1080 x 1920 pixel screen at density 3 (360 x 640 dp).</summary>
     public class DisplayMetrics : Java.Lang.Object
     {
-        public float Density { get; set; } = 2.625f;
-        public float ScaledDensity { get; set; } = 2.625f;
+        public float Density { get; set; } = 3f;
+        public float ScaledDensity { get; set; } = 3f;
         public int WidthPixels { get; set; } = 1080;
-        public int HeightPixels { get; set; } = 2340;
+        public int HeightPixels { get; set; } = 1920;
     }
 
     public static class TypedValue

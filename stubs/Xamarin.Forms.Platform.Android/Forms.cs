@@ -105,13 +105,13 @@ namespace Xamarin.Forms
             protected override void DisableTimer() { }
         }
 
-        /// <summary>The screen of the stand-in phone: 1080 x 2340 pixels at 420 dpi.</summary>
+        /// <summary>The screen of the stand-in phone: 1080 x 1920 pixels at density 3.</summary>
         class AndroidDeviceInfo : DeviceInfo
         {
-            const double Density = 2.625;
+            const double Density = 3;
 
-            public override Size PixelScreenSize => new Size(1080, 2340);
-            public override Size ScaledScreenSize => new Size(1080 / Density, 2340 / Density);
+            public override Size PixelScreenSize => new Size(1080, 1920);
+            public override Size ScaledScreenSize => new Size(1080 / Density, 1920 / Density);
             public override double ScalingFactor => Density;
         }
 

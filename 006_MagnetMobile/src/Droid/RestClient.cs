@@ -50,13 +50,13 @@ namespace Magnet.Mobile.Droid
                 client.SetReadTimeout(Convert.ToInt64(Timeout.TotalSeconds), TimeUnit.Seconds);
                 client.SetWriteTimeout(Convert.ToInt64(Timeout.TotalSeconds), TimeUnit.Seconds);
                 Request.Builder okRequest = null;
-                if (request.HttpMethod == HttpMethod.Get)
+                if (request.HttpMethod == HttpMethod.GET)
                 {
                     // Parameters always end with "&", for example "a=1&b=2&", and an empty
                     // dictionary leaves a bare "?".
                     okRequest =  new Request.Builder().Url($"{(useSecure ? BaseSecureUrl : BaseUrl)}{request.Resource}?{GetUrlEncodedString(request.Parameters)}").Get();
                 }
-                else if (request.HttpMethod == HttpMethod.Post)
+                else if (request.HttpMethod == HttpMethod.POST)
                 {
                     // A POST sends the parameters as a form-encoded body. Null values are sent as
                     // empty strings.
@@ -124,7 +124,7 @@ namespace Magnet.Mobile.Droid
                         {
                             var dataString = response.Body().String();
 
-                            returningResponse.ResponseStatus = RestResponseStatus.Success;                       
+                            returningResponse.ResponseStatus = RestResponseStatus.Completed;                       
                             // When T is string the raw body is passed through without JSON
                             // parsing.
                             if (typeof(T) == typeof(string)) 

@@ -69,7 +69,7 @@ namespace Magnet.Mobile.Services
         void SendRegistrationToAppServer(string token)
         {            
             _shopService.SubscribePushNotification(
-                companyId: _sessionService.Company.ID, 
+                companyID: _sessionService.Company.ID, 
                 deviceType: DeviceType.Android, 
                 deviceToken: token, 
                 callback: HandleSubscribePushNotificationCompleted);
@@ -79,7 +79,7 @@ namespace Magnet.Mobile.Services
         {            
             // The token is stored locally only when both the transport succeeded and the backend
             // reported error code 0.
-            if (response.ResponseStatus == RestResponseStatus.Success    
+            if (response.ResponseStatus == RestResponseStatus.Completed    
                 && response.Data.ErrorCode == 0)
             {
                 // The field is read when the callback runs, so it holds whichever token was
