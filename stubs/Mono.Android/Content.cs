@@ -142,7 +142,7 @@ namespace Android.Content
                         else
                             _prefs._values[key] = value;
                     Directory.CreateDirectory(Path.GetDirectoryName(_prefs._file));
-                    new XElement("map", _prefs._values.Select(v => new XElement("string", new XAttribute("name", v.Key), v.Value))).Save(_prefs._file);
+                    File.WriteAllText(_prefs._file, new XElement("map", _prefs._values.Select(v => new XElement("string", new XAttribute("name", v.Key), v.Value))).ToString());
                 }
                 return true;
             }

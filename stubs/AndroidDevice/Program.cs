@@ -1,0 +1,115 @@
+// The stand-in phone. It runs the app's Android head (Magnet.Mobile.Droid, beside this program) on the stand-in
+// Android API: it starts the activity marked MainLauncher (or the one named as the first argument), then reads
+// commands from standard input, one a line, and prints the screen after each:
+//   screen | tap NAME | type NAME TEXT | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
+// NAME is an element's x:Name or its visible text; in `type` and `pick` a NAME with spaces goes in quotes.
+// `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP) up to 30 s, lets the
+// pending timers fire once and runs again until idle. In a terminal the phone also keeps running between
+// commands and prints the screen when it changes. Settings: the DEVICE_* environment variables.
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.App;
+using Android.Content;
+
+var app = Assembly.Load("Magnet.Mobile.Droid");
+var launcher = app.GetTypes().First(t => args.Length > 0 ? t.Name == args[0] || t.FullName == args[0]
+    : t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+var screen = new AndroidDevice.Screen();
+var input = new BlockingCollection<string>();
+new Thread(() =>
+{
+    for (string line; (line = Console.ReadLine()) != null;)
+        input.Add(line);
+    input.CompleteAdding();
+}) { IsBackground = true }.Start();
+
+ActivityThread.Attach(app);
+try
+{
+    ActivityThread.StartActivity(new Intent(Application.Context, launcher));
+    ActivityThread.RunPending();
+    screen.Print();
+    while (true)
+    {
+        string line;
+        while (!input.TryTake(out line, 50))
+        {
+            if (input.IsCompleted)
+                return 0;
+            if (!Console.IsInputRedirected)
+            {
+                ActivityThread.RunPending();
+                screen.PrintIfChanged();
+            }
+        }
+        line = line.Trim();
+        var command = line.Split(' ')[0];
+        var rest = line.Substring(command.Length).Trim();
+        switch (command)
+        {
+            case "":
+            case "screen":
+                break;
+            case "tap":
+                screen.Tap(rest.Trim('"'));
+                break;
+            case "type":
+                int end = rest.StartsWith('"') ? rest.IndexOf('"', 1) : rest.IndexOf(' ');
+                if (end < 0)
+                    end = rest.Length;
+                screen.Type(rest.Substring(0, end).Trim('"'), rest.Substring(Math.Min(rest.Length, end + 1)).Trim());
+                break;
+            case "pick":
+                var space = rest.LastIndexOf(' ');
+                if (space > 0 && int.TryParse(rest.Substring(space + 1), out var index))
+                    screen.Pick(rest.Substring(0, space).Trim().Trim('"'), index);
+                else
+                    Console.WriteLine("? pick NAME INDEX");
+                break;
+            case "back":
+                screen.Back();
+                break;
+            case "wait":
+                Settle();
+                ActivityThread.ExpireDelays();
+                Settle();
+                break;
+            case "scan":
+                screen.Scan(rest);
+                Settle();
+                break;
+            case "push":
+                ActivityThread.StartService(new Intent("com.google.android.c2dm.intent.RECEIVE")
+                    .PutExtra("from", "/topics/global").PutExtra("message", rest));
+                Settle();
+                break;
+            case "quit":
+                return 0;
+            default:
+                Console.WriteLine("? commands: screen, tap NAME, type NAME TEXT, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit");
+                break;
+        }
+        ActivityThread.RunPending();
+        screen.Print();
+    }
+}
+catch (Exception e)
+{
+    ActivityThread.Crash(e);
+    return 1;
+}
+
+// Runs posted work until the app is idle, waiting at most 30 s for work in flight.
+static void Settle()
+{
+    var deadline = DateTime.UtcNow.AddSeconds(30);
+    ActivityThread.RunPending();
+    while (!ActivityThread.IsIdle && DateTime.UtcNow < deadline)
+    {
+        ActivityThread.Sleep(50);
+        ActivityThread.RunPending();
+    }
+}

@@ -1,0 +1,352 @@
+// The phone's screen as text, and the finger on it. Shown are the activity on top, the notifications in the
+// status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
+// down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
+// visible element is a line: kind, x:Name, "text" and its state, indented under its container. Items of lists
+// are built from their templates. Only the topmost layer (dialog, popup, page) and the status bar take touches.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Android.App;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using ZXing.Net.Mobile.Forms;
+using NativeView = Android.Views.View;
+
+namespace AndroidDevice
+{
+    class Screen
+    {
+        record Line(object Target, string Text, string Name, string Shown, int Depth, int Layer);
+        record Item(Element Owner, int Index, object Value);
+
+
+        readonly List<Line> _lines = new List<Line>();
+        readonly Dictionary<object, Item> _items = new Dictionary<object, Item>();
+        readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> _itemViews = new ConditionalWeakTable<ItemsView, Dictionary<object, View>>();
+        int _layer;
+        string _printed;
+
+        public void Print() => Console.Write(_printed = Render());
+
+        public void PrintIfChanged()
+        {
+            var text = Render();
+            if (text != _printed)
+                Print();
+        }
+
+        string Render()
+        {
+            _lines.Clear();
+            _items.Clear();
+            _layer = 0;
+            var activity = ActivityThread.Top;
+            Add(null, activity == null ? "(home screen: the app is not running)" : $"== {activity.GetType().Name} ==", 0);
+            foreach (var notification in ActivityThread.Notifications.Values)
+                Add(notification, $"[notification] \"{notification.ContentText}\"", 0, notification.ContentText);
+            _layer = 1;
+            if (activity is FormsAppCompatActivity forms)
+            {
+                var page = forms.ShownPages().LastOrDefault();
+                if (page != null)
+                    Walk(page, 0);
+                foreach (var popup in PopupNavigation.Instance.PopupStack)
+                {
+                    _layer++;
+                    Walk(popup, 0);
+                }
+            }
+            else if (activity?.Window.DecorView != null)
+                Walk(activity.Window.DecorView, 0);
+            foreach (var dialog in ActivityThread.Dialogs)
+            {
+                _layer++;
+                Add(dialog, "[dialog]", 0);
+                Walk(dialog.Window.DecorView, 1);
+            }
+            return string.Join("\n", _lines.Select(l => new string(' ', 2 * l.Depth) + l.Shown)) + "\n\n";
+        }
+
+        void Add(object target, string shown, int depth, string text = null, string name = null) =>
+            _lines.Add(new Line(target, text, name, shown, depth, _layer));
+
+        void Walk(Element element, int depth)
+        {
+            if (element is VisualElement visual && !visual.IsVisible)
+                return;
+            var line = Describe(element, out var text);
+            if (line != null)
+                Add(element, line, depth++, text, element.StyleId);
+            if (element is Page page)
+                foreach (var toolbarItem in page.ToolbarItems)
+                    Add(toolbarItem, $"ToolbarItem \"{toolbarItem.Text}\"", depth, toolbarItem.Text);
+            if (element is ListView list)
+            {
+                WalkOptional(list.Header, depth);
+                var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                for (int i = 0; i < cells.Count; i++)
+                    AddItem(list, i, cells[i].BindingContext, cells[i], depth);
+                WalkOptional(list.Footer, depth);
+            }
+            else if (element is ItemsView items)
+            {
+                int i = 0;
+                foreach (var value in items.ItemsSource ?? Array.Empty<object>())
+                {
+                    if (value != null && (!(items is CarouselView carousel) || carousel.Position == i))
+                        AddItem(items, i, value, ItemView(items, value), depth);
+                    i++;
+                }
+            }
+            else
+                foreach (var child in ((IElementController)element).LogicalChildren)
+                    Walk(child, depth);
+        }
+
+        void WalkOptional(object headerOrFooter, int depth)
+        {
+            if (headerOrFooter is Element element)
+                Walk(element, depth);
+        }
+
+        void AddItem(Element owner, int index, object value, Element view, int depth)
+        {
+            _items[view] = new Item(owner, index, value);
+            Add(view, $"Item {index}" + (view is TextCell cell ? $" \"{cell.Text}\"" + (cell.Detail != null ? $" \"{cell.Detail}\"" : "") : ""), depth, (view as TextCell)?.Text);
+            if (view is ViewCell viewCell)
+                Walk(viewCell.View, depth + 1);
+            else if (view is View itemView)
+                Walk(itemView, depth + 1);
+        }
+
+        /// <summary>The view of a collection's item, made once from its template with the item as binding context.</summary>
+        View ItemView(ItemsView items, object value)
+        {
+            var views = _itemViews.GetOrCreateValue(items);
+            if (!views.TryGetValue(value, out var view))
+            {
+                var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : items.ItemTemplate;
+                view = template?.CreateContent() as View ?? new Label { Text = value.ToString() };
+                view.BindingContext = value;
+                view.Parent = items;
+                views[value] = view;
+            }
+            return view;
+        }
+
+        /// <summary>The element's line, or null for a container with no name, text or touch of its own.</summary>
+        static string Describe(Element element, out string text)
+        {
+            text = element switch
+            {
+                Label label => label.Text ?? (label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : null),
+                Button button => button.Text,
+                InputView input => input.Text,
+                Page page => page.Title,
+                RadioButton radio => radio.Content?.ToString(),
+                Picker picker => picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null,
+                _ => null,
+            };
+            var state = element switch
+            {
+                Entry entry when string.IsNullOrEmpty(entry.Text) => $" placeholder \"{entry.Placeholder}\"",
+                Editor editor when string.IsNullOrEmpty(editor.Text) => $" placeholder \"{editor.Placeholder}\"",
+                SearchBar search when string.IsNullOrEmpty(search.Text) => $" placeholder \"{search.Placeholder}\"",
+                Switch toggle => toggle.IsToggled ? " on" : " off",
+                CheckBox check => check.IsChecked ? " [x]" : " [ ]",
+                RadioButton radio => radio.IsChecked ? " (o)" : " ( )",
+                Picker picker => $" of [{string.Join(", ", picker.Items)}]" + (text == null ? $" title \"{picker.Title}\"" : ""),
+                DatePicker date => " " + date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                TimePicker time => " " + time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture),
+                Image image => Source(image.Source),
+                ImageButton image => Source(image.Source),
+                WebView web => web.Source is UrlWebViewSource url ? $" ({url.Url})" : web.Source is HtmlWebViewSource ? " (html)" : "",
+                ActivityIndicator busy => busy.IsRunning ? " (running)" : null,
+                _ => "",
+            };
+            if (state == null)
+                return null;
+            if (element is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                state += " (tap)";
+            if (element is VisualElement visual && !visual.IsEnabled)
+                state += " (disabled)";
+            bool shown = element.StyleId != null || text != null || state.Length > 0 || element is Page || element is IButtonController || element is InputView;
+            if (!shown)
+                return null;
+            if (element is Entry { IsPassword: true } && text != null)
+                text = new string('*', text.Length);
+            return element.GetType().Name + (element.StyleId != null ? " " + element.StyleId : "") + (text != null ? $" \"{Flat(text)}\"" : "") + state;
+        }
+
+        static string Source(ImageSource source) => source switch
+        {
+            FileImageSource file => $" ({file.File})",
+            UriImageSource uri => $" ({uri.Uri})",
+            null => "",
+            _ => " (image)",
+        };
+
+        static string Flat(string text) => text.Replace("\r", "").Replace("\n", "\\n");
+
+        void Walk(NativeView view, int depth)
+        {
+            if (view.Visibility != Android.Views.ViewStates.Visible)
+                return;
+            var text = (view as Android.Widget.TextView)?.Text;
+            if (view is Android.Widget.TextView || view is Android.Widget.ProgressBar)
+                Add(view, view.GetType().Name + (text != null ? $" \"{Flat(text)}\"" : ""), depth++, text);
+            if (view is Android.Views.ViewGroup group)
+                for (int i = 0; i < group.ChildCount; i++)
+                    Walk(group.GetChildAt(i), depth);
+        }
+
+        /// <summary>The element named NAME (x:Name, then visible text, then text containing it) in the top layer or the status bar.</summary>
+        object Find(string name)
+        {
+            Render();
+            int top = _lines.Max(l => l.Layer);
+            var touchable = _lines.Where(l => l.Target != null && (l.Layer == top || l.Layer == 0)).ToList();
+            var line = touchable.FirstOrDefault(l => l.Name == name)
+                ?? touchable.FirstOrDefault(l => l.Text == name)
+                ?? touchable.FirstOrDefault(l => string.Equals(l.Text, name, StringComparison.OrdinalIgnoreCase))
+                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase));
+            if (line == null)
+                Console.WriteLine($"? no \"{name}\" to touch on the screen");
+            return line?.Target;
+        }
+
+        public void Tap(string name)
+        {
+            var target = Find(name);
+            if (target is Notification notification)
+            {
+                if (notification.AutoCancel)
+                    ActivityThread.Notifications.Remove(ActivityThread.Notifications.First(n => n.Value == notification).Key);
+                notification.ContentIntent?.Send();
+                return;
+            }
+            if (target is NativeView view)
+            {
+                if (!view.PerformClick())
+                    Console.WriteLine($"? \"{name}\" does nothing when tapped");
+                return;
+            }
+            // The touch goes to the element, else to the nearest container that takes it.
+            for (var element = target as Element; element != null && !(element is Page && element != target); element = element.Parent)
+            {
+                if (element is VisualElement visual && !visual.IsEnabled)
+                    break;
+                var tap = (element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+                if (element is IButtonController button)
+                    button.SendClicked();
+                else if (tap != null)
+                    tap.SendTapped((View)element);
+                else if (element is Switch toggle)
+                    toggle.IsToggled = !toggle.IsToggled;
+                else if (element is CheckBox check)
+                    check.IsChecked = !check.IsChecked;
+                else if (element is RadioButton radio)
+                    radio.IsChecked = true;
+                else if (element is ToolbarItem toolbarItem)
+                    ((IMenuItemController)toolbarItem).Activate();
+                else if (_items.TryGetValue(element, out var item))
+                    TapItem(item, element);
+                else
+                    continue;
+                return;
+            }
+            if (target != null)
+                Console.WriteLine($"? \"{name}\" does nothing when tapped");
+        }
+
+        void TapItem(Item item, Element view)
+        {
+            if (item.Owner is ListView list)
+                list.NotifyRowTapped(item.Index, view as Cell);
+            else if (item.Owner is SelectableItemsView selectable && selectable.SelectionMode == SelectionMode.Single)
+                selectable.SelectedItem = item.Value;
+            else if (item.Owner is SelectableItemsView multiple && multiple.SelectionMode == SelectionMode.Multiple)
+            {
+                if (!multiple.SelectedItems.Remove(item.Value))
+                    multiple.SelectedItems.Add(item.Value);
+            }
+            else
+                Console.WriteLine($"? item {item.Index} does nothing when tapped");
+        }
+
+        public void Type(string name, string text)
+        {
+            switch (Find(name))
+            {
+                case InputView input:
+                    Focus(input, true);
+                    input.Text = text;
+                    Focus(input, false);
+                    break;
+                case DatePicker date when DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var value):
+                    date.Date = value;
+                    break;
+                case TimePicker time when TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var value):
+                    time.Time = value;
+                    break;
+                case null:
+                    break;
+                default:
+                    Console.WriteLine($"? cannot type \"{text}\" into \"{name}\"");
+                    break;
+            }
+        }
+
+        public void Pick(string name, int index)
+        {
+            var target = Find(name);
+            var item = _items.FirstOrDefault(i => i.Value.Owner == target && i.Value.Index == index);
+            if (target is Picker picker && index >= 0 && index < picker.Items.Count)
+            {
+                Focus(picker, true);
+                picker.SelectedIndex = index;
+                Focus(picker, false);
+            }
+            else if (target is CarouselView carousel)
+                carousel.Position = index;
+            else if (item.Value != null)
+                TapItem(item.Value, (Element)item.Key);
+            else if (target != null)
+                Console.WriteLine($"? \"{name}\" has no item {index}");
+        }
+
+        static void Focus(VisualElement element, bool focused) => element.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, focused);
+
+        /// <summary>The back key goes to the top dialog, else the top popup, else the activity.</summary>
+        public void Back()
+        {
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (ActivityThread.Dialogs.Count > 0)
+                ActivityThread.Dialogs.Last().OnBackPressed();
+            else if (popup != null && ActivityThread.Top is FormsAppCompatActivity)
+            {
+                // A popup closes unless its page handles the key itself.
+                bool own = popup.GetType().GetMethod("OnBackButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).DeclaringType != typeof(Page);
+                if (!(own && popup.SendBackButtonPressed()))
+                    PopupNavigation.Instance.PopAsync();
+            }
+            else
+                ActivityThread.Top?.OnBackPressed();
+        }
+
+        /// <summary>The camera reads a QR code: a shown scanner page reports it from the camera's thread.</summary>
+        public void Scan(string text)
+        {
+            if ((ActivityThread.Top as FormsAppCompatActivity)?.ShownPages().LastOrDefault() is ZXingScannerPage scanner)
+                ActivityThread.RunInBackground(() => scanner.RaiseScanResult(new ZXing.Result(text, null, null, ZXing.BarcodeFormat.QR_CODE)));
+            else
+                Console.WriteLine("? no scanner on the screen");
+        }
+    }
+}
