@@ -99,7 +99,7 @@ namespace AndroidDevice
                 int i = 0;
                 foreach (var value in items.ItemsSource ?? Array.Empty<object>())
                 {
-                    if (value != null && (!(items is CarouselView carousel) || carousel.Position == i))
+                    if (value != null)
                         AddItem(items, i, value, ItemView(items, value), depth);
                     i++;
                 }
@@ -155,9 +155,9 @@ namespace AndroidDevice
             };
             var state = element switch
             {
-                Entry entry when string.IsNullOrEmpty(entry.Text) => $" placeholder \"{entry.Placeholder}\"",
-                Editor editor when string.IsNullOrEmpty(editor.Text) => $" placeholder \"{editor.Placeholder}\"",
-                SearchBar search when string.IsNullOrEmpty(search.Text) => $" placeholder \"{search.Placeholder}\"",
+                Entry entry when string.IsNullOrEmpty(entry.Text) && !string.IsNullOrEmpty(entry.Placeholder) => $" placeholder \"{entry.Placeholder}\"",
+                Editor editor when string.IsNullOrEmpty(editor.Text) && !string.IsNullOrEmpty(editor.Placeholder) => $" placeholder \"{editor.Placeholder}\"",
+                SearchBar search when string.IsNullOrEmpty(search.Text) && !string.IsNullOrEmpty(search.Placeholder) => $" placeholder \"{search.Placeholder}\"",
                 Switch toggle => toggle.IsToggled ? " on" : " off",
                 CheckBox check => check.IsChecked ? " [x]" : " [ ]",
                 RadioButton radio => radio.IsChecked ? " (o)" : " ( )",
@@ -237,7 +237,10 @@ namespace AndroidDevice
                     Console.WriteLine($"? \"{name}\" does nothing when tapped");
                 return;
             }
-            // The touch goes to the element, else to the nearest container that takes it.
+            // The touch goes to the element, else to the nearest container that takes it; a carousel first shows the item.
+            for (var element = target as Element; element != null; element = element.Parent)
+                if (_items.TryGetValue(element, out var shown) && shown.Owner is CarouselView carousel)
+                    carousel.Position = shown.Index;
             for (var element = target as Element; element != null && !(element is Page && element != target); element = element.Parent)
             {
                 if (element is VisualElement visual && !visual.IsEnabled)
