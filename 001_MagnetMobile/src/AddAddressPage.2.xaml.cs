@@ -46,7 +46,7 @@ namespace Magnet.Mobile
             }
 
             //STATE
-            var stateConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.State);
+            var stateConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.StateProvinceID);
             // State has two alternative inputs, a picked ID and a free-text entry, each with its
             // own configuration. Both checks run independently, so a country that marks both
             // visible and required needs both filled.
@@ -56,7 +56,7 @@ namespace Magnet.Mobile
                 return false;
             }
 
-            var stateTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.StateText);
+            var stateTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.StateProvinceName);
             if (stateTextConfig.IsVisible && stateTextConfig.IsRequired && string.IsNullOrWhiteSpace(StateEntry.Text))
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.ADDRESS_STATE_PROVINCE)), Lang.Get(LangKey.OK));
@@ -64,7 +64,7 @@ namespace Magnet.Mobile
             }
 
             //CITY
-            var cityConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.City);
+            var cityConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.CityTownID);
             // The city, like the state and district, is checked as a selected ID here and as text
             // in the next check.
             if (cityConfig.IsVisible && cityConfig.IsRequired && !_cityTownID.HasValue)
@@ -73,7 +73,7 @@ namespace Magnet.Mobile
                 return false;
             }
 
-            var cityTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.CityText);
+            var cityTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.CityTownName);
             if (cityTextConfig.IsVisible && cityTextConfig.IsRequired && string.IsNullOrWhiteSpace(CityEntry.Text))
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.ADDRESS_CITY_TOWN)), Lang.Get(LangKey.OK));
@@ -81,14 +81,14 @@ namespace Magnet.Mobile
             }
 
             //DISTRICT
-            var districtConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.District);
+            var districtConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.DistrictID);
             if (districtConfig.IsVisible && districtConfig.IsRequired && !_districtID.HasValue)
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.ADDRESS_DISTRICT)), Lang.Get(LangKey.OK));
                 return false;
             }
 
-            var districtTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.DistrictText);
+            var districtTextConfig = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.DistrictName);
             if (districtTextConfig.IsVisible && districtTextConfig.IsRequired && string.IsNullOrWhiteSpace(DistrictEntry.Text))
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.ADDRESS_DISTRICT)), Lang.Get(LangKey.OK));

@@ -4,7 +4,9 @@ using Xamarin.Forms.Xaml;
 using System.Collections.Generic;
 using System.Linq;
 
+#if FOREIGN_CODE // pasted from another app with SaveButton_Tapped below: Magnet.Mobile.API.PortalOData exists nowhere
 using Magnet.Mobile.API.PortalOData;
+#endif
 using Magnet.Mobile.Helpers;
 using Magnet.Mobile.UI.Effects;
 
@@ -66,10 +68,12 @@ namespace Magnet.Mobile
 
         #region Constructor
 
+#if FOREIGN_CODE // repeats the constructor in AddAddressPage.xaml.cs, without the services the page needs to save; nothing calls it
         public AddAddressPage()
         {
             InitializeComponent();
         }
+#endif
 
         #endregion
 
@@ -99,7 +103,7 @@ namespace Magnet.Mobile
                 FontFamily = GetFontFamily("AvenirMedium"),
                 FontSize = 14,
                 HeightRequest = 1,
-                ItemDisplayBinding = new Binding("Title"),
+                ItemDisplayBinding = new Binding("Name"),
                 Opacity = 0,
                 TextColor = ValueTextColor,
                 WidthRequest = 1
@@ -364,6 +368,7 @@ namespace Magnet.Mobile
 
         #region Event Handlers
 
+#if FOREIGN_CODE // pasted from another app: calls Address, AddressType as a class, State, City, District, Province, Neighborhood, User, PortalManager, UserManager and SettingsManager, which exist nowhere; SaveAddress in AddAddressPage.xaml.cs saves the address
         public async void SaveButton_Tapped(object sender, EventArgs e)
         {
             Address Address = new Address();
@@ -422,6 +427,7 @@ namespace Magnet.Mobile
             // Bi önceki sayfa gitsin.
             MessagingCenter.Send<object, Dictionary<string, object>>(this, "UpdateScreen", updateBack.ToDictionary(x => x.Key, x => x.Value));
         }
+#endif
 
         #endregion
     }

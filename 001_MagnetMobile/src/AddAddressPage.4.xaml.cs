@@ -10,10 +10,12 @@ namespace Magnet.Mobile
     {
         #region Event Handlers
 
+#if FOREIGN_CODE // a XAML Loaded handler: XF 5 pages raise no Loaded, and on Appearing it would reopen the list on each return from the state, city and district pages; AddressTypeButton opens the picker
         private void OnPageLoaded(object sender, EventArgs e)
         {
             AddressTypePicker.Focus();
         }
+#endif
 
         private void AddressTypePicker_SelectedIndexChanged(object s, EventArgs e)
         {
@@ -57,10 +59,12 @@ namespace Magnet.Mobile
             }
         }
 
+#if FOREIGN_CODE // repeats the SaveButton.Clicked lambda in AddAddressPage.xaml.cs
         private void SaveButton_Clicked(object d, EventArgs e)
         {
             SaveAddress();
         }
+#endif
 
         #endregion
 

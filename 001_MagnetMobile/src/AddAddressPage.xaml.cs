@@ -73,6 +73,7 @@ namespace Magnet.Mobile
                 , new { Name = Lang.Get(LangKey.WORK) }
                 , new { Name = Lang.Get(LangKey.CAMPUS) }
             };
+#if FOREIGN_CODE // stores the index from 0 while DTO.AddressType counts from 1 (Home = 1), so a Home address was saved with no type; AddressTypePicker_SelectedIndexChanged in AddAddressPage.4.xaml.cs stores index + 1
             AddressTypePicker.SelectedIndexChanged += (sender, e) => {
                 // The picker index is stored as the address type, so the order of ItemsSource
                 // fixes the value sent: Home is 0, Work is 1, Campus is 2. Reordering the list
@@ -87,6 +88,9 @@ namespace Magnet.Mobile
                         ? Lang.Get(LangKey.WORK)
                         : Lang.Get(LangKey.CAMPUS);
             };
+#else
+            AddressTypePicker.SelectedIndexChanged += AddressTypePicker_SelectedIndexChanged;
+#endif
 
             // Single throws unless the country's AddressConfiguration has exactly one entry for
             // this field. Every field looked up below must appear once per country, or the page
@@ -103,6 +107,7 @@ namespace Magnet.Mobile
             StateIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.StateProvince).IsVisible;
             StateIDLabel.Text = Lang.Get(LangKey.ADDRESS_STATE_PROVINCE);
             StateIDButton.Text = Lang.Get(LangKey.ADDRESS_STATE_PROVINCE);
+#if FOREIGN_CODE // opens StateProvinceListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; StateIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing StateProvincePage (a ContentPage) instead
             StateIDButton.Clicked += (sender, e) => {
                 try
                 {
@@ -118,6 +123,9 @@ namespace Magnet.Mobile
                     _messageDialog.ShowError(ex.Message);
                 }
             };
+#else
+            StateIDButton.Clicked += StateIDButton_Clicked;
+#endif
 
             StateFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.State).IsVisible;
             StateLabel.Text = Lang.Get(LangKey.ADDRESS_STATE_PROVINCE);
@@ -125,6 +133,7 @@ namespace Magnet.Mobile
             CityIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.CityTown).IsVisible;
             CityIDLabel.Text = Lang.Get(LangKey.ADDRESS_CITY_TOWN);
             CityIDButton.Text = Lang.Get(LangKey.ADDRESS_CITY_TOWN);
+#if FOREIGN_CODE // opens CityTownListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; CityIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing CityTownPage (a ContentPage) instead
             CityIDButton.Clicked += (sender, e) => {
                 try
                 {
@@ -139,6 +148,9 @@ namespace Magnet.Mobile
                     _messageDialog.ShowError(ex.Message);
                 }
             };
+#else
+            CityIDButton.Clicked += CityIDButton_Clicked;
+#endif
 
             CityFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.City).IsVisible;
             CityLabel.Text = Lang.Get(LangKey.ADDRESS_CITY_TOWN);
@@ -146,6 +158,7 @@ namespace Magnet.Mobile
             DistrictIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.District).IsVisible;
             DistrictIDLabel.Text = Lang.Get(LangKey.ADDRESS_DISTRICT);
             DistrictIDButton.Text = Lang.Get(LangKey.ADDRESS_DISTRICT);
+#if FOREIGN_CODE // opens DistrictListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; DistrictIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing DistrictPage (a ContentPage) instead
             DistrictIDButton.Clicked += (sender, e) => {
                 try
                 {
@@ -160,8 +173,11 @@ namespace Magnet.Mobile
                     _messageDialog.ShowError(ex.Message);
                 }
             };
+#else
+            DistrictIDButton.Clicked += DistrictIDButton_Clicked;
+#endif
 
-            DistrictFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.PostalCode).IsVisible;
+            DistrictFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)AddressFieldType.DistrictName).IsVisible;
             DistrictLabel.Text = Lang.Get(LangKey.ADDRESS_DISTRICT);
 
             PostCodeFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.PostalCode).IsVisible;
