@@ -17,6 +17,7 @@ namespace Magnet.Mobile
     public partial class SingleMenuPage : ContentPage
     {
    
+#if FOREIGN_CODE // pasted from another app: uses ProductListModel and Fody's PropertyChanged, which exist nowhere (the list groups are MenuGroupDTO)
         /// <summary>
         /// One group of the grouped menu list, with CategoryName as the group key.
         /// </summary>
@@ -25,6 +26,7 @@ namespace Magnet.Mobile
         {
           public string CategoryName { get; set; }
         }
+#endif
         #region Design Controls  
 
         private SingleMenuPage SingleMenuPageContentPage;
@@ -49,6 +51,7 @@ namespace Magnet.Mobile
         private StackLayout CategoryListStackLayout;
 
         #endregion
+#if FOREIGN_CODE // pasted from another app: reads CurrentState.MasterBasket, which exists nowhere (the cart toolbar item shows the count)
         /// <summary>
         /// Basket count as text for the counter badge.
         /// </summary>
@@ -62,6 +65,7 @@ namespace Magnet.Mobile
             }
 
         }
+#endif
 
         public SingleMenuPage()
         {
@@ -92,7 +96,7 @@ namespace Magnet.Mobile
                 { "IngredientInfoLocalizationConverter", new IngredientInfoLocalizationConverter() }
             };
 
-            ProductListDataTemplate = new DataTemplate();
+            ProductListDataTemplate = new DataTemplate(new en { parentValues = new object[] { this }, root = this }.LoadDataTemplate);
             Resources.Add("ProductListDataTemplate", ProductListDataTemplate);
 
             var mainGrid = new Grid
@@ -111,7 +115,7 @@ namespace Magnet.Mobile
                 SelectionMode = SelectionMode.Single,
                 ItemsLayout = MainLinearItemsLayout,
                 ItemSizingStrategy = ItemSizingStrategy.MeasureAllItems,
-                GroupHeaderTemplate = new DataTemplate()
+                GroupHeaderTemplate = CreateMenuItemTemplate()
             };
             mainGrid.Children.Add(MenuCollectionView);
 
@@ -123,7 +127,7 @@ namespace Magnet.Mobile
                 IsVisible = false,
                 RowHeight = 62,
                 VerticalOptions = LayoutOptions.FillAndExpand,
-                ItemTemplate = new DataTemplate()
+                ItemTemplate = CreateInformationItemTemplate()
             };
             mainGrid.Children.Add(InformationListView);
 
@@ -137,7 +141,7 @@ namespace Magnet.Mobile
             LocationNameLabel = new Label
             {
                 Margin = new Thickness(0, 0, 10, 5),
-                FontFamily = (string)Application.Current.Resources["AvenirHeavy"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirHeavy"],
                 FontSize = 18,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Text = "Semt",
@@ -147,7 +151,7 @@ namespace Magnet.Mobile
             var informationLabel = new Label
             {
                 Padding = new Thickness(20, 5, 5, 5),
-                FontFamily = (string)Application.Current.Resources["FontAwesomeSolid"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["FontAwesomeSolid"],
                 FontSize = 14,
                 Text = "\uF129"
             };
@@ -164,7 +168,7 @@ namespace Magnet.Mobile
             LocationAddressLabel = new Label
             {
                 Margin = new Thickness(0, 0, 0, 5),
-                FontFamily = (string)Application.Current.Resources["AvenirRoman"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirRoman"],
                 FontSize = 12,
                 Text = "Cadde No: 123/75 Semt"
             };
@@ -178,7 +182,7 @@ namespace Magnet.Mobile
 
             OrderMethodLabel = new Label
             {
-                FontFamily = (string)Application.Current.Resources["AvenirRoman"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirRoman"],
                 FontSize = 12,
                 Text = "Sipariş Yöntemi",
                 TextColor = Color.White
@@ -196,7 +200,7 @@ namespace Magnet.Mobile
             WorkingHoursLabel = new Label
             {
                 Margin = new Thickness(10, 5, 10, 0),
-                FontFamily = (string)Application.Current.Resources["AvenirRoman"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirRoman"],
                 FontSize = 12,
                 Text = "00:00 - 24:00"
             };
@@ -230,7 +234,7 @@ namespace Magnet.Mobile
 
             SearchEntry = new Entry
             {
-                FontFamily = (string)Application.Current.Resources["AvenirMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirMedium"],
                 FontSize = 14,
                 HeightRequest = 45,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -266,7 +270,7 @@ namespace Magnet.Mobile
             {
                 Margin = new Thickness(0),
                 Padding = new Thickness(10, 0, 10, 0),
-                FontFamily = (string)Application.Current.Resources["AvenirMedium"],
+                FontFamily = (OnPlatform<string>)Application.Current.Resources["AvenirMedium"],
                 FontSize = 13,
                 HorizontalOptions = LayoutOptions.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
@@ -324,7 +328,7 @@ namespace Magnet.Mobile
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Orientation = StackOrientation.Horizontal
             };
-            BindableLayout.SetItemTemplate(CategoryListStackLayout, new DataTemplate());
+            BindableLayout.SetItemTemplate(CategoryListStackLayout, new DataTemplate(CreateCategoryItemView));
 
             CategoryListScrollView = new ScrollView
             {

@@ -7,6 +7,10 @@ using Xamarin.Forms.Internals;
 namespace Magnet.Mobile {
     public partial class SingleMenuPage : ContentPage {
         private sealed partial class en {
+            // The fields of this XamlC loader, whose generated part is not in the tree; InitializeComponent sets them.
+            internal object[] parentValues;
+            internal SingleMenuPage root;
+
             internal object LoadDataTemplate () {
                 var itemLayout = new FlexLayout();
                 var contentRow = new FlexLayout();
@@ -89,6 +93,7 @@ namespace Magnet.Mobile {
                 ingredientFlexLayout.Direction = FlexDirection.Row;
                 ingredientFlexLayout.Margin = new Thickness(0d, 5d, 0d, 5d);
 
+#if FOREIGN_CODE // eo, the XamlC loader of the ingredient chip template, exists nowhere; CreateIngredientTemplate (.4) builds that chip
                 // The nested template's lookup chain is its own elements innermost first, then
                 // this template's elements from the row container outward, then this object's
                 // parentValues, so FindStaticResource in the nested loader searches nearer
@@ -105,6 +110,8 @@ namespace Magnet.Mobile {
                 ingredientLoader.parentValues = ingredientParents;
                 ingredientLoader.root = root;
                 ((IDataTemplate)ingredientTemplate).LoadTemplate = ingredientLoader.LoadDataTemplate;
+#endif
+                ingredientTemplate = root.CreateIngredientTemplate();
                 BindableLayout.SetItemTemplate(ingredientFlexLayout, ingredientTemplate);
 
                 ingredientScrollView.Content = ingredientFlexLayout;
@@ -166,7 +173,7 @@ namespace Magnet.Mobile {
                     }
                 }
                 if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out object applicationValue)) {
-                    return applicationValue;
+                    return applicationValue is OnPlatform<string> platformValue ? (string)platformValue : applicationValue;
                 }
                 // A missing key fails when the row is built rather than yielding null, because
                 // every caller casts the result directly to a converter or string.

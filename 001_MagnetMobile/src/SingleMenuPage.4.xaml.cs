@@ -1,20 +1,12 @@
-using Magnet.Core.Models;
-using Magnet.Mobile.API;
 using Magnet.Mobile.Helpers;
-using Magnet.Mobile.Presentation;
-using Magnet.Mobile.Screens.BaseScreens;
-using Magnet.Mobile.Screens.Shared;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Services.Interfaces;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
-using ZXing.Mobile;
 using FFImageLoading.Forms;
-using NavigationPage = Magnet.Mobile.Screens.BaseScreens.NavigationPage;
 
 namespace Magnet.Mobile
 {
@@ -22,6 +14,7 @@ namespace Magnet.Mobile
     {
         #region inner classes
 
+#if FOREIGN_CODE // pasted from another app: reads Menu.Localization, which exists nowhere
         struct MenuCheckBoxModB
         {
             public string Localization { get; }
@@ -36,6 +29,7 @@ namespace Magnet.Mobile
                 this.Menu = menu;
             }
         }
+#endif
 
         struct LightIngredientInfo
         {
@@ -99,7 +93,7 @@ namespace Magnet.Mobile
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return value;
             if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-                return value;
+                return value is OnPlatform<string> platformValue ? (string)platformValue : value;
             return null;
         }
     }

@@ -59,6 +59,7 @@ namespace Magnet.Mobile
             });
         }
 
+#if FOREIGN_CODE // repeats FindStaticResource in SingleMenuPage.4.xaml.cs
         /// <summary>
         /// Page resources take precedence over application resources; returns null when neither
         /// holds the key.
@@ -71,5 +72,6 @@ namespace Magnet.Mobile
                 return value;
             return null;
         }
+#endif
     }
 }

@@ -6,7 +6,7 @@ namespace Magnet.Mobile
 {
 	public partial class SingleMenuPage : ContentPage
 	{
-		private DataTemplate CreateMenuItemTemplate()
+		private DataTemplate CreateInformationItemTemplate()
 		{
             // The factory runs once per row, so each cell gets its own labels and image instead of
             // sharing views.
@@ -41,6 +41,7 @@ namespace Magnet.Mobile
             });
         }
 
+#if FOREIGN_CODE // repeats FindStaticResource in SingleMenuPage.4.xaml.cs
         /// <summary>
         /// Looks in the page's own resources first, then falls back to the application's. The
         /// fallback indexer throws if the key is in neither dictionary, so every font key used here
@@ -52,5 +53,6 @@ namespace Magnet.Mobile
                 return value;
             return Application.Current.Resources[key];
         }
+#endif
     }
 }

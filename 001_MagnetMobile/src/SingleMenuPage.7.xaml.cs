@@ -1,5 +1,3 @@
-using Magnet.Mobile.Utils;
-using Magnet.Mobile.ViewModels.Product;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
@@ -8,11 +6,14 @@ namespace Magnet.Mobile
 {
     public partial class SingleMenuPage : ContentPage
     {
+#if FOREIGN_CODE // repeats the parameterless ctor in SingleMenuPage.2.xaml.cs
         public SingleMenuPage()
         {
             InitializeComponent();
         }
+#endif
 
+#if FOREIGN_CODE // pasted from another app: calls NavigationUtils and ProductCategory, which exist nowhere (CategoryTapGestureRecognizerTapped in SingleMenuPage.xaml.cs handles the tap)
         /// <summary>
         /// The cast assumes the tap's parameter is a ProductCategory, which the "." binding
         /// supplies from the card's binding context; any other context would throw here.
@@ -24,6 +25,7 @@ namespace Magnet.Mobile
             await Navigation.PopModalAsync();
             await NavigationUtils.NavigateToProductsInCategoryPage((ProductCategory)((TappedEventArgs)e).Parameter);
         }
+#endif
 
         View CreateCategoryItemView()
         {
@@ -68,7 +70,7 @@ namespace Magnet.Mobile
             if (Resources.TryGetValue(key, out value))
                 return (string)value;
             if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
-                return (string)value;
+                return value is OnPlatform<string> platformValue ? platformValue : (string)value;
             return null;
         }
     }
