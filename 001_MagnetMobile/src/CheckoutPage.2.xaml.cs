@@ -404,6 +404,8 @@ namespace Magnet.Mobile
                     // kept, which is still null after a failed first load.
                     _checkout = response.Data.Data;
 
+                    // from LoadCheckout in CheckoutPage.3.xaml.cs: the form is shown once checkout data is loaded
+                    MainFlexLayout.IsVisible = true;
                     UpdateViewControls();
                 }
                 else
@@ -421,14 +423,17 @@ namespace Magnet.Mobile
 
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
-                    _checkoutResponse = response.Data.Data;
+                    // CheckoutResponse is itself the reply's body (as CheckoutPage.3.xaml.cs reads it)
+                    _checkoutResponse = response.Data;
 
-                    CheckoutCompleted();
+                    // paid orders complete, unpaid ones go on to their payment page (CheckoutPage.3.xaml.cs)
+                    ContinueToPayment(response);
                 }
                 else
                 {
                     // A SOAP exception is treated as a cart problem. The page is taken off the
                     // stack after the warning, while other failures leave the guest here to retry.
+#if FOREIGN_CODE // RestResponse has no ErrorException, and SoapException (System.Web.Services) is not in netstandard2.0
                     if (response.ErrorException.GetType() == typeof(System.Web.Services.Protocols.SoapException))
                     {
                         _messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.ERROR_CART_INFORMATION), Lang.Get(LangKey.OK));
@@ -436,6 +441,7 @@ namespace Magnet.Mobile
                         Navigation.RemovePage(this);
                     }
                     else
+#endif
                     {
                         _messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.ERROR_CHECKOUT), Lang.Get(LangKey.OK));
                     }
@@ -533,7 +539,7 @@ namespace Magnet.Mobile
                                 return;
                             }
 
-                            if (_paymentMethod.PaymentMethodType == PaymentMethodType.RedirectPayment)
+                            if (_paymentMethod.PaymentMethodType == PaymentMethodType.External) // RedirectPayment is External in 003's PaymentMethodType
                             {
                                 _messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.REDIRECT_PAYMENT_CANCELLED), Lang.Get(LangKey.OK));
 

@@ -34,6 +34,7 @@ namespace Magnet.Mobile
             Navigation.PushAsync(page);
         }
 
+#if FOREIGN_CODE // async rewrite: calls _cart, ShopService.GetTableByIDAsync and ErrorCode.None, which exist nowhere; nothing calls it
         private async void LoadTable()
         {
             _waitingDialog.Show();
@@ -53,7 +54,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // repeats LoadCheckout in CheckoutPage.2.xaml.cs (its one addition, showing MainFlexLayout, is in HandleGetCheckoutCompleted there); calls ShopService.LoadCheckoutAsync, which exists nowhere
         private async void LoadCheckout()
         {
             _waitingDialog.Show();
@@ -76,7 +79,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // repeats DeliveryOptionPage_DeliveryOptionSelected in CheckoutPage.xaml.cs for a Guid-based API: calls _cart and ShopService.AddOrUpdateCurrentCartAsync, which exist nowhere
         private async void DeliveryOptionPage_DeliveryOptionSelected(object sender, Guid deliveryOptionID)
         {
             _waitingDialog.Show();
@@ -97,7 +102,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // repeats PaymentMethodPage_PaymentMethodSelected in CheckoutPage.xaml.cs for a Guid-based API: calls _cart and ShopService.AddOrUpdateCurrentCartAsync, which exist nowhere
         private async void PaymentMethodPage_PaymentMethodSelected(object sender, Guid paymentMethodID)
         {
             _waitingDialog.Show();
@@ -118,7 +125,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // async rewrite: calls _cart, Translator, ShowMessage, SetSenderEnabled, ShopService.CheckoutCartAsync and ErrorCode.None, which exist nowhere; Checkout in CheckoutPage.2.xaml.cs places the order and hands the reply to its payment step, built below as ContinueToPayment
         private async void CheckoutButton_Tapped(object s, EventArgs e)
         {
             // A payment method is required only when there is something to pay; a cart whose total
@@ -141,6 +150,11 @@ namespace Magnet.Mobile
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == ErrorCode.None)
                 {                
                     _checkoutResponse = response.Data;
+#else
+        // The payment step of CheckoutButton_Tapped, run by HandleCheckoutCompleted (CheckoutPage.2.xaml.cs) once the order is placed.
+        private async void ContinueToPayment(RestResponse<CheckoutResponse> response)
+        {
+#endif
 
                     // When the server reports the order as already paid, no payment screen is
                     // needed and checkout finishes here.
@@ -149,7 +163,7 @@ namespace Magnet.Mobile
                         CheckoutCompleted();
                         return;
                     }
-                    else if (_paymentMethod.PaymentMethodType == PaymentMethodType.Transfer)
+                    else if (_paymentMethod.PaymentMethodType == PaymentMethodType.External) // Transfer is the redirect (web) payment, External in 003's PaymentMethodType
                     {
                         RedirectPaymentPage redirectPaymentPage = Container.Resolve<RedirectPaymentPage>(new ParameterOverride("checkoutResponse", _checkoutResponse));
                         redirectPaymentPage.RedirectPaymentCompleted += RedirectPaymentCompleted;
@@ -163,6 +177,7 @@ namespace Magnet.Mobile
                         creditCardPage.CreditCardCompleted += CreditCardCompleted;
                         await Navigation.PushAsync(creditCardPage);
                     }
+#if FOREIGN_CODE
                 }
                 else
                 {
@@ -180,6 +195,7 @@ namespace Magnet.Mobile
                     }
                 }
             }
+#endif
         }
 
         private void OrderDateButton_Tapped(object s, EventArgs e)
@@ -191,6 +207,7 @@ namespace Magnet.Mobile
             Navigation.PushAsync(page);
         }
 
+#if FOREIGN_CODE // repeats UsePointSwitch.Toggled in CheckoutPage.xaml.cs (LoadCheckout sends usePoints); calls _cart, CheckoutDTO.IsOrderTotalPaidWithPoint and ShopService.UsePointOrRemovePointAsync, which exist nowhere
         private async void UsePointSwitch_Toggled(object sender, ToggledEventArgs e)
         {
             // Returns without a request when the new value already matches the loaded checkout. A
@@ -219,7 +236,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // repeats ApplyCouponCode in CheckoutPage.2.xaml.cs; calls SetSenderEnabled, _cart and ShopService.ApplyCouponAsync, which exist nowhere
         private async void UseCouponButton_Tapped(object s, EventArgs e)
         {
             // An empty or whitespace-only code is ignored without calling the server.
@@ -244,7 +263,9 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
 
+#if FOREIGN_CODE // repeats RemoveCouponCode in CheckoutPage.2.xaml.cs; calls SetSenderEnabled, _cart and ShopService.RemoveCouponAsync, which exist nowhere
         private async void RemoveCouponButton_Tapped(object s, EventArgs e)
         {
             // The button is disabled during the request to prevent a second removal call.
@@ -263,5 +284,6 @@ namespace Magnet.Mobile
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
+#endif
     }
 }

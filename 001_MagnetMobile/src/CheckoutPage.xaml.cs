@@ -96,6 +96,7 @@ namespace Magnet.Mobile
 			}
 			OrderDateLabel.Text = Lang.Get(LangKey.ORDER_DATE);
 			OrderDateButton.Text = Lang.Get(LangKey.PLEASE_SELECT);
+#if FOREIGN_CODE // OrderDatePage has no FutureOrderDate and takes the order dates through its constructor: OrderDateButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
 			OrderDateButton.Clicked += (s, e) =>
 			{
 				var orderDatePage = Container.Resolve<OrderDatePage>();
@@ -105,9 +106,13 @@ namespace Magnet.Mobile
 				orderDatePage.OrderDateSelected += OrderDatePage_OrderDateSelected;
 				Navigation.PushAsync(orderDatePage, true);
 			};
+#else
+			OrderDateButton.Clicked += OrderDateButton_Tapped;
+#endif
 
 			DeliveryOptionLabel.Text = Lang.Get(LangKey.DELIVERY_OPTIONS);
 			DeliveryOptionButton.Text = Lang.Get(LangKey.SELECT_DELIVERY_OPTION_TYPE);
+#if FOREIGN_CODE // DeliveryOptionTypePage is the existing DeliveryOptionPage, which has no AddressID and takes the options through its constructor: DeliveryOptionButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
 			DeliveryOptionButton.Clicked += (s, e) =>
 			{
 				var deliveryOptionPage = Container.Resolve<DeliveryOptionTypePage>();
@@ -115,15 +120,22 @@ namespace Magnet.Mobile
 				deliveryOptionPage.DeliveryOptionSelected += DeliveryOptionPage_DeliveryOptionSelected;
 				Navigation.PushAsync(deliveryOptionPage, true);
 			};
+#else
+			DeliveryOptionButton.Clicked += DeliveryOptionButton_Tapped;
+#endif
 
 			PaymentMethodLabel.Text = Lang.Get(LangKey.PAYMENT_METHOD);
 			PaymentMethodButton.Text = Lang.Get(LangKey.PLEASE_SELECT);
+#if FOREIGN_CODE // PaymentMethodPage is the existing PaymentMethodsPage, which takes the methods through its constructor: PaymentMethodButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
 			PaymentMethodButton.Clicked += (s, e) =>
 			{
 				var paymentMethodPage = Container.Resolve<PaymentMethodPage>();
 				paymentMethodPage.PaymentMethodSelected += PaymentMethodPage_PaymentMethodSelected;
 				Navigation.PushAsync(paymentMethodPage, true);
 			};
+#else
+			PaymentMethodButton.Clicked += PaymentMethodButton_Tapped;
+#endif
 
 			SelectTipTitleLabel.Text = Lang.Get(LangKey.TIP);
 			TipOption1Button.Clicked += (s, e) =>
@@ -364,23 +376,24 @@ namespace Magnet.Mobile
 			{
 				// The dialog is dismissed before branching, so it closes on every outcome,
 				// including an expired session.
-				_waitingDialog.Dismiss();
+				_waitingDialog.Hide();
 
-				// refresh token expired
-				if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+				// refresh token expired (RestResponse has no HTTP status: the server reports an expired session as ErrorCode.InvalidSession)
+				if (response.Data != null && response.Data.ErrorCode == (ushort)ErrorCode.InvalidSession)
 				{
-					_messageDialog.Alert(Lang.Get(LangKey.YOUR_SESSION_HAS_EXPIRED), () =>
+					_messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.YOUR_SESSION_HAS_EXPIRED), Lang.Get(LangKey.OK), () =>
 					{
 						// Replacing MainPage discards the whole navigation stack, so the user
 						// restarts from the welcome page.
-						Application.Current.MainPage = new NavigationPage(Container.Resolve<WelcomePage>());
+						Application.Current.MainPage = new NavigationPage(Container.Resolve<HomePage>()); // WelcomePage: the app's start page after the splash is HomePage
 					});
 					return;
 				}
 
-				if (response.ResponseCode == ResponseCode.SUCCESS)
+				// ResponseCode.SUCCESS: the reply's ErrorCode 0, as in the page's other handlers
+				if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
 				{
-					_table = response.Result.Data;
+					_table = response.Data.Data;
 					TableButton.Text = _table.Name;
 				}
 				else
@@ -388,6 +401,7 @@ namespace Magnet.Mobile
 					// failed to get restaurant table
 					string message = Lang.Get(LangKey.FAILED_TO_GET_RESTAURANT_TABLE);
 					// The generic failure text applies to any code not matched below.
+#if FOREIGN_CODE // RestResponse has no ResponseCode, and the server's ErrorCode has no table codes to map these onto
 					if (response.ResponseCode == ResponseCode.INVALID_OPERATION)
 					{
 						message = Lang.Get(LangKey.RESTAURANT_TABLE_INFORMATION_IS_INVALID);
@@ -400,7 +414,8 @@ namespace Magnet.Mobile
 					{
 						message = Lang.Get(LangKey.RESTAURANT_TABLE_IS_ALREADY_TAKEN);
 					}
-					_messageDialog.Alert(message);
+#endif
+					_messageDialog.Show(Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
 				}
 			});
 		}

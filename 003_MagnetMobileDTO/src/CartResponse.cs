@@ -7,6 +7,10 @@ namespace Magnet.Mobile.DTO
         /// </summary>
         public string CartToken { get; set; }
         public int CartItemCount { get; set; }
+        /// <summary>
+        /// The cart after the change; CheckoutPage takes its CouponCode.
+        /// </summary>
+        public CartDTO Data { get; set; }
 
         public CartResponse()
         {
