@@ -26,6 +26,9 @@ new Thread(() =>
     input.CompleteAdding();
 }) { IsBackground = true }.Start();
 
+const string Help = "commands: screen, tap NAME, type NAME TEXT, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit";
+if (!Console.IsInputRedirected)
+    Console.WriteLine(Help);
 ActivityThread.Attach(app);
 try
 {
@@ -89,7 +92,7 @@ try
             case "quit":
                 return 0;
             default:
-                Console.WriteLine("? commands: screen, tap NAME, type NAME TEXT, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit");
+                Console.WriteLine("? " + Help);
                 break;
         }
         ActivityThread.RunPending();

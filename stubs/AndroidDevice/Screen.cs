@@ -188,8 +188,7 @@ namespace AndroidDevice
         {
             FileImageSource file => $" ({file.File})",
             UriImageSource uri => $" ({uri.Uri})",
-            null => "",
-            _ => " (image)",
+            _ => "",
         };
 
         static string Flat(string text) => text.Replace("\r", "").Replace("\n", "\\n");

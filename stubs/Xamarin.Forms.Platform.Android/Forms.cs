@@ -2,6 +2,7 @@
 // timers, named sizes, the screen), answered by the stand-in phone. There are no renderers: nothing is drawn,
 // the device shows the pages' elements; animations end at once.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -29,9 +30,18 @@ namespace Xamarin.Forms
             Device.Info = new AndroidDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResourcesProvider());
-            // Finds the exported effects and the [Dependency] classes of the loaded assemblies; there are no renderers.
+            // As on a phone, the app's assemblies are all loaded, so that Forms finds their exported effects and
+            // [Dependency] classes (such as Xamarin.Forms.Xaml's resource loader); there are no renderers.
+            LoadReferences(activity.GetType().Assembly, new HashSet<string>());
             Registrar.RegisterAll(Array.Empty<Type>());
             IsInitialized = true;
+        }
+
+        static void LoadReferences(Assembly assembly, HashSet<string> loaded)
+        {
+            foreach (var name in assembly.GetReferencedAssemblies())
+                if (!name.Name.StartsWith("System") && !name.Name.StartsWith("Microsoft") && loaded.Add(name.Name))
+                    LoadReferences(Assembly.Load(name), loaded);
         }
 
         class AndroidPlatformServices : IPlatformServices
@@ -81,8 +91,7 @@ namespace Xamarin.Forms
 
             public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-            /// <summary>Only the image renderers cache files here, and there are none.</summary>
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+            public IIsolatedStorageFile GetUserStoreForApplication() => new AppFiles();
 
             public void OpenUriAction(Uri uri)
             {
@@ -113,6 +122,20 @@ namespace Xamarin.Forms
             public override Size PixelScreenSize => new Size(1080, 1920);
             public override Size ScaledScreenSize => new Size(1080 / Density, 1920 / Density);
             public override double ScalingFactor => Density;
+        }
+
+        /// <summary>The app's private files, kept in the device's data folder.</summary>
+        class AppFiles : IIsolatedStorageFile
+        {
+            static string Full(string path) => Path.Combine(ActivityThread.DataDir, "files", path);
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) =>
+                Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
         }
 
         class SystemResourcesProvider : ISystemResourcesProvider
