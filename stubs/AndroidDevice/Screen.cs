@@ -191,7 +191,9 @@ namespace AndroidDevice
             _ => "",
         };
 
-        static string Flat(string text) => text.Replace("\r", "").Replace("\n", "\\n");
+        /// <summary>One line; icon-font glyphs (private use characters) as \uXXXX.</summary>
+        static string Flat(string text) => string.Concat(text.Replace("\r", "").Replace("\n", "\\n")
+            .Select(c => c >= '\uE000' && c <= '\uF8FF' ? $"\\u{(int)c:x4}" : c.ToString()));
 
         void Walk(NativeView view, int depth)
         {
