@@ -4,7 +4,6 @@
 // visible element is a line: kind, x:Name, "text" and its state, indented under its container. Items of lists
 // are built from their templates. Only the topmost layer (dialog, popup, page) and the status bar take touches.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -24,7 +23,6 @@ namespace AndroidDevice
     {
         record Line(object Target, string Text, string Name, string Shown, int Depth, int Layer);
         record Item(Element Owner, int Index, object Value);
-
 
         readonly List<Line> _lines = new List<Line>();
         readonly Dictionary<object, Item> _items = new Dictionary<object, Item>();
