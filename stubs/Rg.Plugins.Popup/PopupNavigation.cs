@@ -44,8 +44,8 @@ namespace Rg.Plugins.Popup.Services
                 if (_stack.Contains(page))
                     return Task.FromException(new InvalidOperationException("The page has been pushed already."));
 
-                // A popup lives under the application, so its resources and navigation resolve there.
-                page.Parent = Application.Current;
+                // A popup lives under the app's main page, so its resources and its Navigation resolve there.
+                page.Parent = Application.Current.MainPage;
                 _stack.Add(page);
                 page.SendAppearing();
                 return Task.CompletedTask;
@@ -59,7 +59,9 @@ namespace Rg.Plugins.Popup.Services
                 var page = _stack[_stack.Count - 1];
                 _stack.RemoveAt(_stack.Count - 1);
                 page.SendDisappearing();
-                page.Parent = null;
+                // It leaves its parent once off the screen (after its closing animation), so what its handler does next still
+                // navigates from it.
+                Device.BeginInvokeOnMainThread(() => page.Parent = null);
                 return Task.CompletedTask;
             }
         }
