@@ -174,6 +174,14 @@ namespace Android.App
             public Builder SetMessage(string message) { _message = message; return this; }
             public Builder SetCancelable(bool cancelable) { _cancelable = cancelable; return this; }
 
+            /// <summary>A list of choices, each a button whose Which is its index.</summary>
+            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
+            {
+                for (int i = 0; i < items.Length; i++)
+                    _buttons.Add((i, items[i], handler));
+                return this;
+            }
+
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             { _buttons.Add(((int)DialogButtonType.Positive, text, handler)); return this; }
 

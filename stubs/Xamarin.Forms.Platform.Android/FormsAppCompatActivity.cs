@@ -1,10 +1,12 @@
 // Stand-in for Xamarin.Forms.Platform.Android's FormsAppCompatActivity and PlatformEffect. The activity shows the
 // loaded application's current page: the top modal page, else the main page, down through its navigation page.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
-// Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first.
+// Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
+// is shown as an Android dialog with its choices.
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
+using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -18,6 +20,14 @@ namespace Xamarin.Forms.Platform.Android
         {
             _application = application;
             ActivityThread.Idle += ShowPages;
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
+            {
+                var choices = new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Where(b => b != null).ToArray();
+                var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(choices, (s, e) => sheet.SetResult(choices[e.Which]));
+                if (sheet.Cancel != null)
+                    builder.SetNegativeButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
+                builder.Show();
+            });
         }
 
         /// <summary>The shown page and the pages that hold it, outermost first.</summary>
@@ -34,7 +44,10 @@ namespace Xamarin.Forms.Platform.Android
             foreach (var page in _shown.Except(shown).Reverse())
                 page.SendDisappearing();
             foreach (var page in shown.Except(_shown))
+            {
+                page.IsPlatformEnabled = true;   // as its renderer does: the page's queued alerts and sheets now show
                 page.SendAppearing();
+            }
             _shown = shown;
         }
 
@@ -69,6 +82,7 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnDestroy()
         {
             ActivityThread.Idle -= ShowPages;
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             base.OnDestroy();
         }
 
