@@ -31,9 +31,10 @@ namespace Magnet.Mobile
             _userService = userService;
             _sessionService = sessionService;
 
-            Title = Get(LangKey.LOGIN);
-
             InitializeViewControls();
+
+            // Read after InitializeViewControls pins the culture to English.
+            Title = Get(LangKey.LOGIN);
         }
 
         private void InitializeViewControls()

@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android's FormsAppCompatActivity and PlatformEffect. The activity shows the
-// loaded application's current page: the top modal page, else the main page, down through its navigation page.
+// loaded application's current page: the top modal page, else the main page, down through its navigation page;
+// a new main page closes the modal pages.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first.
 using System.Collections.Generic;
@@ -17,6 +18,12 @@ namespace Xamarin.Forms.Platform.Android
         protected void LoadApplication(Application application)
         {
             _application = application;
+            // As the platform does, a new main page closes the modal pages shown over the old one.
+            application.PropertyChanged += (s, e) =>
+            {
+                while (e.PropertyName == nameof(Application.MainPage) && application.MainPage?.Navigation.ModalStack.Count > 0)
+                    application.MainPage.Navigation.PopModalAsync(false);
+            };
             ActivityThread.Idle += ShowPages;
         }
 
