@@ -265,7 +265,7 @@ namespace Magnet.Mobile
             DeviceType deviceType = (DeviceInfo.Platform == DevicePlatform.iOS) ? DeviceType.iPhone : DeviceType.Android;
 
             _shopService.GetCompany(_companyPreview.ID, deviceType,
-                DeviceInfo.VersionString, HandleGetCompanyCompleted);
+                AppInfo.VersionString, HandleGetCompanyCompleted);
         }
 
         private void HandleGetCompanyCompleted(RestResponse<CompanyResponse> response)

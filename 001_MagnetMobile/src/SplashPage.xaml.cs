@@ -84,7 +84,7 @@ namespace Magnet.Mobile
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
             var deviceType = DeviceInfo.Platform == DevicePlatform.iOS ? DeviceType.iPhone : DeviceType.Android;
-            _shopService.GetCompany(_companyService.CompanyID, deviceType, DeviceInfo.VersionString,
+            _shopService.GetCompany(_companyService.CompanyID, deviceType, AppInfo.VersionString,
                 HandleGetCompanyCompleted);
         }
 
@@ -101,11 +101,19 @@ namespace Magnet.Mobile
                     // Every successful load clears the cart token.
                     _userService.CartToken = string.Empty;
 
-                    // When an update is available, nothing happens here and the splash stays up,
-                    // with no navigation and no retry offer.
+                    // A required update only offers the download and the splash stays up; an
+                    // optional one asks, and No goes on to the home page.
                     if (response.Data.Update == null || !response.Data.Update.IsAvailable)
                     {
                         NavigateToHome(response.Data);
+                    }
+                    else if (response.Data.Update.IsRequired)
+                    {
+                        _messageDialog.Show(Lang.Get(LangKey.NEW_VERSION), Lang.Get(LangKey.NEW_VERSION_DOWNLOAD_REQUIRED), Lang.Get(LangKey.OK), () => DownloadNewVersion(response.Data.Update.Url));
+                    }
+                    else
+                    {
+                        _messageDialog.Confirm(Lang.Get(LangKey.NEW_VERSION), Lang.Get(LangKey.NEW_VERSION_DOWNLOAD_CONFIRMATION), Lang.Get(LangKey.YES), Lang.Get(LangKey.NO), () => DownloadNewVersion(response.Data.Update.Url), () => NavigateToHome(response.Data));
                     }
                 }
                 else

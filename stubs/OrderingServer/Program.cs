@@ -56,7 +56,7 @@ On("GET", "Company/DetailV2", q =>
     detail["ID"] = co.ID; detail["Name"] = co.Name;
     detail["Restaurants"] = JArray.FromObject(co.Restaurants.Select(Db.RestaurantView));
     var me = q.Me;
-    return Out<CompanyResponse>(new { Company = detail, Update = (object)null, Profile = me?.CompanyID == co.ID ? me.Profile : null });
+    return Out<CompanyResponse>(new { Company = detail, Update = co.App?.UpdateFor(q.S("version")), Profile = me?.CompanyID == co.ID ? me.Profile : null });
 });
 On("GET", "Company/Policy", q => Out<BaseResponse<PolicyDTO>>(new { Data =
     db.CompanyOf(q.I("companyID")).Policies.Find(p => p.PolicyType == q.I("policyType")) ?? throw new ApiError(generic, "Unknown policy") }));

@@ -21,9 +21,16 @@ class Company
     public decimal TaxRate, MinOrderPoint, PointValue, PointsPerUnit; public bool TaxIncluded;
     public CheckoutTipDTO Tip; public List<DeliveryOptionDTO> DeliveryOptions = new();
     public List<State> States = new(); public List<Restaurant> Restaurants = new();
-    public List<Category> Categories = new(); public List<Product> Products = new();
+    public List<Category> Categories = new(); public List<Product> Products = new(); public AppRelease App;
     public bool PointEnabled => Detail.Value<bool>("PointEnabled");
     public IEnumerable<DistrictDTO> Districts => States.SelectMany(s => s.Cities).SelectMany(c => c.Districts);
+}
+/// <summary>The app's release in the store: a version sent below MinVersion must update, below Version may.</summary>
+class AppRelease
+{
+    public string Version, MinVersion, Url;
+    public UpdateDTO UpdateFor(string sent) => !System.Version.TryParse(sent, out var v) || v >= System.Version.Parse(Version) ? null
+        : new UpdateDTO { IsAvailable = true, IsRequired = v < System.Version.Parse(MinVersion), Url = Url };
 }
 class State { public int ID; public string Name; public List<City> Cities = new(); }
 class City { public int ID; public string Name; public List<DistrictDTO> Districts = new(); }

@@ -1,5 +1,5 @@
-// Stand-in for Xamarin.Essentials' DeviceInfo and DeviceDisplay: the device is an Android phone
-// (Android 11, a 1080 x 1920 pixel screen at density 3, i.e. 360 x 640 dp).
+// Stand-in for Xamarin.Essentials' DeviceInfo, AppInfo and DeviceDisplay: the device is an Android phone
+// (Android 11, a 1080 x 1920 pixel screen at density 3, i.e. 360 x 640 dp); the app's version is the device's setting.
 namespace Xamarin.Essentials
 {
     public readonly struct DevicePlatform
@@ -27,6 +27,12 @@ namespace Xamarin.Essentials
 
         /// <summary>The operating system's version (the app's own version is AppInfo's, not this).</summary>
         public static string VersionString => "11";
+    }
+
+    public static class AppInfo
+    {
+        /// <summary>The installed app's version name: DEVICE_APP_VERSION, default 1.0.</summary>
+        public static string VersionString => System.Environment.GetEnvironmentVariable("DEVICE_APP_VERSION") ?? "1.0";
     }
 
     public readonly struct DisplayInfo
