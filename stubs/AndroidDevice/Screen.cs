@@ -1,7 +1,7 @@
 // The phone's screen as text, and the finger on it. Shown are the activity on top, the notifications in the
 // status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
 // down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
-// visible element is a line: kind, x:Name, "text" and its state, indented under its container. Items of lists
+// visible element is a line: kind, x:Name, "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
 // are built from their templates. Only the topmost layer (dialog, popup, page) and the status bar take touches.
 using System;
 using System.Collections.Generic;
@@ -149,6 +149,8 @@ namespace AndroidDevice
                 Page page => page.Title,
                 RadioButton radio => radio.Content?.ToString(),
                 Picker picker => picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null,
+                WebView { Source: HtmlWebViewSource html } => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(
+                    System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<[^>]*>", " "), @"\s+", " ").Trim()),
                 _ => null,
             };
             var state = element switch
@@ -205,7 +207,7 @@ namespace AndroidDevice
                     Walk(group.GetChildAt(i), depth);
         }
 
-        /// <summary>The element named NAME (x:Name, then visible text, then text containing it) in the top layer or the status bar.</summary>
+        /// <summary>The element named NAME (x:Name, then visible text, then text containing it, then an image by its source) in the top layer or the status bar.</summary>
         object Find(string name)
         {
             Render();
@@ -214,7 +216,8 @@ namespace AndroidDevice
             var line = touchable.FirstOrDefault(l => l.Name == name)
                 ?? touchable.FirstOrDefault(l => l.Text == name)
                 ?? touchable.FirstOrDefault(l => string.Equals(l.Text, name, StringComparison.OrdinalIgnoreCase))
-                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase));
+                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase))
+                ?? touchable.FirstOrDefault(l => l.Target is Image && l.Shown.Contains(name, StringComparison.OrdinalIgnoreCase));
             if (line == null)
                 Console.WriteLine($"? no \"{name}\" to touch on the screen");
             return line?.Target;
