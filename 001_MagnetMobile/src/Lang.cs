@@ -81,18 +81,15 @@ namespace Magnet.Mobile
 
         public static string Get(LangKey textKey)
         {
-            // Computed but not used below; matching uses the full culture name instead.
+            // The language of the culture is matched, so "de-AT" reads the "de" texts.
             string lang = System.Threading.Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName.ToLowerInvariant();
-            string cultureCode = System.Threading.Thread.CurrentThread.CurrentCulture.Name;
 
             if (Lang.LanguageDict.ContainsKey(textKey.ToString()))
             {
-                // The full culture name is compared, so "en" matches but a region-specific name
-                // such as "en-US" returns UNSUPPORTED_LANGUAGE.
-                if (SupportedLanguages.Contains(cultureCode))
+                if (SupportedLanguages.Contains(lang))
                 {
                     // SingleOrDefault throws if a key lists the same language twice.
-                    var itm = LanguageDict[textKey.ToString()].SingleOrDefault(x => x.Language.ToLowerInvariant() == cultureCode);
+                    var itm = LanguageDict[textKey.ToString()].SingleOrDefault(x => x.Language.ToLowerInvariant() == lang);
 
                     if (itm != null && !String.IsNullOrWhiteSpace(itm.Value))
                     {
