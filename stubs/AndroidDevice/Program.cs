@@ -1,9 +1,11 @@
 // The stand-in phone. It runs the app's Android head (Magnet.Mobile.Droid, beside this program) on the stand-in
 // Android API: it starts the activity marked MainLauncher (or the one named as the first argument), then reads
 // commands from standard input, one a line, and prints the screen after each:
-//   screen | tap NAME | type NAME TEXT | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
-// NAME is an element's x:Name, its visible text or an image's source; in `type` and `pick` a NAME with spaces goes in quotes.
-// `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP) up to 30 s, lets the
+//   screen | tap NAME | type NAME TEXT | enter NAME | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
+// NAME is an element's x:Name, its visible text or an image's source; in `type` and `pick` a NAME with spaces goes in
+// quotes; `type`, `enter` (the keyboard's enter/search key) and `pick` also take the label of a row for the entry or
+// picker in it.
+// `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP, the thread pool's) up to 30 s, lets the
 // pending timers fire once and runs again until idle. In a terminal the phone also keeps running between
 // commands and prints the screen when it changes. Settings: the DEVICE_* environment variables.
 using System;
@@ -26,7 +28,7 @@ new Thread(() =>
     input.CompleteAdding();
 }) { IsBackground = true }.Start();
 
-const string Help = "commands: screen, tap NAME, type NAME TEXT, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit";
+const string Help = "commands: screen, tap NAME, type NAME TEXT, enter NAME, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit";
 if (!Console.IsInputRedirected)
     Console.WriteLine(Help);
 ActivityThread.Attach(app);
@@ -64,6 +66,9 @@ try
                 if (end < 0)
                     end = rest.Length;
                 screen.Type(rest.Substring(0, end).Trim('"'), rest.Substring(Math.Min(rest.Length, end + 1)).Trim());
+                break;
+            case "enter":
+                screen.Enter(rest.Trim('"'));
                 break;
             case "pick":
                 var space = rest.LastIndexOf(' ');
@@ -105,14 +110,18 @@ catch (Exception e)
     return 1;
 }
 
-// Runs posted work until the app is idle, waiting at most 30 s for work in flight.
+// Runs posted work until the app is idle, waiting at most 30 s for work in flight. Work handed to the thread pool
+// (such as a task's continuation, which then posts to the main thread) is in flight until the pool has been quiet
+// for a moment.
 static void Settle()
 {
     var deadline = DateTime.UtcNow.AddSeconds(30);
+    long done = -1;
     ActivityThread.RunPending();
-    while (!ActivityThread.IsIdle && DateTime.UtcNow < deadline)
+    while (!(ActivityThread.IsIdle && ThreadPool.PendingWorkItemCount == 0 && ThreadPool.CompletedWorkItemCount == done) && DateTime.UtcNow < deadline)
     {
-        ActivityThread.Sleep(50);
+        done = ThreadPool.CompletedWorkItemCount;
+        ActivityThread.Sleep(ActivityThread.IsIdle ? 10 : 50);
         ActivityThread.RunPending();
     }
 }

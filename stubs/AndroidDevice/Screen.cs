@@ -83,7 +83,14 @@ namespace AndroidDevice
                 Add(element, line, depth++, text, element.StyleId);
             if (element is Page page)
                 foreach (var toolbarItem in page.ToolbarItems)
+                {
                     Add(toolbarItem, $"ToolbarItem \"{toolbarItem.Text}\"", depth, toolbarItem.Text);
+                    if (ActionView(toolbarItem) is NativeView actionView)
+                        Walk(actionView, depth + 1);
+                }
+            if (element is Xamarin.Forms.Maps.Map map)
+                foreach (var pin in map.Pins)
+                    Add(pin, $"Pin \"{pin.Label}\"", depth, pin.Label);
             if (element is ListView list)
             {
                 WalkOptional(list.Header, depth);
@@ -97,8 +104,16 @@ namespace AndroidDevice
                 int i = 0;
                 foreach (var value in items.ItemsSource ?? Array.Empty<object>())
                 {
+                    // A grouped view shows each group's header, then the group's items.
+                    if (items is GroupableItemsView { IsGrouped: true } grouped)
+                    {
+                        Walk(ItemView(items, value, grouped.GroupHeaderTemplate), depth);
+                        foreach (var child in (System.Collections.IEnumerable)value)
+                            AddItem(items, i++, child, ItemView(items, child, items.ItemTemplate), depth);
+                        continue;
+                    }
                     if (value != null)
-                        AddItem(items, i, value, ItemView(items, value), depth);
+                        AddItem(items, i, value, ItemView(items, value, items.ItemTemplate), depth);
                     i++;
                 }
             }
@@ -123,13 +138,13 @@ namespace AndroidDevice
                 Walk(itemView, depth + 1);
         }
 
-        /// <summary>The view of a collection's item, made once from its template with the item as binding context.</summary>
-        View ItemView(ItemsView items, object value)
+        /// <summary>The view of a collection's item (or group header), made once from its template with the item as binding context.</summary>
+        View ItemView(ItemsView items, object value, DataTemplate itemTemplate)
         {
             var views = _itemViews.GetOrCreateValue(items);
             if (!views.TryGetValue(value, out var view))
             {
-                var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : items.ItemTemplate;
+                var template = itemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : itemTemplate;
                 view = template?.CreateContent() as View ?? new Label { Text = value.ToString() };
                 view.BindingContext = value;
                 view.Parent = items;
@@ -207,38 +222,66 @@ namespace AndroidDevice
                     Walk(group.GetChildAt(i), depth);
         }
 
-        /// <summary>The element named NAME (x:Name, then visible text, then text containing it, then an image by its source) in the top layer or the status bar.</summary>
-        object Find(string name)
+        /// <summary>The elements named NAME (x:Name, then visible text, then text containing it, then an image by its source) in the top layer or the status bar, best first.</summary>
+        List<Line> Matches(string name)
         {
             Render();
             int top = _lines.Max(l => l.Layer);
             var touchable = _lines.Where(l => l.Target != null && (l.Layer == top || l.Layer == 0)).ToList();
-            var line = touchable.FirstOrDefault(l => l.Name == name)
-                ?? touchable.FirstOrDefault(l => l.Text == name)
-                ?? touchable.FirstOrDefault(l => string.Equals(l.Text, name, StringComparison.OrdinalIgnoreCase))
-                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase))
-                ?? touchable.FirstOrDefault(l => l.Target is Image && l.Shown.Contains(name, StringComparison.OrdinalIgnoreCase));
-            if (line == null)
+            var lines = touchable.Where(l => l.Name == name)
+                .Concat(touchable.Where(l => l.Text == name))
+                .Concat(touchable.Where(l => string.Equals(l.Text, name, StringComparison.OrdinalIgnoreCase)))
+                .Concat(touchable.Where(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase)))
+                .Concat(touchable.Where(l => l.Target is Image && l.Shown.Contains(name, StringComparison.OrdinalIgnoreCase)))
+                .Distinct().ToList();
+            if (lines.Count == 0)
                 Console.WriteLine($"? no \"{name}\" to touch on the screen");
-            return line?.Target;
+            return lines;
         }
 
+        /// <summary>The element named NAME when it is of the kind wanted, else the first of that kind in the nearest container around it (the entry or picker of a row, named by its label).</summary>
+        object Find(string name, Func<object, bool> wanted)
+        {
+            var target = Matches(name).FirstOrDefault()?.Target;
+            for (var container = target as Element; container != null && !wanted(target); container = container.Parent)
+            {
+                var near = _lines.FirstOrDefault(l => wanted(l.Target) && Within(l.Target as Element, container));
+                if (near != null)
+                    return near.Target;
+            }
+            return target;
+        }
+
+        static bool Within(Element element, Element container)
+        {
+            for (; element != null; element = element.Parent)
+                if (element == container)
+                    return true;
+            return false;
+        }
+
+        /// <summary>The touch goes to the first element named NAME that takes it, of those named as the best match is (by x:Name, else by the same text).</summary>
         public void Tap(string name)
         {
-            var target = Find(name);
+            var lines = Matches(name);
+            var best = lines.FirstOrDefault();
+            if (best != null && !lines.Where(l => l == best || (best.Name == name ? l.Name == name : best.Text != null && l.Text == best.Text)).Any(l => Touch(l.Target)))
+                Console.WriteLine($"? \"{name}\" does nothing when tapped");
+        }
+
+        bool Touch(object target)
+        {
             if (target is Notification notification)
             {
                 if (notification.AutoCancel)
                     ActivityThread.Notifications.Remove(ActivityThread.Notifications.First(n => n.Value == notification).Key);
                 notification.ContentIntent?.Send();
-                return;
+                return true;
             }
-            if (target is NativeView view)
-            {
-                if (!view.PerformClick())
-                    Console.WriteLine($"? \"{name}\" does nothing when tapped");
-                return;
-            }
+            // A native view's touch goes up to the nearest view that takes clicks.
+            for (var view = target as NativeView; view != null; view = view.Parent as NativeView)
+                if (view.PerformClick())
+                    return true;
             // The touch goes to the element, else to the nearest container that takes it; a carousel first shows the item.
             for (var element = target as Element; element != null; element = element.Parent)
                 if (_items.TryGetValue(element, out var shown) && shown.Owner is CarouselView carousel)
@@ -258,17 +301,22 @@ namespace AndroidDevice
                     check.IsChecked = !check.IsChecked;
                 else if (element is RadioButton radio)
                     radio.IsChecked = true;
+                else if (element is ToolbarItem barItem && ActionView(barItem) is NativeView actionView)
+                    return actionView.PerformClick();
                 else if (element is ToolbarItem toolbarItem)
                     ((IMenuItemController)toolbarItem).Activate();
+                else if (element is Xamarin.Forms.Maps.Pin pin)
+                    pin.SendMarkerClick();
                 else if (_items.TryGetValue(element, out var item))
                     TapItem(item, element);
                 else
                     continue;
-                return;
+                return true;
             }
-            if (target != null)
-                Console.WriteLine($"? \"{name}\" does nothing when tapped");
+            return false;
         }
+
+        static NativeView ActionView(ToolbarItem item) => (ActivityThread.Top as FormsAppCompatActivity)?.ActionView(item);
 
         void TapItem(Item item, Element view)
         {
@@ -285,9 +333,11 @@ namespace AndroidDevice
                 Console.WriteLine($"? item {item.Index} does nothing when tapped");
         }
 
+        static bool IsInput(object target) => target is InputView || target is DatePicker || target is TimePicker;
+
         public void Type(string name, string text)
         {
-            switch (Find(name))
+            switch (Find(name, IsInput))
             {
                 case InputView input:
                     Focus(input, true);
@@ -310,7 +360,7 @@ namespace AndroidDevice
 
         public void Pick(string name, int index)
         {
-            var target = Find(name);
+            var target = Find(name, t => t is Picker || t is CarouselView || _items.Values.Any(i => i.Owner == t));
             var item = _items.FirstOrDefault(i => i.Value.Owner == target && i.Value.Index == index);
             if (target is Picker picker && index >= 0 && index < picker.Items.Count)
             {
@@ -324,6 +374,25 @@ namespace AndroidDevice
                 TapItem(item.Value, (Element)item.Key);
             else if (target != null)
                 Console.WriteLine($"? \"{name}\" has no item {index}");
+        }
+
+        /// <summary>The keyboard's enter (search, done) key on the input named NAME.</summary>
+        public void Enter(string name)
+        {
+            switch (Find(name, IsInput))
+            {
+                case SearchBar search:
+                    ((ISearchBarController)search).OnSearchButtonPressed();
+                    break;
+                case Entry entry:
+                    entry.SendCompleted();
+                    break;
+                case null:
+                    break;
+                default:
+                    Console.WriteLine($"? \"{name}\" takes no enter key");
+                    break;
+            }
         }
 
         static void Focus(VisualElement element, bool focused) => element.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, focused);

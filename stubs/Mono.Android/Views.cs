@@ -20,6 +20,7 @@ namespace Android.Views
         public View(Context context, IAttributeSet attrs, int defStyle) : this(context) { }
 
         public Context Context { get; }
+        public IViewParent Parent { get; internal set; }
         public int Id { get; set; }
         public ViewStates Visibility { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -40,7 +41,11 @@ namespace Android.Views
         public static int GenerateViewId() => Interlocked.Increment(ref _lastId);
     }
 
-    public class ViewGroup : View
+    public interface IViewParent
+    {
+    }
+
+    public class ViewGroup : View, IViewParent
     {
         readonly List<View> _children = new List<View>();
 
@@ -52,9 +57,13 @@ namespace Android.Views
 
         public View GetChildAt(int index) => _children[index];
 
-        public void AddView(View child) => _children.Add(child);
+        public void AddView(View child) => AddView(child, _children.Count);
 
-        public void AddView(View child, int index) => _children.Insert(index, child);
+        public void AddView(View child, int index)
+        {
+            _children.Insert(index, child);
+            child.Parent = this;
+        }
 
         public class LayoutParams : Java.Lang.Object
         {
@@ -85,6 +94,14 @@ namespace Android.Views
     }
 
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+
+    /// <summary>An item of a toolbar's menu; an action view takes its place in the bar.</summary>
+    public interface IMenuItem
+    {
+        View ActionView { get; }
+
+        IMenuItem SetActionView(View view);
+    }
 
     [Flags]
     public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17 }

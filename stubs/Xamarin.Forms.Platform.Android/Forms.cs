@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms.Platform.Android's Forms.Init: what Forms asks of a platform (the main thread,
-// timers, named sizes, the screen), answered by the stand-in phone. There are no renderers: nothing is drawn,
-// the device shows the pages' elements; animations end at once.
+// timers, named sizes, the screen), answered by the stand-in phone. Nothing is drawn: the device shows the pages'
+// elements (of the renderers only the navigation page's toolbar stands); animations end at once.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,9 +31,9 @@ namespace Xamarin.Forms
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResourcesProvider());
             // As on a phone, the app's assemblies are all loaded, so that Forms finds their exported effects and
-            // [Dependency] classes (such as Xamarin.Forms.Xaml's resource loader); there are no renderers.
+            // [Dependency] classes (such as Xamarin.Forms.Xaml's resource loader) and the renderers they export.
             LoadReferences(activity.GetType().Assembly, new HashSet<string>());
-            Registrar.RegisterAll(Array.Empty<Type>());
+            Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             IsInitialized = true;
         }
 

@@ -3,11 +3,15 @@
 // a new main page closes the modal pages.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
-// is shown as an Android dialog with its choices.
+// is shown as an Android dialog with its choices. A shown navigation page has its renderer (the app's own when it
+// exports one), which keeps the toolbar.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android.AppCompat;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -15,6 +19,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         Application _application;
         List<Page> _shown = new List<Page>();
+        readonly ConditionalWeakTable<NavigationPage, NavigationPageRenderer> _renderers = new ConditionalWeakTable<NavigationPage, NavigationPageRenderer>();
         bool _started, _resumed;
 
         protected void LoadApplication(Application application)
@@ -37,6 +42,11 @@ namespace Xamarin.Forms.Platform.Android
             });
         }
 
+        /// <summary>The view that stands for a toolbar item of a shown navigation page, if its renderer set one.</summary>
+        public global::Android.Views.View ActionView(ToolbarItem item) => ShownPages().OfType<NavigationPage>()
+            .Select(page => _renderers.TryGetValue(page, out var renderer) ? renderer.MenuItemOf(item)?.ActionView : null)
+            .FirstOrDefault(view => view != null);
+
         /// <summary>The shown page and the pages that hold it, outermost first.</summary>
         public IEnumerable<Page> ShownPages()
         {
@@ -56,6 +66,16 @@ namespace Xamarin.Forms.Platform.Android
                 page.SendAppearing();
             }
             _shown = shown;
+            foreach (var page in shown.OfType<NavigationPage>())
+                _renderers.GetValue(page, Renderer).UpdateToolbarItems();
+        }
+
+        NavigationPageRenderer Renderer(NavigationPage page)
+        {
+            var type = Registrar.Registered.GetHandlerType(page.GetType()) ?? typeof(NavigationPageRenderer);
+            var renderer = (NavigationPageRenderer)Activator.CreateInstance(type, this);
+            renderer.Element = page;
+            return renderer;
         }
 
         protected override void OnStart()

@@ -21,6 +21,10 @@ namespace Magnet.Mobile.DTO
         public int ProductID { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }
+        /// <summary>
+        /// The customer's note on the item.
+        /// </summary>
+        public string Note { get; set; }
         public decimal Price { get; set; }
         public int Quantity { get; set; }
         public decimal SubTotal { get; set; }
