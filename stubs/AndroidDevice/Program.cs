@@ -30,6 +30,11 @@ const string Help = "commands: screen, tap NAME, type NAME TEXT, pick NAME INDEX
 if (!Console.IsInputRedirected)
     Console.WriteLine(Help);
 ActivityThread.Attach(app);
+ActivityThread.Idle += () =>
+{
+    if (ActivityThread.Top is Xamarin.Forms.Platform.Android.FormsAppCompatActivity forms && forms.ShownPages().LastOrDefault() is { } page)
+        AndroidDevice.Browser.Attach(page);
+};
 try
 {
     ActivityThread.StartActivity(new Intent(Application.Context, launcher));
@@ -105,14 +110,18 @@ catch (Exception e)
     return 1;
 }
 
-// Runs posted work until the app is idle, waiting at most 30 s for work in flight.
+// Runs posted work until the app is idle, waiting at most 30 s for work in flight. Work handed to the thread pool
+// (such as a task's continuation, which then posts to the main thread) is in flight until the pool has been quiet
+// for a moment.
 static void Settle()
 {
     var deadline = DateTime.UtcNow.AddSeconds(30);
+    long done = -1;
     ActivityThread.RunPending();
-    while (!ActivityThread.IsIdle && DateTime.UtcNow < deadline)
+    while (!(ActivityThread.IsIdle && ThreadPool.PendingWorkItemCount == 0 && ThreadPool.CompletedWorkItemCount == done) && DateTime.UtcNow < deadline)
     {
-        ActivityThread.Sleep(50);
+        done = ThreadPool.CompletedWorkItemCount;
+        ActivityThread.Sleep(ActivityThread.IsIdle ? 10 : 50);
         ActivityThread.RunPending();
     }
 }

@@ -2,7 +2,8 @@
 // status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
 // down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
 // visible element is a line: kind, x:Name, "text" and its state, indented under its container. Items of lists
-// are built from their templates. Only the topmost layer (dialog, popup, page) and the status bar take touches.
+// are built from their templates; a WebView shows its page's text and links (Browser.cs), an image from the app's
+// resources its file name as text. Only the topmost layer (dialog, popup, page) and the status bar take touches.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -81,6 +82,9 @@ namespace AndroidDevice
             var line = Describe(element, out var text);
             if (line != null)
                 Add(element, line, depth++, text, element.StyleId);
+            if (element is WebView web)
+                foreach (var label in Browser.Of(web).Content)
+                    Walk(label, depth);
             if (element is Page page)
                 foreach (var toolbarItem in page.ToolbarItems)
                     Add(toolbarItem, $"ToolbarItem \"{toolbarItem.Text}\"", depth, toolbarItem.Text);
@@ -97,8 +101,16 @@ namespace AndroidDevice
                 int i = 0;
                 foreach (var value in items.ItemsSource ?? Array.Empty<object>())
                 {
+                    // A grouped view shows each group's header, then the group's items.
+                    if (items is GroupableItemsView { IsGrouped: true } grouped)
+                    {
+                        Walk(ItemView(items, value, grouped.GroupHeaderTemplate), depth);
+                        foreach (var child in (System.Collections.IEnumerable)value)
+                            AddItem(items, i++, child, ItemView(items, child, items.ItemTemplate), depth);
+                        continue;
+                    }
                     if (value != null)
-                        AddItem(items, i, value, ItemView(items, value), depth);
+                        AddItem(items, i, value, ItemView(items, value, items.ItemTemplate), depth);
                     i++;
                 }
             }
@@ -123,13 +135,13 @@ namespace AndroidDevice
                 Walk(itemView, depth + 1);
         }
 
-        /// <summary>The view of a collection's item, made once from its template with the item as binding context.</summary>
-        View ItemView(ItemsView items, object value)
+        /// <summary>The view of a collection's item (or group header), made once from its template with the item as binding context.</summary>
+        View ItemView(ItemsView items, object value, DataTemplate itemTemplate)
         {
             var views = _itemViews.GetOrCreateValue(items);
             if (!views.TryGetValue(value, out var view))
             {
-                var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : items.ItemTemplate;
+                var template = itemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : itemTemplate;
                 view = template?.CreateContent() as View ?? new Label { Text = value.ToString() };
                 view.BindingContext = value;
                 view.Parent = items;
@@ -149,6 +161,7 @@ namespace AndroidDevice
                 Page page => page.Title,
                 RadioButton radio => radio.Content?.ToString(),
                 Picker picker => picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null,
+                Image { Source: StreamImageSource stream } => Resource(stream),
                 _ => null,
             };
             var state = element switch
@@ -188,6 +201,16 @@ namespace AndroidDevice
             UriImageSource uri => $" ({uri.Uri})",
             _ => "",
         };
+
+        /// <summary>The file name of an image that ImageSource.FromResource loads, as its text (the closures of its stream hold the resource name).</summary>
+        static string Resource(StreamImageSource stream)
+        {
+            object target = stream.Stream?.Target;
+            if (target?.GetType().GetField("stream")?.GetValue(target) is Delegate inner)
+                target = inner.Target;
+            var name = target?.GetType().GetField("resource")?.GetValue(target) as string;
+            return name == null ? null : string.Join(".", name.Split('.').TakeLast(2));
+        }
 
         /// <summary>One line; icon-font glyphs (private use characters) as \uXXXX.</summary>
         static string Flat(string text) => string.Concat(text.Replace("\r", "").Replace("\n", "\\n")
