@@ -1,9 +1,9 @@
 // The phone's screen as text, and the finger on it. Shown are the activity on top, the notifications in the
 // status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
 // down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
-// visible element is a line: kind, x:Name, "text" and its state, indented under its container. Items of lists
-// are built from their templates; a WebView shows its page's text and links (Browser.cs), an image from the app's
-// resources its file name as text. Only the topmost layer (dialog, popup, page) and the status bar take touches.
+// visible element is a line: kind, x:Name, "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
+// are built from their templates; a web view of a URL shows its page's text and links (Browser.cs). Only the topmost layer
+// (dialog, popup, page) and the status bar take touches.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -161,7 +161,8 @@ namespace AndroidDevice
                 Page page => page.Title,
                 RadioButton radio => radio.Content?.ToString(),
                 Picker picker => picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null,
-                Image { Source: StreamImageSource stream } => Resource(stream),
+                WebView { Source: HtmlWebViewSource html } => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(
+                    System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<[^>]*>", " "), @"\s+", " ").Trim()),
                 _ => null,
             };
             var state = element switch
@@ -199,10 +200,11 @@ namespace AndroidDevice
         {
             FileImageSource file => $" ({file.File})",
             UriImageSource uri => $" ({uri.Uri})",
+            StreamImageSource stream when Resource(stream) is string name => $" ({name})",
             _ => "",
         };
 
-        /// <summary>The file name of an image that ImageSource.FromResource loads, as its text (the closures of its stream hold the resource name).</summary>
+        /// <summary>The file name of an image that ImageSource.FromResource loads (the closures of its stream hold the resource name).</summary>
         static string Resource(StreamImageSource stream)
         {
             object target = stream.Stream?.Target;
@@ -228,7 +230,7 @@ namespace AndroidDevice
                     Walk(group.GetChildAt(i), depth);
         }
 
-        /// <summary>The element named NAME (x:Name, then visible text, then text containing it) in the top layer or the status bar.</summary>
+        /// <summary>The element named NAME (x:Name, then visible text, then text containing it, then an image by its source) in the top layer or the status bar.</summary>
         object Find(string name)
         {
             Render();
@@ -237,7 +239,8 @@ namespace AndroidDevice
             var line = touchable.FirstOrDefault(l => l.Name == name)
                 ?? touchable.FirstOrDefault(l => l.Text == name)
                 ?? touchable.FirstOrDefault(l => string.Equals(l.Text, name, StringComparison.OrdinalIgnoreCase))
-                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase));
+                ?? touchable.FirstOrDefault(l => l.Text != null && l.Text.Contains(name, StringComparison.OrdinalIgnoreCase))
+                ?? touchable.FirstOrDefault(l => l.Target is Image && l.Shown.Contains(name, StringComparison.OrdinalIgnoreCase));
             if (line == null)
                 Console.WriteLine($"? no \"{name}\" to touch on the screen");
             return line?.Target;
