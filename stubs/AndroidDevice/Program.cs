@@ -32,6 +32,11 @@ const string Help = "commands: screen, tap NAME, type NAME TEXT, enter NAME, pic
 if (!Console.IsInputRedirected)
     Console.WriteLine(Help);
 ActivityThread.Attach(app);
+ActivityThread.Idle += () =>
+{
+    if (ActivityThread.Top is Xamarin.Forms.Platform.Android.FormsAppCompatActivity forms && forms.ShownPages().LastOrDefault() is { } page)
+        AndroidDevice.Browser.Attach(page);
+};
 try
 {
     ActivityThread.StartActivity(new Intent(Application.Context, launcher));

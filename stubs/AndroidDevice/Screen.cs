@@ -2,7 +2,8 @@
 // status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
 // down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
 // visible element is a line: kind, x:Name, "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
-// are built from their templates. Only the topmost layer (dialog, popup, page) and the status bar take touches.
+// are built from their templates; a web view of a URL shows its page's text and links (Browser.cs). Only the topmost layer
+// (dialog, popup, page) and the status bar take touches.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -81,6 +82,9 @@ namespace AndroidDevice
             var line = Describe(element, out var text);
             if (line != null)
                 Add(element, line, depth++, text, element.StyleId);
+            if (element is WebView web)
+                foreach (var label in Browser.Of(web).Content)
+                    Walk(label, depth);
             if (element is Page page)
                 foreach (var toolbarItem in page.ToolbarItems)
                 {
@@ -203,8 +207,19 @@ namespace AndroidDevice
         {
             FileImageSource file => $" ({file.File})",
             UriImageSource uri => $" ({uri.Uri})",
+            StreamImageSource stream when Resource(stream) is string name => $" ({name})",
             _ => "",
         };
+
+        /// <summary>The file name of an image that ImageSource.FromResource loads (the closures of its stream hold the resource name).</summary>
+        static string Resource(StreamImageSource stream)
+        {
+            object target = stream.Stream?.Target;
+            if (target?.GetType().GetField("stream")?.GetValue(target) is Delegate inner)
+                target = inner.Target;
+            var name = target?.GetType().GetField("resource")?.GetValue(target) as string;
+            return name == null ? null : string.Join(".", name.Split('.').TakeLast(2));
+        }
 
         /// <summary>One line; icon-font glyphs (private use characters) as \uXXXX.</summary>
         static string Flat(string text) => string.Concat(text.Replace("\r", "").Replace("\n", "\\n")
