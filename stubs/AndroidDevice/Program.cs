@@ -3,6 +3,7 @@
 // commands from standard input, one a line, and prints the screen after each:
 //   screen | tap NAME | type NAME TEXT | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
 // NAME is an element's x:Name or its visible text; in `type` and `pick` a NAME with spaces goes in quotes.
+// `type MAP lat,lon` drags a map until its centre is there.
 // `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP) up to 30 s, lets the
 // pending timers fire once and runs again until idle. In a terminal the phone also keeps running between
 // commands and prints the screen when it changes. Settings: the DEVICE_* environment variables.

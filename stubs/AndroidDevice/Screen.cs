@@ -297,6 +297,12 @@ namespace AndroidDevice
                 case TimePicker time when TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var value):
                     time.Time = value;
                     break;
+                case Xamarin.Forms.GoogleMaps.Map map when text.Split(',') is [var lat, var lon]:
+                    // "lat,lon": the finger drags the map until its centre is there.
+                    var span = map.VisibleRegion;
+                    map.MoveToRegion(new Xamarin.Forms.GoogleMaps.MapSpan(new Xamarin.Forms.GoogleMaps.Position(
+                        double.Parse(lat, CultureInfo.InvariantCulture), double.Parse(lon, CultureInfo.InvariantCulture)), span?.LatitudeDegrees ?? 0.01, span?.LongitudeDegrees ?? 0.01));
+                    break;
                 case null:
                     break;
                 default:

@@ -1,6 +1,6 @@
 // Stand-in for Mono.Android's Android.Content, Android.Content.PM and Android.Content.Res namespaces: the members
 // the app calls. Shared preferences are kept as files in the device's data folder (DEVICE_DATA), assets are
-// read from the Assets folder beside the app.
+// read from the Assets folder beside the app, or from the folder that DEVICE_ASSETS names where it holds the file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -199,12 +199,13 @@ namespace Android.Content.Res
         public void Recycle() { }
     }
 
-    /// <summary>Reads the files of the app's Assets folder.</summary>
+    /// <summary>Reads the files of the app's Assets folder; a file in the folder that DEVICE_ASSETS names stands in for the app's own.</summary>
     public class AssetManager : Java.Lang.Object
     {
         public Stream Open(string fileName)
         {
-            var path = Path.Combine(AppContext.BaseDirectory, "Assets", fileName);
+            var own = Path.Combine(Environment.GetEnvironmentVariable("DEVICE_ASSETS") ?? "/nonexistent", fileName);
+            var path = File.Exists(own) ? own : Path.Combine(AppContext.BaseDirectory, "Assets", fileName);
             if (!File.Exists(path))
                 throw new Java.IO.FileNotFoundException(fileName);
             return File.OpenRead(path);
