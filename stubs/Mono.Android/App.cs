@@ -174,19 +174,19 @@ namespace Android.App
             public Builder SetMessage(string message) { _message = message; return this; }
             public Builder SetCancelable(bool cancelable) { _cancelable = cancelable; return this; }
 
-            /// <summary>A list of choices, each a button whose Which is its index.</summary>
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
+            { _buttons.Add(((int)DialogButtonType.Positive, text, handler)); return this; }
+
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
+            { _buttons.Add(((int)DialogButtonType.Negative, text, handler)); return this; }
+
+            /// <summary>A list of items, each a button whose click tells its index.</summary>
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
             {
                 for (int i = 0; i < items.Length; i++)
                     _buttons.Add((i, items[i], handler));
                 return this;
             }
-
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
-            { _buttons.Add(((int)DialogButtonType.Positive, text, handler)); return this; }
-
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
-            { _buttons.Add(((int)DialogButtonType.Negative, text, handler)); return this; }
 
             public AlertDialog Create()
             {

@@ -2,7 +2,7 @@
 // loaded application's current page: the top modal page, else the main page, down through its navigation page.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
-// is shown as an Android dialog with its choices.
+// shows as a dialog that lists its buttons.
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
@@ -20,14 +20,18 @@ namespace Xamarin.Forms.Platform.Android
         {
             _application = application;
             ActivityThread.Idle += ShowPages;
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
-            {
-                var choices = new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Where(b => b != null).ToArray();
-                var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(choices, (s, e) => sheet.SetResult(choices[e.Which]));
-                if (sheet.Cancel != null)
-                    builder.SetNegativeButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
-                builder.Show();
-            });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => ShowActionSheet(sheet));
+        }
+
+        void ShowActionSheet(ActionSheetArguments sheet)
+        {
+            var buttons = sheet.Buttons.ToArray();
+            var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(buttons, (s, e) => sheet.SetResult(buttons[e.Which]));
+            if (sheet.Cancel != null)
+                builder.SetPositiveButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
+            if (sheet.Destruction != null)
+                builder.SetNegativeButton(sheet.Destruction, (s, e) => sheet.SetResult(sheet.Destruction));
+            builder.Show();
         }
 
         /// <summary>The shown page and the pages that hold it, outermost first.</summary>
@@ -45,7 +49,8 @@ namespace Xamarin.Forms.Platform.Android
                 page.SendDisappearing();
             foreach (var page in shown.Except(_shown))
             {
-                page.IsPlatformEnabled = true;   // as its renderer does: the page's queued alerts and sheets now show
+                // As when its renderer is attached: the page shows its alerts and action sheets from now on.
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
             _shown = shown;
@@ -82,7 +87,6 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnDestroy()
         {
             ActivityThread.Idle -= ShowPages;
-            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             base.OnDestroy();
         }
 
