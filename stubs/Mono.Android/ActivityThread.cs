@@ -83,7 +83,18 @@ namespace Android.App
 
         static bool HasDueLocked() { lock (_lock) return HasDue; }
 
-        public static bool IsIdle { get { lock (_lock) return _background == 0 && !HasDue; } }
+        public static bool IsIdle { get { lock (_lock) return _background == 0 && !HasDue && PoolIdle; } }
+
+        /// <summary>No work that the app handed to the thread pool (a task's continuation) is queued or running.</summary>
+        static bool PoolIdle
+        {
+            get
+            {
+                ThreadPool.GetMaxThreads(out var max, out _);
+                ThreadPool.GetAvailableThreads(out var free, out _);
+                return ThreadPool.PendingWorkItemCount == 0 && free == max;
+            }
+        }
 
         /// <summary>Blocks until a message is due or background work ends, at most the given time.</summary>
         public static void Sleep(int millis)
