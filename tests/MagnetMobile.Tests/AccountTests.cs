@@ -1,0 +1,156 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using Xunit;
+
+namespace Magnet.Mobile.Tests
+{
+    /// <summary>The account, its addresses and the loyalty code, run on the phone against the backend stand-in.</summary>
+    public class AccountTests
+    {
+        /// <summary>From the start to the account page of the seed's customer Jane.</summary>
+        static readonly string[] AsJane =
+        {
+            "wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap LoginButton",
+            "type EmailEntry jane@example.com", "type PasswordEntry secret1", "tap LoginButton", "wait", "tap \"My Account\"", "wait",
+        };
+
+        /// <summary>The phone of a company in Saudi Arabia (country "sa"), whose account starts with the mobile number.</summary>
+        static readonly Dictionary<string, string> Sa = new Dictionary<string, string> { ["DEVICE_ASSETS"] = "stubs/AndroidDevice/assets/sa" };
+
+        /// <summary>From the start to the account page of company 1002's customer Omar, logged in by his mobile.</summary>
+        static readonly string[] AsOmar =
+        {
+            "wait", "tap More", "wait", "tap \"My Account\"", "wait", "type MobileEntry 501234567", "tap NextButton", "wait",
+            "type VerificationCodeEntry 1234", "tap VerifyButton", "wait", "tap \"My Account\"", "wait",
+        };
+
+        static string[] Then(string[] start, params string[] more) => start.Concat(more).ToArray();
+
+        [Fact]
+        public void Registering_with_the_policies_accepted_logs_in_and_keeps_the_marketing_choices()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap RegisterButton",
+                "type FullNameEntry John Smith", "type MobileEntry 2125550111", "type EmailEntry john@example.com", "type PasswordEntry pw1234",
+                "type BirthDatePicker 1995-05-01", "tap TermsCheckBox", "tap PrivacyCheckBox", "tap EmailMarketingStackLayout",
+                "tap RegisterButton", "wait", "tap OK", "tap \"My Account\"", "wait");
+
+            Assert.Contains("Your account has been activated.", run.Screens[^4]);
+            Assert.Contains("Label FullNameLabel \"John Smith\"", run.Last);
+            Assert.Contains("Label BirtDateLabel \"5/1/1995\"", run.Last);
+            var profile = Post(backend, "Account/Login", "companyID=1001&email=john@example.com&password=pw1234").GetProperty("Profile");
+            Assert.True(profile.GetProperty("IsEmailMarketingAllowed").GetBoolean());
+            Assert.False(profile.GetProperty("IsSmsMarketingAllowed").GetBoolean());
+        }
+
+        [Fact]
+        public void Logging_in_shows_the_account_and_logging_out_forgets_it()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "tap LogoutButton", "tap Yes", "wait", "tap \"My Account\"", "wait"));
+
+            Assert.Contains("Label FullNameLabel \"Jane Doe\"", run.Screens[AsJane.Length]);
+            Assert.Contains("Label PointsLabel \"150.00\"", run.Screens[AsJane.Length]);
+            Assert.Contains("AccountLandingPage", run.Last);
+        }
+
+        [Fact]
+        public void A_lost_password_is_replaced_with_the_code_sent_by_email()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap LoginButton", "tap LostPasswordTitleLabel",
+                "type EmailEntry jane@example.com", "tap RequestButton", "wait",
+                "type ActivationCodeEntry 1234", "type PasswordEntry newpass", "type ConfirmPasswordEntry newpass", "tap ResetButton", "wait", "tap OK",
+                "tap LoginButton", "type EmailEntry jane@example.com", "type PasswordEntry newpass", "tap LoginButton", "wait", "tap \"My Account\"", "wait");
+
+            Assert.Contains("Your password has been changed.", run.Screens[^9]);
+            Assert.Contains("Label FullNameLabel \"Jane Doe\"", run.Last);
+        }
+
+        [Fact]
+        public void In_a_company_of_country_sa_the_account_logs_in_by_mobile_with_the_sms_code()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(null, Sa, AsOmar);
+
+            Assert.Contains("StartMobilePage", run.Screens[4]);
+            Assert.Contains("VerifyMobilePage", run.Screens[8]);
+            Assert.Contains("Label FullNameLabel \"Omar Ali\"", run.Last);
+            Assert.Contains("Label CountryPhoneCodeLabel \"+966\"", run.Last);
+        }
+
+        [Fact]
+        public void The_profile_is_updated_the_password_changed_and_the_account_deleted()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane,
+                "tap UpdateProfileButton", "wait", "type FullNameEntry Jane Q Doe", "type MobileEntry 2125550177", "tap UpdateButton", "wait", "tap OK", "wait",
+                "tap ChangePasswordButton", "type PasswordEntry secret1", "type NewPasswordEntry secret2", "type ConfirmNewPasswordEntry secret2",
+                "tap ChangeButton", "wait", "tap OK", "wait",
+                "tap DeleteAccountButton", "tap ConfirmDeleteAccountStackLayout", "tap DeleteAccountButton", "wait"));
+
+            Assert.Contains("Label FullNameLabel \"Jane Q Doe\"", run.Screens[AsJane.Length + 8]);
+            Assert.Contains("Label MobileLabel \"2125550177\"", run.Screens[AsJane.Length + 8]);
+            Assert.Contains("Your password has been changed.", run.Screens[AsJane.Length + 14]);
+            Assert.StartsWith("== MainActivity ==\nHomePage", run.Last);
+            Assert.Equal(20, Post(backend, "Account/Login", "companyID=1001&email=jane@example.com&password=secret2").GetProperty("ErrorCode").GetInt32());
+        }
+
+        [Fact]
+        public void Addresses_are_listed_added_with_the_state_city_and_district_pickers_and_deleted()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "tap AddressButton", "wait", "tap AddAddressButton",
+                "pick AddressTypePicker 1", "type Street1Entry 10 W 20th St", "tap StateIDButton", "wait", "tap \"New York\"",
+                "tap CityIDButton", "wait", "tap Manhattan", "tap DistrictIDButton", "wait", "tap Chelsea", "type PhoneEntry 2125550123",
+                "tap SaveButton", "wait", "tap OK", "wait", "tap \"500 5th Ave\"", "tap Delete", "wait"));
+
+            var list = run.Screens[AsJane.Length + 2];
+            Assert.Contains("300 W 45th St", list);
+            Assert.Contains("500 5th Ave", list);
+            Assert.Contains("Button DistrictIDButton \"Chelsea\"", run.Screens[AsJane.Length + 14]);
+            Assert.Contains("10 W 20th St", run.Screens[^4]);
+            Assert.Contains("300 W 45th St", run.Last);
+            Assert.Contains("10 W 20th St", run.Last);
+            Assert.DoesNotContain("500 5th Ave", run.Last);
+        }
+
+        [Fact]
+        public void An_address_is_added_by_searching_a_place_and_pinning_it_on_the_map()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(null, Sa, Then(AsOmar, "tap AddressButton", "wait", "tap AddAddressButton",
+                "type AddressSearchBar Riyadh", "wait", "tap \"Kingdom Centre, King Fahd Rd, Riyadh, Saudi Arabia\"", "wait",
+                "type AddressMap 24.6900,46.6850", "wait", "tap NextButton", "pick AddressTypePicker 1",
+                "type BuildingNoEntry 12", "type FloorEntry 3", "type ApartmentNoEntry 7", "type PhoneEntry 501234567", "tap SaveButton", "wait", "tap OK", "wait"));
+
+            Assert.Contains("Al Faisaliyah Tower", run.Screens[AsOmar.Length + 5]);
+            Assert.Contains("Label AddressInformationLabel \"Kingdom Centre", run.Screens[AsOmar.Length + 7]);
+            Assert.Contains("Entry Street1Entry \"Al Faisaliyah Tower, Olaya St, Riyadh, Saudi Arabia\"", run.Screens[AsOmar.Length + 10]);
+            Assert.Contains("AddressesPage", run.Last);
+            Assert.Contains("Label \"Kingdom Centre, King Fahd Rd, Riyadh\"", run.Last);
+            Assert.Contains("Label \"Al Faisaliyah Tower, Olaya St, Riyadh, Saudi Arabia\"", run.Last);
+        }
+
+        [Fact]
+        public void The_loyalty_code_is_shown_with_its_qr_code()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "back", "back", "tap QRCodeStackLayout", "wait"));
+
+            Assert.Contains("GenerateCodePage", run.Last);
+            Assert.Contains("Image CodeImage", run.Last);
+            Assert.Matches("Label CodeLabel \"000001[0-9]{6}\"", run.Last);
+        }
+
+        static JsonElement Post(Backend backend, string resource, string form)
+        {
+            using var http = new HttpClient();
+            var body = new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
+            var reply = http.PostAsync($"http://127.0.0.1:{backend.Port}/v1/{resource}", body).Result;
+            return JsonDocument.Parse(reply.Content.ReadAsStringAsync().Result).RootElement.Clone();
+        }
+    }
+}
