@@ -145,6 +145,92 @@ namespace Magnet.Mobile.Tests
             Assert.Matches("Label CodeLabel \"000001[0-9]{6}\"", run.Last);
         }
 
+        [Fact]
+        public void Registering_asks_for_the_name_and_both_policies_and_refuses_a_registered_email()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap RegisterButton", "tap RegisterButton", "tap OK",
+                "type FullNameEntry John Smith", "type EmailEntry jane@example.com", "type PasswordEntry pw1234", "tap RegisterButton", "tap OK",
+                "tap TermsCheckBox", "tap RegisterButton", "tap OK", "tap PrivacyCheckBox", "tap RegisterButton", "wait");
+
+            Assert.Contains("\"Full Name is required.\"", run.Screens[7]);
+            Assert.Contains("\"Please accept the terms of use.\"", run.Screens[12]);
+            Assert.Contains("\"Please accept the privacy policy.\"", run.Screens[15]);
+            Assert.Contains("\"This e-mail address is already registered.\"", run.Last);
+        }
+
+        [Fact]
+        public void A_wrong_password_is_refused_when_logging_in_and_when_changing_it()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap LoginButton", "tap LoginButton", "tap OK",
+                "type EmailEntry jane@example.com", "type PasswordEntry wrong", "tap LoginButton", "wait", "tap OK",
+                "type PasswordEntry secret1", "tap LoginButton", "wait", "tap \"My Account\"", "wait", "tap ChangePasswordButton",
+                "type PasswordEntry wrong", "type NewPasswordEntry secret2", "type ConfirmNewPasswordEntry secret3", "tap ChangeButton", "tap OK",
+                "type ConfirmNewPasswordEntry secret2", "tap ChangeButton", "wait");
+
+            Assert.Contains("\"E-mail is required.\"", run.Screens[7]);
+            Assert.Contains("\"The e-mail address or password is incorrect.\"", run.Screens[12]);
+            Assert.Contains("Label FullNameLabel \"Jane Doe\"", run.Screens[18]);
+            Assert.Contains("\"The passwords do not match.\"", run.Screens[23]);
+            Assert.Contains("ChangePasswordPage", run.Last);
+            Assert.Contains("\"The e-mail address or password is incorrect.\"", run.Last);
+        }
+
+        [Fact]
+        public void A_lost_password_is_refused_for_an_unknown_email_unequal_passwords_and_a_wrong_code()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap LoginButton", "tap LostPasswordTitleLabel",
+                "type EmailEntry nobody@example.com", "tap RequestButton", "wait", "tap OK", "type EmailEntry jane@example.com", "tap RequestButton", "wait",
+                "type ActivationCodeEntry 9999", "type PasswordEntry newpass", "type ConfirmPasswordEntry other", "tap ResetButton", "tap OK",
+                "type ConfirmPasswordEntry newpass", "tap ResetButton", "wait");
+
+            Assert.Contains("\"The e-mail address is not valid.\"", run.Screens[10]);
+            Assert.Contains("\"The passwords do not match.\"", run.Screens[18]);
+            Assert.Contains("ResetPasswordPage", run.Last);
+            Assert.Contains("\"The activation code is not valid.\"", run.Last);
+        }
+
+        [Fact]
+        public void A_new_mobile_number_registers_once_its_sms_code_is_checked()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(null, Sa, "wait", "tap More", "wait", "tap \"My Account\"", "wait", "type MobileEntry 12", "tap NextButton", "wait", "tap OK",
+                "type MobileEntry 509876543", "tap NextButton", "wait", "type VerificationCodeEntry 9999", "tap VerifyButton", "wait", "tap OK",
+                "type VerificationCodeEntry 1234", "tap VerifyButton", "wait",
+                "type FullNameEntry Sara Khan", "type EmailEntry omar@example.com", "tap TermsCheckBox", "tap PrivacyCheckBox", "tap RegisterButton", "wait", "tap OK",
+                "type EmailEntry sara@example.com", "tap RegisterButton", "wait", "tap OK", "tap \"My Account\"", "wait");
+
+            Assert.Contains("\"The mobile number is not valid.\"", run.Screens[8]);
+            Assert.Contains("\"The activation code is not valid.\"", run.Screens[15]);
+            Assert.Contains("RegisterPage", run.Screens[19]);
+            Assert.DoesNotContain("PasswordEntry", run.Screens[19]);
+            Assert.Contains("\"This e-mail address is already registered.\"", run.Screens[25]);
+            Assert.Contains("Label FullNameLabel \"Sara Khan\"", run.Last);
+            Assert.Contains("Label MobileLabel \"509876543\"", run.Last);
+        }
+
+        [Fact]
+        public void The_address_form_asks_for_its_fields_in_order_and_a_new_state_clears_the_city()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "tap AddressButton", "wait", "tap AddAddressButton", "tap CityIDButton", "tap SaveButton", "tap OK",
+                "pick AddressTypePicker 0", "tap SaveButton", "tap OK", "type Street1Entry 1 Main St", "tap SaveButton", "tap OK",
+                "tap StateIDButton", "wait", "tap \"New York\"", "tap CityIDButton", "wait", "tap Brooklyn",
+                "tap StateIDButton", "wait", "tap \"New York\"", "tap SaveButton"));
+
+            int at = AsJane.Length;
+            Assert.Contains("AddAddressPage", run.Screens[at + 4]);
+            Assert.Contains("\"Address Type is required.\"", run.Screens[at + 5]);
+            Assert.Contains("Button AddressTypeButton \"Home\"", run.Screens[at + 7]);
+            Assert.Contains("\"Street Address is required.\"", run.Screens[at + 8]);
+            Assert.Contains("\"State / Province is required.\"", run.Screens[at + 11]);
+            Assert.Contains("Button CityIDButton \"Brooklyn\"", run.Screens[at + 18]);
+            Assert.Contains("Button CityIDButton \"City / Town\"", run.Last);
+            Assert.Contains("\"City / Town is required.\"", run.Last);
+        }
+
         static JsonElement Post(Backend backend, string resource, string form)
         {
             using var http = new HttpClient();
