@@ -4,7 +4,7 @@
 //   screen | tap NAME | type NAME TEXT | enter NAME | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
 // NAME is an element's x:Name, its visible text or an image's source; in `type` and `pick` a NAME with spaces goes in
 // quotes; `type`, `enter` (the keyboard's enter/search key) and `pick` also take the label of a row for the entry or
-// picker in it.
+// picker in it. `type MAP lat,lon` drags a map until its centre is there.
 // `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP, the thread pool's) up to 30 s, lets the
 // pending timers fire once and runs again until idle. In a terminal the phone also keeps running between
 // commands and prints the screen when it changes. Settings: the DEVICE_* environment variables.
