@@ -20,6 +20,9 @@ namespace Magnet.Mobile.Tests
         static Transcript Run(Backend backend, IEnumerable<string> first, params string[] then) =>
             backend.Phone(null, null, first.Concat(then).ToArray());
 
+        /// <summary>The phone with its data kept in the folder.</summary>
+        static Transcript Kept(Backend backend, string data, params string[] commands) => backend.Phone(data, null, commands);
+
         [Fact]
         public void The_preview_start_loads_a_company_by_its_code()
         {
@@ -82,13 +85,17 @@ namespace Magnet.Mobile.Tests
         public void The_more_page_shows_the_terms_and_privacy_texts_and_switches_the_language()
         {
             using var backend = new Backend();
-            var run = backend.Phone("wait", "tap More", "wait", "tap \"Terms of Use\"", "wait", "back", "tap \"Privacy Policy\"", "wait", "back",
-                "tap Language", "tap German", "tap OK", "wait", "tap Reservation", "tap SelectDateValueLabel");
+            var data = Directory.CreateTempSubdirectory("device").FullName;
+            var run = Kept(backend, data, "wait", "tap More", "wait", "tap \"Terms of Use\"", "wait", "back", "tap \"Privacy Policy\"", "wait",
+                "back", "tap Language", "tap German", "tap OK", "wait", "tap Reservation", "tap SelectDateValueLabel");
+            var restarted = Kept(backend, data, "wait", "tap Reservation", "tap SelectDateValueLabel");
 
+            var germanToday = $"Label SelectDateValueLabel \"{DateTime.Now.ToString("d", new CultureInfo("de"))}\"";
             Assert.Contains("WebView PolicyWebView \"Terms Orders are prepared as soon as they are accepted.\"", run.Screens[5]);
             Assert.Contains("WebView PolicyWebView \"Privacy We keep your details only to handle your orders.\"", run.Screens[8]);
             Assert.Contains("HomePage", run.Screens[13]);
-            Assert.Contains($"Label SelectDateValueLabel \"{DateTime.Now.ToString("d", new CultureInfo("de"))}\"", run.Last);
+            Assert.Contains(germanToday, run.Last);
+            Assert.Contains(germanToday, restarted.Last);
         }
 
         [Fact]
@@ -214,7 +221,7 @@ namespace Magnet.Mobile.Tests
         {
             using var backend = new Backend();
             var data = Directory.CreateTempSubdirectory("device").FullName;
-            var run = backend.Phone(data, (IDictionary<string, string>)null, "wait", "push Happy hour: 2 for 1 pizzas", "tap \"Happy hour\"", "wait");
+            var run = Kept(backend, data, "wait", "push Happy hour: 2 for 1 pizzas", "tap \"Happy hour\"", "wait");
 
             var token = Regex.Match(File.ReadAllText(Path.Combine(data, "shared_prefs/com.google.android.gms.appid.xml")), ">(gcm-[^<]+)<").Groups[1].Value;
             Assert.Contains($"<string name=\"DeviceToken\">{token}</string>", File.ReadAllText(Path.Combine(data, "shared_prefs/User.xml")));
