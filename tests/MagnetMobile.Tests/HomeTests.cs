@@ -49,19 +49,23 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
-        public void A_kiosk_is_set_up_with_a_code_a_restaurant_and_a_table_and_then_starts_at_its_home_page()
+        public void A_kiosk_is_set_up_with_a_code_a_restaurant_and_a_table_orders_there_and_then_starts_at_its_home_page()
         {
             using var backend = new Backend();
             var data = Directory.CreateTempSubdirectory("device").FullName;
             var kiosk = Setting("DEVICE_ASSETS", "stubs/AndroidDevice/assets/kiosk");
             var setup = backend.Phone(data, kiosk, "type CodeEntry 1001", "tap ActionButton", "wait",
-                "pick RestaurantPicker 1", "wait", "pick TablePicker 2", "tap ActionButton", "wait");
+                "pick RestaurantPicker 1", "wait", "pick TablePicker 2", "tap ActionButton", "wait", "tap MenuAndOrderButton", "wait");
             var again = backend.Phone(data, kiosk, "wait", "tap More", "wait", "tap \"Admin Settings\"");
 
             Assert.Contains("KioskSettingsPage", setup.Screens[0]);
             Assert.Contains("Label CompanyNameLabel \"Corner Kitchen\"", setup.Screens[3]);
-            Assert.Contains("HomePage", setup.Last);
-            Assert.DoesNotContain("PastOrdersStackLayout", setup.Last);
+            Assert.Contains("HomePage", setup.Screens[8]);
+            Assert.DoesNotContain("PastOrdersStackLayout", setup.Screens[8]);
+            Assert.Contains("SingleMenuPage", setup.Last);
+            Assert.Contains("Label \"Corner Kitchen Williamsburg\"", setup.Last);
+            Assert.Contains("Label \"Table Order\"", setup.Last);
+            Assert.Contains("Label \"Classic Burger\"", setup.Last);
             Assert.Contains("HomePage", again.Screens[1]);
             Assert.Contains("\"Corner Kitchen / Corner Kitchen Williamsburg / Table 2\"", again.Last);
         }
@@ -179,6 +183,7 @@ namespace Magnet.Mobile.Tests
             var run = backend.Phone("wait", "tap More", "wait", "tap \"Contact Us\"", "wait", "tap \"Corner Kitchen Williamsburg\"",
                 "tap CallButton", "tap Yes", "tap DirectionsButton", "tap Yes", "tap EmailLabel", "tap WebsiteLabel");
 
+            Assert.Contains("Map ContactMap\n    Pin \"Corner Kitchen Williamsburg\"", run.Screens[6]);
             Assert.Contains("Label AddressLabel \"120 Bedford Ave, Brooklyn, NY 11249\"", run.Screens[6]);
             Assert.Contains("OPEN dialer 7185550102", run.Output);
             Assert.Contains("OPEN map http://maps.google.com/maps?q=40.7197,-73.9566", run.Output);
@@ -214,6 +219,18 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("Label NameLabel \"Classic Burger\"", product.Last);
             Assert.Contains("LocationSearchPage", page.Screens[3]);
             Assert.Contains("FeedbackPage", page.Last);
+        }
+
+        [Fact]
+        public void A_location_link_opens_its_branch_menu_with_its_order_method()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone("wait", "tap williamsburg.png", "wait");
+
+            Assert.Contains("SingleMenuPage", run.Last);
+            Assert.Contains("Label \"Corner Kitchen Williamsburg\"", run.Last);
+            Assert.Contains("Label \"Pickup\"", run.Last);
+            Assert.Contains("Label \"Classic Burger\"", run.Last);
         }
 
         [Fact]
