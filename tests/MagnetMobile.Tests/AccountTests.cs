@@ -231,6 +231,20 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("\"City / Town is required.\"", run.Last);
         }
 
+        [Fact]
+        public void The_barcode_service_draws_the_loyalty_code_as_a_qr_code_of_the_size_asked()
+        {
+            using var image = SixLabors.ImageSharp.Image.Load<SixLabors.ImageSharp.PixelFormats.Rgb24>(
+                new Magnet.Mobile.Services.BarcodeService().ConvertImageStream("000001123456"));
+            var pixels = new byte[image.Width * image.Height * 3];
+            image.CopyPixelDataTo(pixels);
+            var source = new ZXing.RGBLuminanceSource(pixels, image.Width, image.Height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24);
+            var result = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(source)));
+
+            Assert.Equal((600, 600), (image.Width, image.Height));
+            Assert.Equal("000001123456", result?.Text);
+        }
+
         static JsonElement Post(Backend backend, string resource, string form)
         {
             using var http = new HttpClient();
