@@ -1,12 +1,17 @@
 // Stand-in for Xamarin.Forms.Platform.Android's FormsAppCompatActivity and PlatformEffect. The activity shows the
-// loaded application's current page: the top modal page, else the main page, down through its navigation page.
+// loaded application's current page: the top modal page, else the main page, down through its navigation page;
+// a new main page closes the modal pages.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
-// shows as a dialog that lists its buttons.
+// is shown as an Android dialog that lists its choices. A shown navigation page has its renderer (the app's own when it
+// exports one), which keeps the toolbar.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android.AppCompat;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -14,11 +19,18 @@ namespace Xamarin.Forms.Platform.Android
     {
         Application _application;
         List<Page> _shown = new List<Page>();
+        readonly ConditionalWeakTable<NavigationPage, NavigationPageRenderer> _renderers = new ConditionalWeakTable<NavigationPage, NavigationPageRenderer>();
         bool _started, _resumed;
 
         protected void LoadApplication(Application application)
         {
             _application = application;
+            // As the platform does, a new main page closes the modal pages shown over the old one.
+            application.PropertyChanged += (s, e) =>
+            {
+                while (e.PropertyName == nameof(Application.MainPage) && application.MainPage?.Navigation.ModalStack.Count > 0)
+                    application.MainPage.Navigation.PopModalAsync(false);
+            };
             ActivityThread.Idle += ShowPages;
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => ShowActionSheet(sheet));
         }
@@ -33,6 +45,11 @@ namespace Xamarin.Forms.Platform.Android
                 builder.SetNegativeButton(sheet.Destruction, (s, e) => sheet.SetResult(sheet.Destruction));
             builder.Show();
         }
+
+        /// <summary>The view that stands for a toolbar item of a shown navigation page, if its renderer set one.</summary>
+        public global::Android.Views.View ActionView(ToolbarItem item) => ShownPages().OfType<NavigationPage>()
+            .Select(page => _renderers.TryGetValue(page, out var renderer) ? renderer.MenuItemOf(item)?.ActionView : null)
+            .FirstOrDefault(view => view != null);
 
         /// <summary>The shown page and the pages that hold it, outermost first.</summary>
         public IEnumerable<Page> ShownPages()
@@ -54,6 +71,16 @@ namespace Xamarin.Forms.Platform.Android
                 page.SendAppearing();
             }
             _shown = shown;
+            foreach (var page in shown.OfType<NavigationPage>())
+                _renderers.GetValue(page, Renderer).UpdateToolbarItems();
+        }
+
+        NavigationPageRenderer Renderer(NavigationPage page)
+        {
+            var type = Registrar.Registered.GetHandlerType(page.GetType()) ?? typeof(NavigationPageRenderer);
+            var renderer = (NavigationPageRenderer)Activator.CreateInstance(type, this);
+            renderer.Element = page;
+            return renderer;
         }
 
         protected override void OnStart()
