@@ -118,6 +118,20 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
+        public void A_delivery_address_is_selected_for_checkout_among_those_the_branch_delivers_to()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "back", "back", "tap MenuAndOrderButton", "wait", "tap \"Corner Kitchen Midtown\"", "wait",
+                "tap Delivery", "wait", "tap Lemonade", "wait", "tap PlusImageButton", "tap PlusImageButton", "tap PlusImageButton", "tap PlusImageButton",
+                "tap AddToCartButton", "wait", "tap 5", "wait", "tap ApproveOrderButton", "wait", "tap \"500 5th Ave\"", "tap OK", "tap \"300 W 45th St\"", "wait"));
+
+            Assert.Contains("AddressesPage AddressesPageContentPage \"Select Address\"", run.Screens[^5]);
+            Assert.Contains("TextView \"Warning\"", run.Screens[^4]);
+            Assert.Contains("CheckoutPage", run.Last);
+            Assert.Contains("Label DeliveryFeeLabel \"$2.50\"", run.Last);
+        }
+
+        [Fact]
         public void An_address_is_added_by_searching_a_place_and_pinning_it_on_the_map()
         {
             using var backend = new Backend();
