@@ -118,6 +118,20 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
+        public void A_delivery_address_is_selected_for_checkout_among_those_the_branch_delivers_to()
+        {
+            using var backend = new Backend();
+            var run = backend.Phone(Then(AsJane, "back", "back", "tap MenuAndOrderButton", "wait", "tap \"Corner Kitchen Midtown\"", "wait",
+                "tap Delivery", "wait", "tap Lemonade", "wait", "tap PlusImageButton", "tap PlusImageButton", "tap PlusImageButton", "tap PlusImageButton",
+                "tap AddToCartButton", "wait", "tap 5", "wait", "tap ApproveOrderButton", "wait", "tap \"500 5th Ave\"", "tap OK", "tap \"300 W 45th St\"", "wait"));
+
+            Assert.Contains("AddressesPage AddressesPageContentPage \"Select Address\"", run.Screens[^5]);
+            Assert.Contains("TextView \"Warning\"", run.Screens[^4]);
+            Assert.Contains("CheckoutPage", run.Last);
+            Assert.Contains("Label DeliveryFeeLabel \"$2.50\"", run.Last);
+        }
+
+        [Fact]
         public void An_address_is_added_by_searching_a_place_and_pinning_it_on_the_map()
         {
             using var backend = new Backend();
@@ -229,6 +243,20 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("Button CityIDButton \"Brooklyn\"", run.Screens[at + 18]);
             Assert.Contains("Button CityIDButton \"City / Town\"", run.Last);
             Assert.Contains("\"City / Town is required.\"", run.Last);
+        }
+
+        [Fact]
+        public void The_barcode_service_draws_the_loyalty_code_as_a_qr_code_of_the_size_asked()
+        {
+            using var image = SixLabors.ImageSharp.Image.Load<SixLabors.ImageSharp.PixelFormats.Rgb24>(
+                new Magnet.Mobile.Services.BarcodeService().ConvertImageStream("000001123456"));
+            var pixels = new byte[image.Width * image.Height * 3];
+            image.CopyPixelDataTo(pixels);
+            var source = new ZXing.RGBLuminanceSource(pixels, image.Width, image.Height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24);
+            var result = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(source)));
+
+            Assert.Equal((600, 600), (image.Width, image.Height));
+            Assert.Equal("000001123456", result?.Text);
         }
 
         static JsonElement Post(Backend backend, string resource, string form)
