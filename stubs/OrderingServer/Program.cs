@@ -1,6 +1,7 @@
 // Stands in for the ordering backend that the app calls (001 ShopService, ../../../shared/API.md), which can't be had here.
 // This file: the HTTP host and every call of 001's ShopService under /v1/ (GET parameters in the query, POST parameters in
-// a form body, tokens as ordinary parameters), the pages of the redirect payment and the images it serves.
+// a form body, tokens as ordinary parameters), the pages of the redirect payment, the restaurant staff's answers to orders
+// and the images it serves.
 // Every answer is HTTP 200 with an app DTO serialized by Newtonsoft's defaults; a business error is its ErrorCode.
 using System.Globalization;
 using System.Text;
@@ -376,7 +377,7 @@ IEnumerable<JObject> AddressViews(Customer c, Restaurant r, Cart cart) => c.Addr
     if (r == null) { view["IsValid"] = view["IsValidMinAmount"] = view["IsValidHours"] = true; return view; }
     var area = Db.AreaFor(r, a); var subTotal = cart?.RestaurantID == r.ID ? cart.Items.Sum(i => i.Price * i.Quantity) : 0;
     view["IsValid"] = area != null;
-    view["IsValidMinAmount"] = area != null && subTotal >= area.MinAmount;
+    view["IsValidMinAmount"] = area == null || subTotal >= area.MinAmount;   // an address outside the areas has no minimum: IsValid tells of it
     view["IsValidHours"] = r.Method((int)OrderMethod.Delivery) is { } m && Db.Status(r, m, DateTime.Now) == 1;
     return view;
 });
@@ -547,7 +548,7 @@ On("GET", "Order/List", q =>
     {
         o.ID, o.RestaurantID, RestaurantName = db.RestaurantOf(o.RestaurantID).Item2.Name, o.OrderMethod, DeliveryType = o.OrderMethod,
         Items = o.Items.Where(i => i.ParentID == null).Select(i => new { i.ID, i.Name, i.Quantity }), o.Totals.Total,
-        Status = o.Accepted ? 2 : 1, o.CreationDate
+        o.Status, o.CreationDate
     }) });
 });
 On("POST", "Order/ReOrder", q =>
@@ -678,6 +679,18 @@ app.MapGet("/pay/{id:int}/{code}/{result?}", (HttpContext ctx, int id, string co
         if (result == "fail") { if (!done) o.PaymentStatus = (byte)PaymentStatus.Failed; return Results.Content("<html><body>Payment cancelled</body></html>", "text/html"); }
         return Results.Content($"<html><body><h1>Pay order {o.ID}: {o.Totals.Total.ToString("0.00", CultureInfo.InvariantCulture)}</h1>" +
             $"<p><a id=\"pay\" href=\"{page}/success\">Pay</a></p><p><a id=\"cancel\" href=\"{page}/fail\">Cancel</a></p></body></html>", "text/html");
+    }
+});
+// The restaurant's staff: they accept, or reject with a reason, the orders that wait for them (placed, not yet answered),
+// e.g. curl -d "reason=Out of dough" http://127.0.0.1:5080/restaurant/1/reject. Unanswered orders are accepted after AcceptAfterSeconds.
+app.MapPost("/restaurant/{id:int}/{decision:regex(^(accept|reject)$)}", (int id, string decision, HttpRequest req) =>
+{
+    lock (db)
+    {
+        var waiting = db.Orders.Where(o => o.RestaurantID == id && o.AcceptAt != null && o.Status == (byte)OrderStatus.Pending).ToList();
+        foreach (var o in waiting)
+            if (decision == "accept") o.AcceptAt = DateTime.UtcNow; else o.RejectReason = req.HasFormContentType ? req.Form["reason"].ToString() : "";
+        return Results.Text($"{waiting.Count} orders");
     }
 });
 app.MapGet("/img/{name}", (string name) => Results.Bytes(Convert.FromBase64String(Png), "image/png"));

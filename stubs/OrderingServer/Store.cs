@@ -114,8 +114,9 @@ class Order
 {
     public int ID, CompanyID, RestaurantID; public int? CustomerID, PaymentMethodID, AddressID, TableID, NumberOfPeople;
     public byte OrderMethod, PaymentStatus; public string Code, Phone, Note; public List<Line> Items = new(); public Totals Totals;
-    public DateTime CreationDate; public DateTime? OrderDate, AcceptAt; public decimal EarnedPoints;
+    public DateTime CreationDate; public DateTime? OrderDate, AcceptAt; public decimal EarnedPoints; public string RejectReason;
     public bool Accepted => AcceptAt != null && DateTime.UtcNow >= AcceptAt;
+    public byte Status => RejectReason != null ? (byte)OrderStatus.Rejected : Accepted ? (byte)OrderStatus.Accepted : (byte)OrderStatus.Pending;
 }
 class Coupon { public string Code; public decimal Percent, Amount, MinAmount; }
 class TestCards { public List<string> Declined = new(), Redirect = new(); }
@@ -241,8 +242,8 @@ class Db
         var (_, r) = RestaurantOf(o.RestaurantID);
         return new
         {
-            o.ID, o.OrderMethod, Status = o.Accepted ? 2 : 1, OrderState = o.Accepted ? 10 : 1, o.PaymentStatus,
-            Eta = o.Accepted ? (int?)(o.OrderMethod == (byte)OrderMethod.Delivery ? r.DeliveryDuration : r.PrepDuration) : null
+            o.ID, o.OrderMethod, o.Status, OrderState = o.Accepted ? 10 : 1, o.PaymentStatus, o.RejectReason,
+            Eta = o.Status == (byte)OrderStatus.Accepted ? (int?)(o.OrderMethod == (byte)OrderMethod.Delivery ? r.DeliveryDuration : r.PrepDuration) : null
         };
     }
 }
