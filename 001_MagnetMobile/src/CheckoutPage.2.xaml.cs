@@ -358,9 +358,9 @@ namespace Magnet.Mobile
 
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
-                    // Only the coupon code is taken from the reply. The rest of _checkout, totals
-                    // included, stays as it was.
+                    // The coupon changes the totals, so the checkout is loaded again (as CheckoutPage.3.xaml.cs does).
                     _checkout.Cart.CouponCode = response.Data.Data.CouponCode;
+                    LoadCheckout();
                 }
                 else
                 {
@@ -382,6 +382,7 @@ namespace Magnet.Mobile
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     _checkout.Cart.CouponCode = response.Data.Data.CouponCode;
+                    LoadCheckout();
                 }
                 else
                 {
