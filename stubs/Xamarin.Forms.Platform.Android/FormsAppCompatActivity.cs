@@ -3,11 +3,15 @@
 // a new main page closes the modal pages.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
-// is shown as an Android dialog with its choices.
+// is shown as an Android dialog that lists its choices. A shown navigation page has its renderer (the app's own when it
+// exports one), which keeps the toolbar.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Android.App;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android.AppCompat;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -15,6 +19,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         Application _application;
         List<Page> _shown = new List<Page>();
+        readonly ConditionalWeakTable<NavigationPage, NavigationPageRenderer> _renderers = new ConditionalWeakTable<NavigationPage, NavigationPageRenderer>();
         bool _started, _resumed;
 
         protected void LoadApplication(Application application)
@@ -27,15 +32,24 @@ namespace Xamarin.Forms.Platform.Android
                     application.MainPage.Navigation.PopModalAsync(false);
             };
             ActivityThread.Idle += ShowPages;
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) =>
-            {
-                var choices = new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Where(b => b != null).ToArray();
-                var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(choices, (s, e) => sheet.SetResult(choices[e.Which]));
-                if (sheet.Cancel != null)
-                    builder.SetNegativeButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
-                builder.Show();
-            });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => ShowActionSheet(sheet));
         }
+
+        void ShowActionSheet(ActionSheetArguments sheet)
+        {
+            var buttons = sheet.Buttons.ToArray();
+            var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(buttons, (s, e) => sheet.SetResult(buttons[e.Which]));
+            if (sheet.Cancel != null)
+                builder.SetPositiveButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
+            if (sheet.Destruction != null)
+                builder.SetNegativeButton(sheet.Destruction, (s, e) => sheet.SetResult(sheet.Destruction));
+            builder.Show();
+        }
+
+        /// <summary>The view that stands for a toolbar item of a shown navigation page, if its renderer set one.</summary>
+        public global::Android.Views.View ActionView(ToolbarItem item) => ShownPages().OfType<NavigationPage>()
+            .Select(page => _renderers.TryGetValue(page, out var renderer) ? renderer.MenuItemOf(item)?.ActionView : null)
+            .FirstOrDefault(view => view != null);
 
         /// <summary>The shown page and the pages that hold it, outermost first.</summary>
         public IEnumerable<Page> ShownPages()
@@ -52,10 +66,21 @@ namespace Xamarin.Forms.Platform.Android
                 page.SendDisappearing();
             foreach (var page in shown.Except(_shown))
             {
-                page.IsPlatformEnabled = true;   // as its renderer does: the page's queued alerts and sheets now show
+                // As when its renderer is attached: the page shows its alerts and action sheets from now on.
+                page.IsPlatformEnabled = true;
                 page.SendAppearing();
             }
             _shown = shown;
+            foreach (var page in shown.OfType<NavigationPage>())
+                _renderers.GetValue(page, Renderer).UpdateToolbarItems();
+        }
+
+        NavigationPageRenderer Renderer(NavigationPage page)
+        {
+            var type = Registrar.Registered.GetHandlerType(page.GetType()) ?? typeof(NavigationPageRenderer);
+            var renderer = (NavigationPageRenderer)Activator.CreateInstance(type, this);
+            renderer.Element = page;
+            return renderer;
         }
 
         protected override void OnStart()
@@ -89,7 +114,6 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnDestroy()
         {
             ActivityThread.Idle -= ShowPages;
-            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             base.OnDestroy();
         }
 
