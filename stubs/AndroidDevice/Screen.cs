@@ -231,7 +231,7 @@ namespace AndroidDevice
                 return;
             var text = (view as Android.Widget.TextView)?.Text;
             if (view is Android.Widget.TextView || view is Android.Widget.ProgressBar)
-                Add(view, view.GetType().Name + (text != null ? $" \"{Flat(text)}\"" : ""), depth++, text);
+                Add(view, view.GetType().Name + (text != null ? $" \"{Flat(text)}\"" : ""), depth++, text, view.GetType().Name);
             if (view is Android.Views.ViewGroup group)
                 for (int i = 0; i < group.ChildCount; i++)
                     Walk(group.GetChildAt(i), depth);
@@ -348,7 +348,7 @@ namespace AndroidDevice
                 Console.WriteLine($"? item {item.Index} does nothing when tapped");
         }
 
-        static bool IsInput(object target) => target is InputView || target is DatePicker || target is TimePicker;
+        static bool IsInput(object target) => target is InputView || target is DatePicker || target is TimePicker || target is Android.Widget.EditText;
 
         public void Type(string name, string text)
         {
@@ -358,6 +358,9 @@ namespace AndroidDevice
                     Focus(input, true);
                     input.Text = text;
                     Focus(input, false);
+                    break;
+                case Android.Widget.EditText field:
+                    field.Text = text;
                     break;
                 case DatePicker date when DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var value):
                     date.Date = value;

@@ -165,6 +165,7 @@ namespace Android.App
         {
             readonly Context _context;
             string _title, _message;
+            View _view;
             bool _cancelable = true;
             readonly List<(int Which, string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new List<(int, string, EventHandler<DialogClickEventArgs>)>();
 
@@ -173,6 +174,7 @@ namespace Android.App
             public Builder SetTitle(string title) { _title = title; return this; }
             public Builder SetMessage(string message) { _message = message; return this; }
             public Builder SetCancelable(bool cancelable) { _cancelable = cancelable; return this; }
+            public Builder SetView(View view) { _view = view; return this; }
 
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
             { _buttons.Add(((int)DialogButtonType.Positive, text, handler)); return this; }
@@ -194,6 +196,8 @@ namespace Android.App
                 dialog.SetTitle(_title);
                 dialog.SetMessage(_message);
                 dialog.SetCancelable(_cancelable);
+                if (_view != null)
+                    ((ViewGroup)dialog.Window.DecorView).AddView(_view);
                 foreach (var button in _buttons)
                     dialog.SetButton(button.Which, button.Text, button.Handler);
                 return dialog;

@@ -3,7 +3,7 @@
 // a new main page closes the modal pages.
 // As a renderer would, it sends Appearing and Disappearing when the shown pages change, and the app's Start,
 // Sleep and Resume with the activity's lifecycle; the back key goes to the shown page first. A page's action sheet
-// is shown as an Android dialog that lists its choices. A shown navigation page has its renderer (the app's own when it
+// is shown as an Android dialog that lists its choices, and its prompt as one with a text field. A shown navigation page has its renderer (the app's own when it
 // exports one), which keeps the toolbar.
 using System;
 using System.Collections.Generic;
@@ -33,6 +33,16 @@ namespace Xamarin.Forms.Platform.Android
             };
             ActivityThread.Idle += ShowPages;
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, sheet) => ShowActionSheet(sheet));
+            MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, prompt) => ShowPrompt(prompt));
+        }
+
+        /// <summary>A page's prompt: a dialog with a text field, answering its text, or null when cancelled.</summary>
+        void ShowPrompt(PromptArguments prompt)
+        {
+            var field = new global::Android.Widget.EditText(this) { Text = prompt.InitialValue };
+            new AlertDialog.Builder(this).SetTitle(prompt.Title).SetMessage(prompt.Message).SetView(field)
+                .SetPositiveButton(prompt.Accept, (s, e) => prompt.SetResult(field.Text))
+                .SetNegativeButton(prompt.Cancel, (s, e) => prompt.SetResult(null)).Show();
         }
 
         void ShowActionSheet(ActionSheetArguments sheet)

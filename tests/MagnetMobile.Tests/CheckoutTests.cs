@@ -63,11 +63,14 @@ namespace Magnet.Mobile.Tests
                 "tap FutureOrderDoneButton", "wait", "tap DeliveryOptionButton", "wait", "tap \"Leave at the door\"", "wait", "tap TipOption2Button", "wait",
                 "tap UsePointSwitch", "wait");
             var coupon = s.Do("type CouponCodeEntry save10", "tap UseCouponButton", "wait");
+            var customTip = s.Do("tap TipCustomButton", "wait", "type EditText 3", "tap OK", "wait");
+            s.Do("tap TipOption2Button", "wait");
             var placing = s.Do("tap RemoveCouponButton", "wait", "type PhoneEntry 2125550100", "type NoteEntry Ring twice");
             var placed = s.Do("tap CheckoutButton", "wait");
             var run = s.Run(backend);
 
             Assert.Contains("DiscountLabel \"$1.65\"", run.Screens[coupon]);
+            Assert.Contains("TipLabel \"$3.00\"", run.Screens[customTip]);
             Assert.Matches("OrderDateButton \"(Today|Tomorrow) ", run.Screens[placing]);
             Assert.Contains("DeliveryOptionButton \"Leave at the door\"", run.Screens[placing]);
             Assert.Contains("DeliveryFeeLabel \"$2.50\"", run.Screens[placing]);
