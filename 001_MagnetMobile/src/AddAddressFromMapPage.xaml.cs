@@ -68,7 +68,7 @@ namespace Magnet.Mobile
             FloorLabel.Text = Lang.Get(LangKey.FLOOR);
             ApartmentNoLabel.Text = Lang.Get(LangKey.APARTMENT_NUMBER);
 
-            // Single throws if the country configuration has no AddressDescription entry, or has
+            // Single throws if the country configuration has no Directions entry, or has
             // more than one.
             DirectionsFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(x => x.AddressFieldType == AddressFieldType.Directions).IsVisible;
             DirectionsLabel.Text = Lang.Get(LangKey.ADDRESS_DIRECTIONS);

@@ -59,7 +59,7 @@ namespace Magnet.Mobile
             ApproveOrderButton.Text = Lang.Get(LangKey.CONFIRM_CART);
             ApproveOrderButton.Clicked += (d, e) =>
             {
-                // Without a session token the user is sent to sign in first, except for web
+                // Without a session token the user is sent to sign in first, except for table
                 // orders, which go straight to checkout.
                 if (String.IsNullOrWhiteSpace(_userService.SessionToken) && _sessionService.LastOrderMethod != OrderMethod.TableOrder)
                 {

@@ -190,7 +190,7 @@ namespace Magnet.Mobile
         {
           _orderStatus = response.Data.Data;
 
-          // Only Accepted or Rejected end polling. A Waiting result keeps the timer running and
+          // Only Accepted or Rejected end polling. A Pending result keeps the timer running and
           // leaves the screen unchanged.
           if (_orderStatus.Status != OrderStatus.Pending)
           {

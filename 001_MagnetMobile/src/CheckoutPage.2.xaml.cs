@@ -432,9 +432,9 @@ namespace Magnet.Mobile
                 }
                 else
                 {
+#if FOREIGN_CODE // RestResponse has no ErrorException, and SoapException (System.Web.Services) is not in netstandard2.0
                     // A SOAP exception is treated as a cart problem. The page is taken off the
                     // stack after the warning, while other failures leave the guest here to retry.
-#if FOREIGN_CODE // RestResponse has no ErrorException, and SoapException (System.Web.Services) is not in netstandard2.0
                     if (response.ErrorException.GetType() == typeof(System.Web.Services.Protocols.SoapException))
                     {
                         _messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.ERROR_CART_INFORMATION), Lang.Get(LangKey.OK));
@@ -524,7 +524,7 @@ namespace Magnet.Mobile
                 {
                     var orderStatus = response.Data.Data;
 
-                    // OnHold counts as completed, the same as Paid.
+                    // Authorized counts as completed, the same as Paid.
                     if (orderStatus.PaymentStatus == PaymentStatus.Paid || orderStatus.PaymentStatus == PaymentStatus.Authorized)
                     {
                         CheckoutCompleted();

@@ -66,7 +66,7 @@ namespace Magnet.Mobile
 			// first, hide MainFlexLayout until we checkout
 			MainFlexLayout.IsVisible = false;
 
-			// Party size is asked only for reservations.
+			// Party size is asked only for eat-in orders.
 			if (_sessionService.LastOrderMethod == OrderMethod.EatIn)
 			{
 				NumberOfPeopleFrame.IsVisible = true;
@@ -384,7 +384,7 @@ namespace Magnet.Mobile
 					_messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.YOUR_SESSION_HAS_EXPIRED), Lang.Get(LangKey.OK), () =>
 					{
 						// Replacing MainPage discards the whole navigation stack, so the user
-						// restarts from the welcome page.
+						// restarts from the home page.
 						Application.Current.MainPage = new NavigationPage(Container.Resolve<HomePage>()); // WelcomePage: the app's start page after the splash is HomePage
 					});
 					return;

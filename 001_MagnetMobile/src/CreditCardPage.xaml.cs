@@ -364,8 +364,8 @@ namespace Magnet.Mobile
             }
             else
             {
-                // When the redirect fails, the order status decides the outcome. Success or
-                // Charged counts as paid and Failed as not paid.
+                // When the redirect fails, the order status decides the outcome. Authorized or
+                // Paid counts as paid and Failed as not paid.
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                 _shopService.GetOrderStatus(_sessionService.Company.ID, _checkoutResponse.OrderID, HandleGetOrderStatus);
             }

@@ -215,7 +215,7 @@ namespace Magnet.Mobile
         }
 
         /// <summary>
-        /// In kiosk mode this skips every selection screen and orders as QROrder from the
+        /// In kiosk mode this skips every selection screen and orders as TableOrder from the
         /// configured kiosk restaurant. Single() throws unless exactly one restaurant has
         /// KioskRestaurantID.
         /// </summary>

@@ -73,7 +73,7 @@ namespace Magnet.Mobile
             {
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 
-                // Paid or Processed counts as success and Failed as failure. Any other status, a
+                // Paid or Processing counts as success and Failed as failure. Any other status, a
                 // null body, a nonzero error code or an incomplete request closes nothing, and the
                 // page stays open.
                 _shopService.GetOrderStatus(_sessionService.Company.ID, _checkoutResponse.OrderID, HandleGetOrderStatus);

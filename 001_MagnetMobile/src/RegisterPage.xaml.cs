@@ -157,7 +157,7 @@ namespace Magnet.Mobile
                 if (!_isMobile)
                 {
                     // Platform is reduced to two values: anything other than iOS is sent as
-                    // ANDROID. Mobile is sent as typed, without the country prefix shown beside
+                    // Android. Mobile is sent as typed, without the country prefix shown beside
                     // it.
                     _shopService.Register(_companyService.CompanyID,
                                           Xamarin.Essentials.DeviceInfo.Platform == DevicePlatform.iOS ? DTO.DeviceType.iPhone : DTO.DeviceType.Android,

@@ -56,7 +56,7 @@ namespace Magnet.Mobile.Helpers
 
                     break;
                 case MobileAppLinkType.MobileAppPage:
-                    // Page types other than Order and Feedback fall through without navigating.
+                    // Page types other than MenuOrder and Feedback fall through without navigating.
                     switch (mobileAppLink.Page.PageType)
                     {
                         case MobileAppPageType.MenuOrder:
