@@ -385,14 +385,10 @@ namespace Magnet.Mobile
         /// New keys belong after this member so existing members keep their numeric values.
         /// </summary>
         ALLERGENS_VEGETARIAN,
-        ERROR_CART_INFORMATION,
         ERROR_CHECKOUT,
         ERROR_COUPON_CODE_IS_NOT_VALID,
         ERROR_UNEXPECTED,
         FAILED_TO_GET_RESTAURANT_TABLE,
-        INVALID_QR_CODE,
-        RESTAURANT_TABLE_INFORMATION_IS_INVALID,
-        RESTAURANT_TABLE_IS_ALREADY_TAKEN,
         YOUR_SESSION_HAS_EXPIRED,
     }
 }
