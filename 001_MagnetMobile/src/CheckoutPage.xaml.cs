@@ -400,8 +400,8 @@ namespace Magnet.Mobile
 				{
 					// failed to get restaurant table
 					string message = Lang.Get(LangKey.FAILED_TO_GET_RESTAURANT_TABLE);
-					// The generic failure text applies to any code not matched below.
 #if FOREIGN_CODE // RestResponse has no ResponseCode, and the server's ErrorCode has no table codes to map these onto
+					// The generic failure text applies to any code not matched below.
 					if (response.ResponseCode == ResponseCode.INVALID_OPERATION)
 					{
 						message = Lang.Get(LangKey.RESTAURANT_TABLE_INFORMATION_IS_INVALID);
