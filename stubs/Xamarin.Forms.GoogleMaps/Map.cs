@@ -7,10 +7,7 @@ namespace Xamarin.Forms.GoogleMaps
 {
     public enum MapType
     {
-        Street,
-        Satellite,
-        Hybrid,
-        None
+        Street
     }
 
     public class Map : View

@@ -13,7 +13,7 @@ namespace Xamarin.Forms.PancakeView
 
     public class DropShadow
     {
-        public Color Color { get; set; } = Color.Black;
-        public Point Offset { get; set; } = new Point(10, 10);
+        public Color Color { get; set; }
+        public Point Offset { get; set; }
     }
 }

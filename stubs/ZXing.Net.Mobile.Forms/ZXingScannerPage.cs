@@ -1,15 +1,14 @@
 // Stand-in for ZXing.Net.Mobile.Forms' ZXingScannerPage: a camera page that reports each code it
 // reads. The device is the camera: its `scan TEXT` command calls RaiseScanResult with the code.
+using System;
 using Xamarin.Forms;
 using ZXing;
 
 namespace ZXing.Net.Mobile.Forms
 {
-    public delegate void ScanResultDelegate(Result result);
-
     public class ZXingScannerPage : ContentPage
     {
-        public event ScanResultDelegate OnScanResult;
+        public event Action<Result> OnScanResult;
 
         public bool IsScanning { get; set; }
 
