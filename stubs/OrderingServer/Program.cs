@@ -65,6 +65,7 @@ On("POST", "Notification/SubscribePush", q =>
 {
     var co = db.CompanyOf(q.I("companyID"));
     if (Blank(q.S("deviceToken"))) throw new ApiError(generic, "deviceToken is required");
+    db.PushTokens[q.S("deviceToken")] = (co.ID, (byte)q.I("deviceType"), q.Me?.ID);
     return Ok();
 });
 
@@ -91,6 +92,7 @@ Customer Register(Req q, string password, bool mobileValidated)
         IsEmailMarketingAllowed = q.B("isEmailMarketingAllowed"), IsSmsMarketingAllowed = q.B("isSmsMarketingAllowed")
     };
     db.Customers.Add(c);
+    if (!Blank(q.S("deviceToken"))) db.PushTokens[q.S("deviceToken")] = (co.ID, (byte)(q.NI("deviceType") ?? 0), c.ID);
     return c;
 }
 
@@ -451,7 +453,8 @@ On("GET", "Checkout", q =>
     {
         CustomerAddresses = delivery && c != null ? AddressViews(c, r, cart) : Enumerable.Empty<JObject>(),
         OrderDate = new { IsAsapHasCapacity = true, IsAsapEnabled = m != null && Db.Status(r, m, now) == 1,
-            IsFutureOrderEnabled = slots.Count > 0, FutureOrderDates = slots },
+            AsapEta = delivery ? r.DeliveryDuration : r.PrepDuration, IsFutureOrderEnabled = slots.Count > 0, FutureOrderDates = slots },
+        FutureOrderDates = slots,
         PaymentMethods = r.PaymentMethods.Select(Db.PayView),
         CreditCards = c?.Cards.Where(k => r.PaymentMethods.Any(p => p.ID == k.PaymentMethodID)) ?? Enumerable.Empty<CustomerCreditCardDTO>(),
         PointEnabled = co.PointEnabled && c != null, co.MinOrderPoint, Points = c?.Points ?? 0,
@@ -497,7 +500,8 @@ On("POST", "Checkout", q =>
     var o = new Order
     {
         ID = db.NextID(), CompanyID = co.ID, RestaurantID = r.ID, CustomerID = c?.ID, OrderMethod = m, Items = cart.Items, Totals = t,
-        Code = Db.NewToken()[..6].ToUpperInvariant(), PaymentMethodID = pay?.ID,
+        Code = Db.NewToken()[..6].ToUpperInvariant(), Phone = q.S("phone"), Note = q.S("note"), PaymentMethodID = pay?.ID,
+        AddressID = address?.ID, TableID = table?.ID, NumberOfPeople = q.NI("numberOfPeople"), OrderDate = when,
         CreationDate = DateTime.UtcNow, PaymentStatus = (byte)PaymentStatus.Pending,
         EarnedPoints = c != null && co.PointEnabled ? Math.Floor(t.Total * co.PointsPerUnit) : 0
     };
@@ -523,11 +527,12 @@ Order OrderOf(Req q, int id)
 On("GET", "Order", q =>
 {
     var o = OrderOf(q, db.Orders.Find(x => x.Code.Equals(q.S("code")?.Trim() ?? "", StringComparison.OrdinalIgnoreCase))?.ID ?? 0);
-    var t = o.Totals;
+    var t = o.Totals; var paid = o.PaymentStatus == (byte)PaymentStatus.Paid;
     return Out<BaseResponse<OrderDTO>>(new { Data = new
     {
         o.ID, o.OrderMethod, Items = o.Items.Where(i => i.ParentID == null).Select(i => new { i.Name, i.Quantity }),
-        t.SubTotal, t.Discount, t.CardSurcharge, t.UsedPoints, t.Tax, t.DeliveryFee, t.Total, o.EarnedPoints
+        t.SubTotal, t.Discount, t.CardSurcharge, t.UsedPoints, t.Tax, t.DeliveryFee, t.Total,
+        TotalPaid = paid ? t.Total : 0, TotalBalance = paid ? 0 : t.Total, o.EarnedPoints
     } });
 });
 On("GET", "Order/Status", q =>
@@ -575,7 +580,7 @@ On("POST", "Reservation/Make", q =>
     if (Blank(q.S("phone"))) throw new ApiError(generic, "A phone number is required");
     var booked = db.Reservations.Where(x => x.RestaurantID == r.ID && Math.Abs((x.Date - when).TotalMinutes) < 120).Sum(x => x.People);
     if (booked + people > r.ReservationCapacity) throw new ApiError(ErrorCode.RestaurantIsOutOfCapacity);
-    db.Reservations.Add((r.ID, when, people));
+    db.Reservations.Add((r.ID, when, people, q.S("phone"), q.S("note"), q.Me?.ID));
     return Ok();
 });
 On("POST", "Feedback/Send", q =>
@@ -585,6 +590,9 @@ On("POST", "Feedback/Send", q =>
     var ratings = new[] { "taste", "presantation", "employee", "speed", "price", "cleanliness" };
     if (ratings.Any(k => (q.NI(k) ?? 0) is < 0 or > 5)) throw new ApiError(generic, "Ratings go from 0 to 5");
     if (ratings.All(k => (q.NI(k) ?? 0) == 0) && Blank(q.S("message"))) throw new ApiError(generic, "Write a message");
+    var entry = JObject.FromObject(q.P.Where(p => p.Key is not ("sessionToken" or "cartToken")).ToDictionary(p => p.Key, p => p.Value));
+    entry["CustomerID"] = q.Me?.ID;
+    db.Feedbacks.Add(entry);
     return Ok();
 });
 
@@ -618,7 +626,8 @@ On("POST", "Payment/CreditCard", q =>
     if (q.B("saveCard") && q.Me is { } c && pay.Configuration?.IsSaveCreditCardEnabled == true)
         c.Cards.Add(new CustomerCreditCardDTO
         {
-            ID = db.NextID(), Last4 = number[^4..], CreditCardType = CardType(number), PaymentMethodID = pay.ID
+            ID = db.NextID(), RestaurantID = r.ID, CustomerID = c.ID, CardHolder = q.S("cardHolder"), Last4 = number[^4..],
+            ExpireYear = (short)year, ExpireMonth = (short)month, Token = Db.NewToken(), CreditCardType = CardType(number), PaymentMethodID = pay.ID
         });
     return Out<BaseResponse<OrderPaymentResultDTO>>(new { Data = new { OrderID = o.ID } });
 });

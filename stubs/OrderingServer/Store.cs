@@ -68,7 +68,7 @@ class Method
     }
 }
 class PayMethod { public int ID; public byte PaymentMethodType; public string Name, Description; public bool IsDefault; public decimal Surcharge; public PaymentMethodConfigurationDTO Configuration; }
-class Table { public int ID; public string Name, Code; }
+class Table { public int ID; public string Name, ExternalID, Code; }
 class Area { public string Name; public decimal MinAmount, DeliveryFee; public List<int> DistrictIDs = new(); }
 
 class Category { public int ID; public int? ParentID; public string Name, Description; public CategoryImageDTO Image; }
@@ -112,9 +112,9 @@ class Totals
 }
 class Order
 {
-    public int ID, CompanyID, RestaurantID; public int? CustomerID, PaymentMethodID;
-    public byte OrderMethod, PaymentStatus; public string Code; public List<Line> Items = new(); public Totals Totals;
-    public DateTime CreationDate; public DateTime? AcceptAt; public decimal EarnedPoints; public string RejectReason;
+    public int ID, CompanyID, RestaurantID; public int? CustomerID, PaymentMethodID, AddressID, TableID, NumberOfPeople;
+    public byte OrderMethod, PaymentStatus; public string Code, Phone, Note; public List<Line> Items = new(); public Totals Totals;
+    public DateTime CreationDate; public DateTime? OrderDate, AcceptAt; public decimal EarnedPoints; public string RejectReason;
     public bool Accepted => AcceptAt != null && DateTime.UtcNow >= AcceptAt;
     public byte Status => RejectReason != null ? (byte)OrderStatus.Rejected : Accepted ? (byte)OrderStatus.Accepted : (byte)OrderStatus.Pending;
 }
@@ -131,7 +131,9 @@ class Db
     public Dictionary<string, int> Sessions = new();
     public Dictionary<string, Cart> Carts = new();
     public Dictionary<string, string> Codes = new(StringComparer.OrdinalIgnoreCase);   // e-mail or mobile -> code "sent" to it
-    public List<(int RestaurantID, DateTime Date, int People)> Reservations = new();
+    public Dictionary<string, (int CompanyID, byte DeviceType, int? CustomerID)> PushTokens = new();
+    public List<(int RestaurantID, DateTime Date, int People, string Phone, string Note, int? CustomerID)> Reservations = new();
+    public List<JObject> Feedbacks = new();
     int _lastID = 10000;
     public int NextID() => ++_lastID;
     public static string NewToken() => Guid.NewGuid().ToString("N");
@@ -205,6 +207,7 @@ class Db
     public static object CartView(Cart c, Totals t) => new
     {
         CartItems = c.Items.Select(l => LineView(l, c.Items)), CartItemCount = c.Count,
+        Promotion = t.CouponCode == null ? null : new { ID = 1, Name = t.CouponCode, Description = "Coupon " + t.CouponCode },
         t.CouponCode, t.SubTotal, t.Discount, t.CardSurcharge, t.ServiceCharge, t.UsedPoints, t.Tip, t.DeliveryFee, t.Total,
         Tax = new TaxDTO { Rate = t.TaxRate, IsIncluded = t.TaxIncluded, Tax = t.Tax }
     };
@@ -221,7 +224,7 @@ class Db
             PaymentMethods = r.PaymentMethods.Select(PayView),
             WorkingHours = r.OrderMethods.FirstOrDefault()?.Week ?? new(),
             DeliveryTypes = r.OrderMethods.Select(m => m.OrderMethod),
-            Tables = r.Tables.Select(t => new { t.ID, t.Name })
+            Tables = r.Tables.Select(t => new { t.ID, t.Name, t.ExternalID })
         };
     }
     public static object PayView(PayMethod p) => new
@@ -230,8 +233,8 @@ class Db
     };
     public object ProductView(Company co, Product p) => new
     {
-        p.ID, p.CategoryID, p.Name, p.ShortDescription,
-        p.Price, Status = 1, p.Image, p.IngredientInfo, p.Sizes, p.Options,
+        p.ID, p.CategoryID, CategoryName = co.Categories.Find(c => c.ID == p.CategoryID)?.Name, p.Name, p.ShortDescription,
+        p.Price, Status = 1, UnitType = 1, p.Image, p.IngredientInfo, p.Sizes, p.Options,
         Images = p.Image == null ? new List<ProductImageDTO>() : new() { p.Image }
     };
     public object OrderStatusView(Order o)
@@ -239,7 +242,7 @@ class Db
         var (_, r) = RestaurantOf(o.RestaurantID);
         return new
         {
-            o.ID, o.OrderMethod, o.Status, o.PaymentStatus, o.RejectReason,
+            o.ID, o.OrderMethod, o.Status, OrderState = o.Accepted ? 10 : 1, o.PaymentStatus, o.RejectReason,
             Eta = o.Status == (byte)OrderStatus.Accepted ? (int?)(o.OrderMethod == (byte)OrderMethod.Delivery ? r.DeliveryDuration : r.PrepDuration) : null
         };
     }
