@@ -46,6 +46,7 @@ namespace Magnet.Mobile
 
         public void OnSizeSelected(ProductSizeDTO productSize)
         {
+            ValueLabel.Text = productSize.Name;
             SizeSelected?.Invoke(this, productSize);
         }
     }

@@ -226,6 +226,7 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("You can select at most 3 options.", run.Screens[tooMany]);
             Assert.Contains("Please select at least 1 options.", run.Screens[tooFew]);
             Assert.Contains("PriceLabel \"$11.50\"", run.Screens[medium]);
+            Assert.Contains("ValueLabel \"Medium\"", run.Screens[medium]);
             Assert.Contains("PriceLabel \"$9.00\"", run.Screens[small]);
             Assert.DoesNotContain("Crust", run.Screens[small]);
             Assert.Contains("PriceLabel \"$16.00\"", run.Screens[large]);
