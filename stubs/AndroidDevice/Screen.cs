@@ -1,5 +1,5 @@
 // The phone's screen as text, and the finger on it. Shown are the activity on top, the notifications in the
-// status bar, the activity's content (for a Forms activity the shown page: the top modal page, else the main page
+// status bar, the Forms activity's shown page (the top modal page, else the main page
 // down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
 // visible element is a line: kind, x:Name, "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
 // are built from their templates; a web view of a URL shows its page's text and links (Browser.cs). Only the topmost layer
@@ -61,8 +61,6 @@ namespace AndroidDevice
                     Walk(popup, 0);
                 }
             }
-            else if (activity?.Window.DecorView != null)
-                Walk(activity.Window.DecorView, 0);
             foreach (var dialog in ActivityThread.Dialogs)
             {
                 _layer++;
@@ -294,7 +292,7 @@ namespace AndroidDevice
                 return true;
             }
             // A native view's touch goes up to the nearest view that takes clicks.
-            for (var view = target as NativeView; view != null; view = view.Parent as NativeView)
+            for (var view = target as NativeView; view != null; view = view.Parent)
                 if (view.PerformClick())
                     return true;
             // The touch goes to the element, else to the nearest container that takes it; a carousel first shows the item.

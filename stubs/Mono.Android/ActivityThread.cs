@@ -16,7 +16,7 @@ namespace Android.App
         static readonly object _lock = new object();
         static readonly List<(DateTime Due, Action Action)> _queue = new List<(DateTime, Action)>();
         static readonly Dictionary<Type, Service> _services = new Dictionary<Type, Service>();
-        static int _background, _startId;
+        static int _background;
 
         public static Thread MainThread { get; private set; }
         public static Assembly App { get; private set; }
@@ -156,7 +156,6 @@ namespace Android.App
             var previous = Top;
             previous?.OnPause();
             var activity = (Activity)Activator.CreateInstance(intent.Component, true);
-            activity.Intent = intent;
             Activities.Add(activity);
             activity.OnCreate(null);
             activity.OnStart();
@@ -199,11 +198,8 @@ namespace Android.App
             if (type == null)
                 return;
             if (!_services.TryGetValue(type, out var service))
-            {
                 _services[type] = service = (Service)Activator.CreateInstance(type, true);
-                service.OnCreate();
-            }
-            service.OnStartCommand(intent, 0, ++_startId);
+            service.OnStartCommand(intent);
         });
 
         class MainThreadContext : SynchronizationContext

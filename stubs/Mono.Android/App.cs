@@ -17,9 +17,6 @@ namespace Android.App
 
     public class Activity : Context
     {
-        public Intent Intent { get; set; }
-        public Window Window { get; } = new Window();
-
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
         protected internal virtual void OnResume() { }
@@ -30,28 +27,12 @@ namespace Android.App
         public virtual void OnBackPressed() => Finish();
 
         public void Finish() => ActivityThread.Finish(this);
-
-        /// <summary>Runs at once on the main thread, else posts to it.</summary>
-        public void RunOnUiThread(Action action)
-        {
-            if (ActivityThread.IsMainThread)
-                action();
-            else
-                ActivityThread.Post(action);
-        }
     }
 
     public class Service : Context
     {
-        public virtual void OnCreate() { }
-
-        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+        public virtual void OnStartCommand(Intent intent) { }
     }
-
-    public enum StartCommandResult { NotSticky = 2, Sticky = 1 }
-
-    [Flags]
-    public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
 
     /// <summary>Handles each intent on a worker thread, one at a time.</summary>
     public abstract class IntentService : Service
@@ -62,11 +43,8 @@ namespace Android.App
 
         protected internal abstract void OnHandleIntent(Intent intent);
 
-        public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
-        {
+        public override void OnStartCommand(Intent intent) =>
             ActivityThread.RunInBackground(() => { lock (_worker) OnHandleIntent(intent); });
-            return StartCommandResult.NotSticky;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -98,7 +76,6 @@ namespace Android.App
 
         public Context Context { get; }
         public Window Window { get; } = new Window();
-        public bool IsShowing => ActivityThread.Dialogs.Contains(this);
 
         public void SetCancelable(bool flag) => _cancelable = flag;
 
@@ -106,18 +83,16 @@ namespace Android.App
         {
             if (!ActivityThread.IsMainThread)
                 throw new Util.AndroidRuntimeException("Only the original thread that created a view hierarchy can touch its views.");
-            if (!IsShowing)
+            if (!ActivityThread.Dialogs.Contains(this))
                 ActivityThread.Dialogs.Add(this);
         }
 
         public void Dismiss() => ActivityThread.Dialogs.Remove(this);
 
-        public void Cancel() => Dismiss();
-
         public virtual void OnBackPressed()
         {
             if (_cancelable)
-                Cancel();
+                Dismiss();
         }
     }
 
@@ -125,7 +100,6 @@ namespace Android.App
     public class AlertDialog : Dialog
     {
         readonly TextView _title, _message;
-        readonly Dictionary<int, Button> _buttons = new Dictionary<int, Button>();
 
         protected AlertDialog(Context context) : base(context)
         {
@@ -147,8 +121,6 @@ namespace Android.App
             _message.Visibility = string.IsNullOrEmpty(message) ? ViewStates.Gone : ViewStates.Visible;
         }
 
-        public Button GetButton(int whichButton) => _buttons.TryGetValue(whichButton, out var button) ? button : null;
-
         void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var button = new Button(Context) { Text = text };
@@ -157,7 +129,6 @@ namespace Android.App
                 handler?.Invoke(this, new DialogClickEventArgs(which));
                 Dismiss();
             };
-            _buttons[which] = button;
             ((ViewGroup)Window.DecorView).AddView(button);
         }
 
@@ -232,7 +203,7 @@ namespace Android.App
     }
 
     [Flags]
-    public enum PendingIntentFlags { OneShot = 0x40000000, Immutable = 0x4000000, UpdateCurrent = 0x8000000 }
+    public enum PendingIntentFlags { OneShot = 0x40000000, Immutable = 0x4000000 }
 
     public class Notification : Java.Lang.Object
     {
@@ -265,9 +236,9 @@ namespace Android.App
         }
     }
 
-    public enum NotificationVisibility { Public = 1, Private = 0, Secret = -1 }
+    public enum NotificationVisibility { Public = 1 }
 
-    public enum NotificationImportance { Default = 3, High = 4, Low = 2 }
+    public enum NotificationImportance { Default = 3 }
 
     public class NotificationChannel : Java.Lang.Object
     {

@@ -32,8 +32,6 @@ namespace Android.Content
 
         public virtual Java.Lang.Object GetSystemService(string name) => name == NotificationService ? _notificationManager : null;
 
-        public virtual void StartActivity(Intent intent) => ActivityThread.StartActivity(intent);
-
         public virtual void StartService(Intent intent) => ActivityThread.StartService(intent);
     }
 
@@ -45,9 +43,9 @@ namespace Android.Content
 
         public Intent(Context packageContext, Type type) { Component = type; }
 
-        public string Action { get; set; }
+        public string Action { get; }
         public Type Component { get; }
-        public ActivityFlags Flags { get; set; }
+        public ActivityFlags Flags { get; private set; }
         public Bundle Extras { get; } = new Bundle();
 
         public Intent AddFlags(ActivityFlags flags)
@@ -64,9 +62,9 @@ namespace Android.Content
     }
 
     [Flags]
-    public enum ActivityFlags { ClearTop = 0x4000000, NewTask = 0x10000000 }
+    public enum ActivityFlags { ClearTop = 0x4000000 }
 
-    public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
+    public enum DialogButtonType { Positive = -1, Negative = -2 }
 
     public class DialogClickEventArgs : EventArgs
     {
@@ -154,20 +152,14 @@ namespace Android.Content.PM
 {
     public class PackageManager : Java.Lang.Object
     {
-        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo
-        {
-            VersionName = Environment.GetEnvironmentVariable("DEVICE_APP_VERSION") ?? "1.0",
-            VersionCode = 1
-        };
+        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo();
     }
 
-    [Flags]
-    public enum PackageInfoFlags { Activities = 1 }
+    public enum PackageInfoFlags { }
 
     public class PackageInfo : Java.Lang.Object
     {
-        public string VersionName { get; set; }
-        public int VersionCode { get; set; }
+        public int VersionCode => 1;
     }
 }
 

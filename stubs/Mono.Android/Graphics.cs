@@ -1,8 +1,7 @@
 // Stand-in for Mono.Android's Android.Graphics and Android.Graphics.Drawables namespaces: the members the app
-// calls. Bitmap keeps its pixels; Compress hands the PNG/JPEG coding to ImageSharp.
+// calls. Bitmap keeps its pixels; Compress hands the PNG coding to ImageSharp.
 using System.IO;
 using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.Formats.Jpeg;
 using SixLabors.ImageSharp.PixelFormats;
 
 namespace Android.Graphics
@@ -11,10 +10,10 @@ namespace Android.Graphics
     {
         public Color(int argb) { A = (byte)(argb >> 24); R = (byte)(argb >> 16); G = (byte)(argb >> 8); B = (byte)argb; }
 
-        public byte A { get; set; }
-        public byte R { get; set; }
-        public byte G { get; set; }
-        public byte B { get; set; }
+        public byte A { get; }
+        public byte R { get; }
+        public byte G { get; }
+        public byte B { get; }
 
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color White => new Color(unchecked((int)0xFFFFFFFF));
@@ -65,10 +64,7 @@ namespace Android.Graphics
                 var c = new Color(_pixels[i]);
                 image[i % Width, i / Width] = new Rgba32(c.R, c.G, c.B, c.A);
             }
-            if (format == CompressFormat.Png)
-                image.SaveAsPng(stream);
-            else
-                image.SaveAsJpeg(stream, new JpegEncoder { Quality = quality });
+            image.SaveAsPng(stream);
             return true;
         }
 
@@ -80,7 +76,6 @@ namespace Android.Graphics
         public sealed class CompressFormat : Java.Lang.Object
         {
             public static CompressFormat Png { get; } = new CompressFormat();
-            public static CompressFormat Jpeg { get; } = new CompressFormat();
         }
     }
 }
@@ -99,5 +94,5 @@ namespace Android.Graphics.Drawables
         public void SetStroke(int width, Color color) { }
     }
 
-    public enum ShapeType { Rectangle = 0, Oval = 1 }
+    public enum ShapeType { Oval = 1 }
 }

@@ -47,13 +47,10 @@ namespace Java.Util.Concurrent
 {
     public sealed class TimeUnit : Java.Lang.Object
     {
-        readonly long _millis;
+        TimeUnit() { }
 
-        TimeUnit(long millis) { _millis = millis; }
+        public static TimeUnit Seconds { get; } = new TimeUnit();
 
-        public static TimeUnit Milliseconds { get; } = new TimeUnit(1);
-        public static TimeUnit Seconds { get; } = new TimeUnit(1000);
-
-        public long ToMillis(long duration) => duration * _millis;
+        public long ToMillis(long duration) => duration * 1000;
     }
 }

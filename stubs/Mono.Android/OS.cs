@@ -21,7 +21,7 @@ namespace Android.OS
         }
     }
 
-    public enum BuildVersionCodes { M = 23, Oreo = 26, R = 30, Tiramisu = 33 }
+    public enum BuildVersionCodes { Oreo = 26, R = 30, Tiramisu = 33 }
 }
 
 namespace Android.Runtime

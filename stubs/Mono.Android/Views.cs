@@ -16,11 +16,9 @@ namespace Android.Views
         static int _lastId;
 
         public View(Context context) { Context = context; }
-        public View(Context context, IAttributeSet attrs) : this(context) { }
-        public View(Context context, IAttributeSet attrs, int defStyle) : this(context) { }
 
         public Context Context { get; }
-        public IViewParent Parent { get; internal set; }
+        public ViewGroup Parent { get; internal set; }
         public int Id { get; set; }
         public ViewStates Visibility { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -41,17 +39,11 @@ namespace Android.Views
         public static int GenerateViewId() => Interlocked.Increment(ref _lastId);
     }
 
-    public interface IViewParent
-    {
-    }
-
-    public class ViewGroup : View, IViewParent
+    public class ViewGroup : View
     {
         readonly List<View> _children = new List<View>();
 
         public ViewGroup(Context context) : base(context) { }
-        public ViewGroup(Context context, IAttributeSet attrs) : base(context) { }
-        public ViewGroup(Context context, IAttributeSet attrs, int defStyle) : base(context) { }
 
         public int ChildCount => _children.Count;
 
@@ -68,22 +60,16 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int WrapContent = -2;
 
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-
-            public int Width { get; set; }
-            public int Height { get; set; }
+            public LayoutParams(int width, int height) { }
         }
 
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
 
-            public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
         }
     }
 
@@ -93,7 +79,7 @@ namespace Android.Views
         public View DecorView { get; internal set; }
     }
 
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
     /// <summary>An item of a toolbar's menu; an action view takes its place in the bar.</summary>
     public interface IMenuItem
@@ -104,12 +90,12 @@ namespace Android.Views
     }
 
     [Flags]
-    public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17 }
+    public enum GravityFlags { Right = 5, Center = 17 }
 }
 
 namespace Android.Views.InputMethods
 {
-    public enum ImeAction { None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+    public enum ImeAction { Done = 6 }
 }
 
 namespace Android.Widget
@@ -142,11 +128,9 @@ namespace Android.Widget
 
         public new class LayoutParams : MarginLayoutParams
         {
-            readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();
-
             public LayoutParams(int width, int height) : base(width, height) { }
 
-            public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
+            public void AddRule(LayoutRules verb, int subject) { }
         }
     }
 
@@ -197,21 +181,20 @@ namespace Android.Util
 {
     public interface IAttributeSet { }
 
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
+    public enum ComplexUnitType { Dip = 1, Sp = 2 }
 
-    /// <summary>A 1080 x 1920 pixel screen at density 3 (360 x 640 dp).</summary>
+    /// <summary>A screen 1080 pixels wide at density 3 (360 dp).</summary>
     public class DisplayMetrics : Java.Lang.Object
     {
-        public float Density { get; set; } = 3f;
-        public float ScaledDensity { get; set; } = 3f;
-        public int WidthPixels { get; set; } = 1080;
-        public int HeightPixels { get; set; } = 1920;
+        public float Density => 3f;
+        public float ScaledDensity => 3f;
+        public int WidthPixels => 1080;
     }
 
     public static class TypedValue
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) =>
-            unit == ComplexUnitType.Dip ? value * metrics.Density : unit == ComplexUnitType.Sp ? value * metrics.ScaledDensity : value;
+            value * (unit == ComplexUnitType.Dip ? metrics.Density : metrics.ScaledDensity);
     }
 
     public class AndroidRuntimeException : Java.Lang.Exception

@@ -12,11 +12,8 @@ namespace Android.Gms.Gcm
     {
         public virtual void OnMessageReceived(string from, Bundle data) { }
 
-        public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
-        {
+        public override void OnStartCommand(Intent intent) =>
             ActivityThread.RunInBackground(() => OnMessageReceived(intent.Extras.GetString("from"), intent.Extras));
-            return StartCommandResult.NotSticky;
-        }
     }
 
     public static class GoogleCloudMessaging
