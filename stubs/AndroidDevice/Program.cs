@@ -123,7 +123,7 @@ static void Settle()
     var deadline = DateTime.UtcNow.AddSeconds(30);
     long done = -1;
     ActivityThread.RunPending();
-    while (!(ActivityThread.IsIdle && ThreadPool.PendingWorkItemCount == 0 && ThreadPool.CompletedWorkItemCount == done) && DateTime.UtcNow < deadline)
+    while (!(ActivityThread.IsIdle && ThreadPool.CompletedWorkItemCount == done) && DateTime.UtcNow < deadline)
     {
         done = ThreadPool.CompletedWorkItemCount;
         ActivityThread.Sleep(ActivityThread.IsIdle ? 10 : 50);

@@ -95,11 +95,9 @@ namespace AndroidDevice
                     Add(pin, $"Pin \"{pin.Label}\"", depth, pin.Label);
             if (element is ListView list)
             {
-                WalkOptional(list.Header, depth);
                 var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
                 for (int i = 0; i < cells.Count; i++)
                     AddItem(list, i, cells[i].BindingContext, cells[i], depth);
-                WalkOptional(list.Footer, depth);
             }
             else if (element is ItemsView items)
             {
@@ -124,16 +122,10 @@ namespace AndroidDevice
                     Walk(child, depth);
         }
 
-        void WalkOptional(object headerOrFooter, int depth)
-        {
-            if (headerOrFooter is Element element)
-                Walk(element, depth);
-        }
-
         void AddItem(Element owner, int index, object value, Element view, int depth)
         {
             _items[view] = new Item(owner, index, value);
-            Add(view, $"Item {index}" + (view is TextCell cell ? $" \"{cell.Text}\"" + (cell.Detail != null ? $" \"{cell.Detail}\"" : "") : ""), depth, (view as TextCell)?.Text);
+            Add(view, $"Item {index}", depth);
             if (view is ViewCell viewCell)
                 Walk(viewCell.View, depth + 1);
             else if (view is View itemView)
@@ -146,8 +138,7 @@ namespace AndroidDevice
             var views = _itemViews.GetOrCreateValue(items);
             if (!views.TryGetValue(value, out var view))
             {
-                var template = itemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(value, items) : itemTemplate;
-                view = template?.CreateContent() as View ?? new Label { Text = value.ToString() };
+                view = itemTemplate?.CreateContent() as View ?? new Label { Text = value.ToString() };
                 view.BindingContext = value;
                 view.Parent = items;
                 views[value] = view;
@@ -160,11 +151,10 @@ namespace AndroidDevice
         {
             text = element switch
             {
-                Label label => label.Text ?? (label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : null),
+                Label label => label.Text,
                 Button button => button.Text,
                 InputView input => input.Text,
                 Page page => page.Title,
-                RadioButton radio => radio.Content?.ToString(),
                 Picker picker => picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null,
                 WebView { Source: HtmlWebViewSource html } => System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(
                     System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<[^>]*>", " "), @"\s+", " ").Trim()),
@@ -177,10 +167,8 @@ namespace AndroidDevice
                 SearchBar search when string.IsNullOrEmpty(search.Text) && !string.IsNullOrEmpty(search.Placeholder) => $" placeholder \"{search.Placeholder}\"",
                 Switch toggle => toggle.IsToggled ? " on" : " off",
                 CheckBox check => check.IsChecked ? " [x]" : " [ ]",
-                RadioButton radio => radio.IsChecked ? " (o)" : " ( )",
                 Picker picker => $" of [{string.Join(", ", picker.Items)}]" + (text == null ? $" title \"{picker.Title}\"" : ""),
                 DatePicker date => " " + date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
-                TimePicker time => " " + time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture),
                 Image image => Source(image.Source),
                 ImageButton image => Source(image.Source),
                 WebView web => web.Source is UrlWebViewSource url ? $" ({url.Url})" : web.Source is HtmlWebViewSource ? " (html)" : "",
@@ -312,8 +300,6 @@ namespace AndroidDevice
                     toggle.IsToggled = !toggle.IsToggled;
                 else if (element is CheckBox check)
                     check.IsChecked = !check.IsChecked;
-                else if (element is RadioButton radio)
-                    radio.IsChecked = true;
                 else if (element is ToolbarItem barItem && ActionView(barItem) is NativeView actionView)
                     return actionView.PerformClick();
                 else if (element is ToolbarItem toolbarItem)
@@ -337,16 +323,11 @@ namespace AndroidDevice
                 list.NotifyRowTapped(item.Index, view as Cell);
             else if (item.Owner is SelectableItemsView selectable && selectable.SelectionMode == SelectionMode.Single)
                 selectable.SelectedItem = item.Value;
-            else if (item.Owner is SelectableItemsView multiple && multiple.SelectionMode == SelectionMode.Multiple)
-            {
-                if (!multiple.SelectedItems.Remove(item.Value))
-                    multiple.SelectedItems.Add(item.Value);
-            }
             else
                 Console.WriteLine($"? item {item.Index} does nothing when tapped");
         }
 
-        static bool IsInput(object target) => target is InputView || target is DatePicker || target is TimePicker || target is Android.Widget.EditText;
+        static bool IsInput(object target) => target is InputView || target is DatePicker || target is Android.Widget.EditText;
 
         public void Type(string name, string text)
         {
@@ -362,9 +343,6 @@ namespace AndroidDevice
                     break;
                 case DatePicker date when DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var value):
                     date.Date = value;
-                    break;
-                case TimePicker time when TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var value):
-                    time.Time = value;
                     break;
                 case Xamarin.Forms.GoogleMaps.Map map when text.Split(',') is [var lat, var lon]:
                     // "lat,lon": the finger drags the map until its centre is there.

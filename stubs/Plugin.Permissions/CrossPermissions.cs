@@ -17,7 +17,6 @@ namespace Plugin.Permissions.Abstractions
     public enum PermissionStatus
     {
         Denied,
-        Disabled,
         Granted,
         Restricted,
         Unknown

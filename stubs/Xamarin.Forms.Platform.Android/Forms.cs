@@ -21,7 +21,6 @@ namespace Xamarin.Forms
     public static class Forms
     {
         public static Context Context { get; private set; }
-        public static bool IsInitialized { get; private set; }
 
         public static void Init(Context activity, Bundle bundle)
         {
@@ -34,7 +33,6 @@ namespace Xamarin.Forms
             // [Dependency] classes (such as Xamarin.Forms.Xaml's resource loader) and the renderers they export.
             LoadReferences(activity.GetType().Assembly, new HashSet<string>());
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
-            IsInitialized = true;
         }
 
         static void LoadReferences(Assembly assembly, HashSet<string> loaded)

@@ -48,12 +48,8 @@ namespace Xamarin.Forms.Platform.Android
         void ShowActionSheet(ActionSheetArguments sheet)
         {
             var buttons = sheet.Buttons.ToArray();
-            var builder = new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(buttons, (s, e) => sheet.SetResult(buttons[e.Which]));
-            if (sheet.Cancel != null)
-                builder.SetPositiveButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel));
-            if (sheet.Destruction != null)
-                builder.SetNegativeButton(sheet.Destruction, (s, e) => sheet.SetResult(sheet.Destruction));
-            builder.Show();
+            new AlertDialog.Builder(this).SetTitle(sheet.Title).SetItems(buttons, (s, e) => sheet.SetResult(buttons[e.Which]))
+                .SetPositiveButton(sheet.Cancel, (s, e) => sheet.SetResult(sheet.Cancel)).Show();
         }
 
         /// <summary>The view that stands for a toolbar item of a shown navigation page, if its renderer set one.</summary>
