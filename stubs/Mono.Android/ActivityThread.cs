@@ -52,7 +52,7 @@ namespace Android.App
         static bool HasDue => _queue.Any(m => m.Due <= DateTime.UtcNow);
 
         /// <summary>Runs the message that is due first; false when none is due.</summary>
-        public static bool RunOne()
+        static bool RunOne()
         {
             Action action;
             lock (_lock)
@@ -165,19 +165,15 @@ namespace Android.App
 
         public static void Finish(Activity activity) => Post(() =>
         {
-            if (activity != Top)
-            {
-                if (Activities.Contains(activity))
-                    Destroy(activity);
+            if (!Activities.Contains(activity))
                 return;
+            bool top = activity == Top;
+            Destroy(activity);
+            if (top)
+            {
+                Top?.OnStart();
+                Top?.OnResume();
             }
-            activity.OnPause();
-            Activities.Remove(activity);
-            Top?.OnStart();
-            Top?.OnResume();
-            activity.OnStop();
-            activity.OnDestroy();
-            Dialogs.RemoveAll(d => d.Context == activity);
         });
 
         static void Destroy(Activity activity)
@@ -205,20 +201,6 @@ namespace Android.App
         class MainThreadContext : SynchronizationContext
         {
             public override void Post(SendOrPostCallback d, object state) => ActivityThread.Post(() => d(state));
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (IsMainThread)
-                {
-                    d(state);
-                    return;
-                }
-                using var done = new ManualResetEventSlim();
-                ActivityThread.Post(() => { try { d(state); } finally { done.Set(); } });
-                done.Wait();
-            }
-
-            public override SynchronizationContext CreateCopy() => this;
         }
     }
 }

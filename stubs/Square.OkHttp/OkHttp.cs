@@ -1,6 +1,6 @@
 // Stand-in for Square.OkHttp (OkHttp 2): the calls the app makes, doing the HTTP with System.Net.Http. A call's
-// callback runs on a worker thread. The device's DEVICE_HOSTS setting ("host=base,..." or "scheme://host=base")
-// maps a URL's scheme and host onto another base, e.g. the production API onto the backend on this machine.
+// callback runs on a worker thread. The device's DEVICE_HOSTS setting ("host=base,...") points a host's URLs at
+// another base, e.g. the production API's at the backend on this machine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,13 +79,12 @@ namespace Square.OkHttp
             .Select(pair => (pair[0], pair[1].TrimEnd('/')))
             .ToList();
 
-        /// <summary>Replaces the URL's scheme and authority with the mapped base, keeping path and query.</summary>
+        /// <summary>Replaces the scheme and authority of a URL of a mapped host with its base, keeping path and query.</summary>
         public static string Map(string url)
         {
-            var uri = new Uri(url);
-            var origin = uri.Scheme + "://" + uri.Authority;
+            var host = new Uri(url).Host;
             foreach (var (from, to) in _map)
-                if (string.Equals(from, from.Contains("://") ? origin : uri.Host, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(from, host, StringComparison.OrdinalIgnoreCase))
                 {
                     int path = url.IndexOf('/', url.IndexOf("://") + 3);
                     return to + (path >= 0 ? url.Substring(path) : "");
@@ -111,12 +110,7 @@ namespace Square.OkHttp
                 return this;
             }
 
-            public Builder Get()
-            {
-                _request.Method = "GET";
-                _request.Body = null;
-                return this;
-            }
+            public Builder Get() => this;
 
             public Builder Post(RequestBody body)
             {

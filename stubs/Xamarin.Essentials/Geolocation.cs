@@ -16,8 +16,8 @@ namespace Xamarin.Essentials
             Longitude = longitude;
         }
 
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
+        public double Latitude { get; }
+        public double Longitude { get; }
     }
 
     public class PermissionException : UnauthorizedAccessException

@@ -74,10 +74,10 @@ namespace Xamarin.Essentials
     {
         public static Task ComposeAsync(EmailMessage message)
         {
-            var fields = new[] { ("subject", message?.Subject), ("body", message?.Body) }
+            var fields = new[] { ("subject", message.Subject), ("body", message.Body) }
                 .Where(f => !string.IsNullOrEmpty(f.Item2))
                 .Select(f => f.Item1 + "=" + Uri.EscapeDataString(f.Item2));
-            var to = string.Join(",", message?.To ?? new List<string>());
+            var to = string.Join(",", message.To);
             var query = string.Join("&", fields);
             Outside.Open("email", "mailto:" + to + (query.Length > 0 ? "?" + query : ""));
             return Task.CompletedTask;
