@@ -89,7 +89,7 @@ namespace Android.App
 
         public void Dismiss() => ActivityThread.Dialogs.Remove(this);
 
-        public virtual void OnBackPressed()
+        public void OnBackPressed()
         {
             if (_cancelable)
                 Dismiss();
@@ -115,7 +115,7 @@ namespace Android.App
             _title.Visibility = string.IsNullOrEmpty(title) ? ViewStates.Gone : ViewStates.Visible;
         }
 
-        public virtual void SetMessage(string message)
+        public void SetMessage(string message)
         {
             _message.Text = message;
             _message.Visibility = string.IsNullOrEmpty(message) ? ViewStates.Gone : ViewStates.Visible;

@@ -21,18 +21,18 @@ namespace Android.Content
         static readonly Resources _resources = new Resources();
         static readonly NotificationManager _notificationManager = new NotificationManager();
 
-        public virtual Resources Resources => _resources;
-        public virtual AssetManager Assets { get; } = new AssetManager();
-        public virtual string PackageName => ActivityThread.App.GetName().Name.ToLowerInvariant();
-        public virtual PackageManager PackageManager { get; } = new PackageManager();
-        public virtual Resources.Theme Theme { get; } = new Resources.Theme();
-        public virtual Context ApplicationContext => Application.Context;
+        public Resources Resources => _resources;
+        public AssetManager Assets { get; } = new AssetManager();
+        public string PackageName => ActivityThread.App.GetName().Name.ToLowerInvariant();
+        public PackageManager PackageManager { get; } = new PackageManager();
+        public Resources.Theme Theme { get; } = new Resources.Theme();
+        public Context ApplicationContext => Application.Context;
 
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
+        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
 
-        public virtual Java.Lang.Object GetSystemService(string name) => name == NotificationService ? _notificationManager : null;
+        public Java.Lang.Object GetSystemService(string name) => name == NotificationService ? _notificationManager : null;
 
-        public virtual void StartService(Intent intent) => ActivityThread.StartService(intent);
+        public void StartService(Intent intent) => ActivityThread.StartService(intent);
     }
 
     public enum FileCreationMode { Private = 0 }

@@ -6,12 +6,7 @@ namespace Java.Lang
         public void Dispose() { }
     }
 
-    public class Throwable : System.Exception
-    {
-        public Throwable(string message) : base(message) { }
-    }
-
-    public class Exception : Throwable
+    public class Exception : System.Exception
     {
         public Exception(string message) : base(message) { }
     }
