@@ -16,7 +16,7 @@ namespace Android.App
         static readonly object _lock = new object();
         static readonly List<(DateTime Due, Action Action)> _queue = new List<(DateTime, Action)>();
         static readonly Dictionary<Type, Service> _services = new Dictionary<Type, Service>();
-        static int _background, _startId;
+        static int _background;
 
         public static Thread MainThread { get; private set; }
         public static Assembly App { get; private set; }
@@ -52,7 +52,7 @@ namespace Android.App
         static bool HasDue => _queue.Any(m => m.Due <= DateTime.UtcNow);
 
         /// <summary>Runs the message that is due first; false when none is due.</summary>
-        public static bool RunOne()
+        static bool RunOne()
         {
             Action action;
             lock (_lock)
@@ -156,7 +156,6 @@ namespace Android.App
             var previous = Top;
             previous?.OnPause();
             var activity = (Activity)Activator.CreateInstance(intent.Component, true);
-            activity.Intent = intent;
             Activities.Add(activity);
             activity.OnCreate(null);
             activity.OnStart();
@@ -166,19 +165,15 @@ namespace Android.App
 
         public static void Finish(Activity activity) => Post(() =>
         {
-            if (activity != Top)
-            {
-                if (Activities.Contains(activity))
-                    Destroy(activity);
+            if (!Activities.Contains(activity))
                 return;
+            bool top = activity == Top;
+            Destroy(activity);
+            if (top)
+            {
+                Top?.OnStart();
+                Top?.OnResume();
             }
-            activity.OnPause();
-            Activities.Remove(activity);
-            Top?.OnStart();
-            Top?.OnResume();
-            activity.OnStop();
-            activity.OnDestroy();
-            Dialogs.RemoveAll(d => d.Context == activity);
         });
 
         static void Destroy(Activity activity)
@@ -199,30 +194,13 @@ namespace Android.App
             if (type == null)
                 return;
             if (!_services.TryGetValue(type, out var service))
-            {
                 _services[type] = service = (Service)Activator.CreateInstance(type, true);
-                service.OnCreate();
-            }
-            service.OnStartCommand(intent, 0, ++_startId);
+            service.OnStartCommand(intent);
         });
 
         class MainThreadContext : SynchronizationContext
         {
             public override void Post(SendOrPostCallback d, object state) => ActivityThread.Post(() => d(state));
-
-            public override void Send(SendOrPostCallback d, object state)
-            {
-                if (IsMainThread)
-                {
-                    d(state);
-                    return;
-                }
-                using var done = new ManualResetEventSlim();
-                ActivityThread.Post(() => { try { d(state); } finally { done.Set(); } });
-                done.Wait();
-            }
-
-            public override SynchronizationContext CreateCopy() => this;
         }
     }
 }
