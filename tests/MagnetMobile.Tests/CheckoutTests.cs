@@ -9,17 +9,8 @@ namespace Magnet.Mobile.Tests
     {
         static readonly Dictionary<string, string> PreviewApp = new() { ["DEVICE_ASSETS"] = "stubs/AndroidDevice/assets/preview" };
 
-        /// <summary>A phone's commands, written in steps; each step tells the index of the screen after it.</summary>
-        sealed class Script
+        sealed class Script : PhoneScript
         {
-            readonly List<string> _commands = new();
-
-            public int Do(params string[] commands)
-            {
-                _commands.AddRange(commands);
-                return _commands.Count;
-            }
-
             public int Login() => Do("wait", "tap PastOrdersStackLayout", "wait", "tap LoginButton", "wait",
                 "type EmailEntry jane@example.com", "type PasswordEntry secret1", "tap LoginButton", "wait");
 
@@ -36,13 +27,12 @@ namespace Magnet.Mobile.Tests
             public int NewCard(string number) => Do("tap NewCardTapFrame", "type CardHolderEntry Jane Doe", $"type CardNumberEntry {number}", "type ExpireMonthEntry 08",
                 "type ExpireYearEntry 29", "type CardCvcEntry 123", "type PostalCodeEntry 10036", "tap PayButton", "wait");
 
-            public Transcript Run(Backend backend, Dictionary<string, string> settings = null) => backend.Phone(null, settings, _commands.ToArray());
 
             /// <summary>Runs the commands, then the restaurant's staff answer the placed order, and the page polls once more.</summary>
             public Transcript Answered(Backend backend, string decision)
             {
                 using var phone = backend.Open();
-                _commands.ForEach(phone.Send);
+                Commands.ForEach(phone.Send);
                 Assert.True(phone.WaitFor("CheckoutCompletedPage"));
                 using (var http = new HttpClient())
                     http.PostAsync($"http://127.0.0.1:{backend.Port}/restaurant/1/{decision}",

@@ -11,17 +11,8 @@ namespace Magnet.Mobile.Tests
         const string Info = "tap \uf129", CartIcon = "tap \u200b";
         static readonly Dictionary<string, string> NearBedfordAve = new() { ["DEVICE_LOCATION"] = "40.7170,-73.9570" };
 
-        /// <summary>A phone's commands, written in steps; each step tells the index of the screen after it.</summary>
-        sealed class Script
+        sealed class Script : PhoneScript
         {
-            readonly List<string> _commands = new();
-
-            public int Do(params string[] commands)
-            {
-                _commands.AddRange(commands);
-                return _commands.Count;
-            }
-
             public int Menu(string branch = Midtown, string method = "Pickup") =>
                 Do("wait", "tap MenuAndOrderButton", "wait", $"tap \"{branch}\"", "wait", $"tap \"{method}\"", "wait");
 
@@ -29,7 +20,6 @@ namespace Magnet.Mobile.Tests
             public int Preview(string code, string branch) =>
                 Do("wait", $"type CodeEntry {code}", "tap LoginButton", "wait", "tap MenuAndOrderButton", "wait", $"tap \"{branch}\"", "wait", "tap Pickup", "wait");
 
-            public Transcript Run(Backend backend, Dictionary<string, string> settings = null) => backend.Phone(null, settings, _commands.ToArray());
         }
 
         static readonly Dictionary<string, string> PreviewApp = new() { ["DEVICE_ASSETS"] = "stubs/AndroidDevice/assets/preview" };

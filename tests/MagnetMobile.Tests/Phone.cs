@@ -142,4 +142,18 @@ namespace Magnet.Mobile.Tests
 
         public override string ToString() => Output;
     }
+
+    /// <summary>A phone's commands, written in steps; each step tells the index of the screen after it.</summary>
+    public class PhoneScript
+    {
+        protected readonly List<string> Commands = new List<string>();
+
+        public int Do(params string[] commands)
+        {
+            Commands.AddRange(commands);
+            return Commands.Count;
+        }
+
+        public Transcript Run(Backend backend, Dictionary<string, string> settings = null) => backend.Phone(null, settings, Commands.ToArray());
+    }
 }
