@@ -2,7 +2,7 @@ using System;
 
 namespace Magnet.Mobile
 {
-    public interface IMessageDialog
+    public partial interface IMessageDialog
     {
         void Show(string title, string message, string buttonTitle);
 

@@ -21,6 +21,7 @@ namespace Magnet.Mobile.DTO
         public UnitSystem UnitSystem { get; set; }
         public MobileAppThemeDTO Theme { get; set; }
         public List<WidgetDTO> HomePageWidgets { get; set; }
+        public PromotionSliderDTO PromotionSlider { get; set; }
         /// <summary>
         /// Key and value settings; look up by Key, as list order carries no meaning here.
         /// </summary>

@@ -5,7 +5,7 @@ namespace Magnet.Mobile
     /// <summary>
     /// A custom messagebox. Used by Android.
     /// </summary>
-    public interface IMessageDialog
+    public partial interface IMessageDialog
     {
 		/// <summary>
 		///Show message dialog.

@@ -1,6 +1,6 @@
 namespace Magnet.Mobile.Services
 {
-    public static class CartService
+    public partial class CartService
     {
         public static string MESSAGE_CART_BUTTON_CLICKED = "CART_BUTTON_CLICKED";
 

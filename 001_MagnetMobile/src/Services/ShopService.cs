@@ -833,7 +833,7 @@ namespace Magnet.Mobile.Services
             // and both tokens are left as they are because the server never judged them.
             if (response == null)
             {
-                this._messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.CONNECTION_ERROR), Lang.Get(LangKey.OK));
+                this._messageDialog.Show(parent, Lang.Get(LangKey.WARNING), Lang.Get(LangKey.CONNECTION_ERROR), Lang.Get(LangKey.OK));
                 return;
             }
 
@@ -856,7 +856,7 @@ namespace Magnet.Mobile.Services
             else
                 message = this.GetErrorMessage((ErrorCode)response.ErrorCode);
 
-            this._messageDialog.Show(Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
+            this._messageDialog.Show(parent, Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
         }
 
         /// <summary>
@@ -869,7 +869,7 @@ namespace Magnet.Mobile.Services
             // returns before any token is touched.
             if (!errorCode.HasValue)
             {
-                this._messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.CONNECTION_ERROR), Lang.Get(LangKey.OK));
+                this._messageDialog.Show(parent, Lang.Get(LangKey.WARNING), Lang.Get(LangKey.CONNECTION_ERROR), Lang.Get(LangKey.OK));
                 return;
             }
 
@@ -886,7 +886,7 @@ namespace Magnet.Mobile.Services
             else if (errorCode != ErrorCode.Generic || string.IsNullOrEmpty(message))
                 message = this.GetErrorMessage(errorCode.Value);
 
-            this._messageDialog.Show(Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
+            this._messageDialog.Show(parent, Lang.Get(LangKey.WARNING), message, Lang.Get(LangKey.OK));
         }
 
         /// <summary>

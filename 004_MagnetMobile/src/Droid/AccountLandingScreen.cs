@@ -11,8 +11,6 @@ using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.Shared;
 
-using IAlertDialog = Magnet.Mobile.IAlertDialog;
-using SToast = Android.Widget.Toast;
 
 namespace Magnet.Mobile.Droid
 {

@@ -144,7 +144,7 @@ namespace Magnet.Mobile.Droid
 		private void LoadProfile()
 		{
 			_waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-			_shopService.GetProfile(_userService.SessionToken, this.HandleGetProfileCompleted);
+			_shopService.GetProfile(this.HandleGetProfileCompleted);
 		}
 
 		private void HandleGetProfileCompleted(RestResponse<ProfileResponse> response)

@@ -8,9 +8,7 @@ using Android.Media;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Composite.Modularity;
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.Resources;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid
@@ -84,11 +82,11 @@ namespace Magnet.Mobile.Droid
         {
             base.OnCreate(bundle);
 
-            _shopService = this.Container.Resolve<ShopService>();
-            _userService = this.Container.Resolve<IUserService>();
-            _waitingDialog = this.Container.Resolve<IWaitingDialog>();
-            _messageDialog = this.Container.Resolve<IMessageDialog>();
-            _jsonHelper = this.Container.Resolve<IJsonHelper>();
+            _shopService = Container.Resolve<ShopService>();
+            _userService = Container.Resolve<IUserService>();
+            _waitingDialog = Container.Resolve<IWaitingDialog>();
+            _messageDialog = Container.Resolve<IMessageDialog>();
+            _jsonHelper = Container.Resolve<IJsonHelper>();
 
             this.Window.SetBackgroundDrawableResource(this.GetDrawableId("background"));
             this.SetContentView(Resource.Layout.add_address_screen);
@@ -380,7 +378,7 @@ namespace Magnet.Mobile.Droid
                 // _addressType.Value is read only after FieldsAreValid has confirmed that it is
                 // set. Text from hidden fields is still passed along, along with null IDs for
                 // pickers that were never used.
-                _shopService.AddAddress(_userService.SessionToken, _addressType.Value, _street1EditText.Text,
+                _shopService.AddAddress(_addressType.Value, _street1EditText.Text,
                                         _street2EditText.Text, _street3EditText.Text, _postalCodeEditText.Text,
                                         _stateProvinceNameEditText.Text, _stateProvinceID, _cityTownNameEditText.Text,
                                         _cityTownID, _districtNameEditText.Text, _districtID, _directionsEditText.Text,

@@ -101,7 +101,6 @@ namespace Magnet.Mobile.Droid
 		{
 			_waitingDialog.Show (this, Lang.Get (LangKey.LOADING_PROCESS));
 
-			string sessionToken = _userService.SessionToken;
 			// Left null unless in checkout mode, where the last cart's restaurant is sent with the
 			// request.
 			int? restaurantID = null;
@@ -109,7 +108,7 @@ namespace Magnet.Mobile.Droid
 				restaurantID = SessionService.LastCartRestaurant.ID;
 			}
 
-			_shopService.GetAddressList (sessionToken, restaurantID, HandleGetAddressListCompleted);
+			_shopService.GetAddressList (restaurantID, HandleGetAddressListCompleted);
 		}
 
 		/// <summary>
@@ -136,7 +135,7 @@ namespace Magnet.Mobile.Droid
 				// Index 0 is Remove. Cancel only dismisses the dialog.
 				if (innerE.Which == 0) {
 					_waitingDialog.Show (this, Lang.Get (LangKey.PROCESSING));
-					_shopService.DeleteAddress (_userService.SessionToken, address.ID, HandleDeleteTrAddressCompleted);
+					_shopService.DeleteAddress (address.ID, HandleDeleteTrAddressCompleted);
 				}
 			});
 			builder.Create ().Show ();

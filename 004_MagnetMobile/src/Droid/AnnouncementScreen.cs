@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using Magnet.Mobile.Interfaces;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.DTO;
 

@@ -17,8 +17,6 @@ using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.Shared;
 
-using IAlertDialog = Magnet.Mobile.IAlertDialog;
-using SToast = Android.Widget.Toast;
 
 namespace Magnet.Mobile.Droid
 {
@@ -99,7 +97,7 @@ namespace Magnet.Mobile.Droid
             // exists only then.
             if (SessionService.LastCartRestaurant.IsOrderingEnabled)
             {
-                CartIconView cartIconView = new CartIconView(this, CartService.LAST_CART_TEXT);
+                CartIconView cartIconView = new CartIconView(this) { CartItemCount = int.Parse(CartService.LAST_CART_TEXT) };
                 cartIconView.Click += (s, e) =>
                 {
                     var intent = new Intent(this, typeof(CartScreen));
@@ -144,7 +142,7 @@ namespace Magnet.Mobile.Droid
         private void LoadList()
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-            _shopService.GetCategoryList(SessionService.LastCartRestaurant.ID, HandleGetCategoryListCompleted);
+            _shopService.GetCategoryList(SessionService.LastCartRestaurant.ID, null, HandleGetCategoryListCompleted);
         }
 
         void HandleGetCategoryListCompleted(RestResponse<CategoryListResponse> response)
@@ -226,7 +224,7 @@ namespace Magnet.Mobile.Droid
                 {
                     // A new view is built with the count text and replaces the action view, then
                     // the menu is invalidated so the bar redraws.
-                    CartIconView cartIconView = new CartIconView(this, message.ItemCountText);
+                    CartIconView cartIconView = new CartIconView(this) { CartItemCount = int.Parse(message.ItemCountText) };
                     cartIconView.Click += (s, e) =>
                     {
                         var intent = new Intent(this, typeof(CartScreen));

@@ -71,7 +71,7 @@ namespace Magnet.Mobile.Droid
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                 // Sends the current password and the confirmation field. FieldsAreValid has
                 // already made sure the confirmation equals the new password.
-                _shopService.ChangePassword(_userService.SessionToken, _passwordEditText.Text, _confirmNewpasswordEditText.Text,
+                _shopService.ChangePassword(_passwordEditText.Text, _confirmNewpasswordEditText.Text,
                     HandleChangePasswordCompleted);
             }
         }

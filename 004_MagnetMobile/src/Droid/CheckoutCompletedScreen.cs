@@ -126,11 +126,11 @@ namespace Magnet.Mobile.Droid
 		{
 			base.OnCreate(bundle);
 
-			_messageDialog = this.Container.Resolve<IMessageDialog>();
-			_waitingDialog = this.Container.Resolve<IWaitingDialog>();
-			_shopService = this.Container.Resolve<ShopService>();
-			_userService = this.Container.Resolve<IUserService>();
-			_jsonHelper = this.Container.Resolve<IJsonHelper>();
+			_messageDialog = Container.Resolve<IMessageDialog>();
+			_waitingDialog = Container.Resolve<IWaitingDialog>();
+			_shopService = Container.Resolve<ShopService>();
+			_userService = Container.Resolve<IUserService>();
+			_jsonHelper = Container.Resolve<IJsonHelper>();
 
 			// A restored instance takes the response from the saved state, and a fresh start takes
 			// it from the intent extra; both hold it as JSON.
@@ -305,7 +305,7 @@ namespace Magnet.Mobile.Droid
 				if (this._checkingStatus == false)
 				{
 					this._checkingStatus = true;
-					this._shopService.GetOrderStatus(this._userService.SessionToken, this._checkoutResponse.OrderID, this.HandleGetOrderStatus);
+					this._shopService.GetOrderStatus(Container.Resolve<CompanyService>().CompanyID, this._checkoutResponse.OrderID, this.HandleGetOrderStatus);
 				}
 			}
 			else
@@ -349,7 +349,7 @@ namespace Magnet.Mobile.Droid
 						Lang.Get(LangKey.NO),
 						()=> 
 						{
-							var intent = new Intent(this, this.Container.ResolveType<SliderHomeScreen>());
+							var intent = new Intent(this, Container.ResolveType<SliderHomeScreen>());
 							// ClearTop brings back the existing home screen and removes the
 							// screens stacked above it.
 							intent.AddFlags(ActivityFlags.ClearTop);
@@ -359,14 +359,14 @@ namespace Magnet.Mobile.Droid
 				}
 				else
 				{
-					var intent = new Intent(this, this.Container.ResolveType<SliderHomeScreen>());
+					var intent = new Intent(this, Container.ResolveType<SliderHomeScreen>());
 					intent.AddFlags(ActivityFlags.ClearTop);
 					this.StartActivity(intent);
 				}
 			}
 			else
 			{
-				var intent = new Intent(this, this.Container.ResolveType<SliderHomeScreen>());
+				var intent = new Intent(this, Container.ResolveType<SliderHomeScreen>());
 				intent.AddFlags(ActivityFlags.ClearTop);
 				this.StartActivity(intent);
 			}

@@ -208,7 +208,7 @@ namespace Magnet.Mobile.Droid
                 {
                     // The order date menu offers future ordering, so it opens only when the server
                     // listed at least one future date.
-                    if (_checkout.FutureOrderDates == null || _checkout.FutureOrderDates.Count == 0)
+                    if (_checkout.OrderDate.FutureOrderDates == null || _checkout.OrderDate.FutureOrderDates.Count == 0)
                     {
                         _messageDialog.Show(this, Lang.Get(LangKey.INFORMATION), Lang.Get(LangKey.FUTURE_ORDER_NOT_AVAILABLE), Lang.Get(LangKey.OK));
                         return;
@@ -433,7 +433,7 @@ namespace Magnet.Mobile.Droid
                 // A reply counts as a success only when the transport completed, a body exists and
                 // the server error code is NoError. Any other reply re-checks the cart and shows
                 // the server message if there is one.
-                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == ErrorCode.NoError)
+                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     _checkout = response.Data.Data;
 
@@ -508,7 +508,7 @@ namespace Magnet.Mobile.Droid
                 else
                 {
                     Container.Resolve<CartService>().CheckCart();
-                    _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
+                    _shopService.ShowErrorMessage(this, (ErrorCode?)response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
                 }
             });
         }
@@ -519,7 +519,7 @@ namespace Magnet.Mobile.Droid
             {
                 _waitingDialog.Hide();
 
-                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == ErrorCode.NoError)
+                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     if (_updateMobileToggleButton.Checked)
                     {
@@ -556,7 +556,7 @@ namespace Magnet.Mobile.Droid
                         }
                         else
                         {
-                            _shopService.ShowErrorMessage(this, ErrorCode.UnspecifiedError);
+                            _shopService.ShowErrorMessage(this, ErrorCode.Generic, null);
                         }
                     }
                     else
@@ -589,8 +589,8 @@ namespace Magnet.Mobile.Droid
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 
-            _shopService.GetCheckout(_userService.SessionToken, _userService.CartToken, _paymentMethod?.ID,
-                             _usePointsToggleButton.Checked, _addressID == 0 ? (int?)null : _addressID, HandleGetCheckoutCompleted);
+            _shopService.GetCheckout(_paymentMethod?.ID,
+                             _usePointsToggleButton.Checked, _addressID == 0 ? (int?)null : _addressID, null, _futureOrderDate, null, HandleGetCheckoutCompleted);
         }
 
         private void Checkout()
@@ -602,9 +602,9 @@ namespace Magnet.Mobile.Droid
                 if (!string.IsNullOrWhiteSpace(_userService.SessionToken))
                 {
                     _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                    _shopService.Checkout(_userService.SessionToken, _userService.CartToken, SessionService.LastOrderMethod, _futureOrderDate, _paymentMethod?.ID,
+                    _shopService.Checkout(SessionService.LastOrderMethod, _futureOrderDate, _paymentMethod?.ID,
                         _numberOfPeople, _table?.ID, SessionService.LastOrderMethod == OrderMethod.Delivery || SessionService.LastOrderMethod == OrderMethod.Pickup ? _usePointsToggleButton.Checked : false,
-                        _phoneEditText.Text, _updateMobileToggleButton.Checked, _addressID == 0 ? (int?)null : _addressID, _noteEditText.Text, HandleCheckoutCompleted);
+                        _phoneEditText.Text, _addressID == 0 ? (int?)null : _addressID, _noteEditText.Text, null, null, HandleCheckoutCompleted);
                 }
                 else
                 {
@@ -646,7 +646,7 @@ namespace Magnet.Mobile.Droid
                         _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                         // Whatever text is entered is sent as it is, an empty string included. The
                         // server decides whether the code is valid.
-                        _shopService.ApplyCoupon(_userService.CartToken, couponCodeEditText.Text, HandleAddRemoveCouponCompleted);
+                        _shopService.ApplyCoupon(couponCodeEditText.Text, HandleAddRemoveCouponCompleted);
                     })
                     .SetNegativeButton(Lang.Get(LangKey.CANCEL), (s, e) => { })
                     .Create();
@@ -666,7 +666,7 @@ namespace Magnet.Mobile.Droid
                     () =>
                     {
                         _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                        _shopService.RemoveCoupon(_userService.CartToken, HandleAddRemoveCouponCompleted);
+                        _shopService.RemoveCoupon(HandleAddRemoveCouponCompleted);
                     },
                     null);
             }
@@ -678,7 +678,7 @@ namespace Magnet.Mobile.Droid
             {
                 _waitingDialog.Hide();
 
-                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == ErrorCode.NoError)
+                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     // update cart text from server
                     Container.Resolve<CartService>().UpdateCartText(response.Data.CartItemCount.ToString());
@@ -690,7 +690,7 @@ namespace Magnet.Mobile.Droid
                 else
                 {
                     Container.Resolve<CartService>().CheckCart();
-                    _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
+                    _shopService.ShowErrorMessage(this, (ErrorCode?)response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
                 }
             });
         }
@@ -702,7 +702,7 @@ namespace Magnet.Mobile.Droid
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 
-            _shopService.RemoveCoupon(_userService.CartToken, HandleRemoveCouponCompleted);
+            _shopService.RemoveCoupon(HandleRemoveCouponCompleted);
         }
 
         private void HandleRemoveCouponCompleted(RestResponse<CartResponse> response)
@@ -711,7 +711,7 @@ namespace Magnet.Mobile.Droid
             {
                 _waitingDialog.Hide();
 
-                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == ErrorCode.NoError)
+                if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     // update cart text from server
                     Container.Resolve<CartService>().UpdateCartText(response.Data.CartItemCount.ToString());
@@ -721,7 +721,7 @@ namespace Magnet.Mobile.Droid
                 else
                 {
                     Container.Resolve<CartService>().CheckCart();
-                    _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
+                    _shopService.ShowErrorMessage(this, (ErrorCode?)response.Data?.ErrorCode, response.Data != null ? response.Data.Message : null);
                 }
             });
         }
@@ -790,7 +790,7 @@ namespace Magnet.Mobile.Droid
                     int orderDateIndex = 0;
                     AlertDialog.Builder alert = new AlertDialog.Builder(this)
                     .SetTitle(Lang.Get(LangKey.DATE))
-                    .SetSingleChoiceItems(_checkout.FutureOrderDates.Select(x =>
+                    .SetSingleChoiceItems(_checkout.OrderDate.FutureOrderDates.Select(x =>
                     {
                         // This compares the date with today's UTC date. Near midnight the label
                         // can differ from the device's local date.
@@ -808,7 +808,7 @@ namespace Magnet.Mobile.Droid
                     .SetPositiveButton(Lang.Get(LangKey.OK), (s, e) =>
                      {
                          int orderTimeIndex = 0;
-                         var futureOrderDate = _checkout.FutureOrderDates[orderDateIndex];
+                         var futureOrderDate = _checkout.OrderDate.FutureOrderDates[orderDateIndex];
                          AlertDialog.Builder timeAlert = new AlertDialog.Builder(this)
                             .SetTitle(Lang.Get(LangKey.DATE))
                             .SetSingleChoiceItems(futureOrderDate.Times.Select(x => futureOrderDate.Date.Date.Add(x).ToShortTimeString()).ToArray(), 0, delegate (object timeAlertSender, DialogClickEventArgs timeAlertE)
@@ -871,7 +871,7 @@ namespace Magnet.Mobile.Droid
                 }
                 else
                 {
-                    _messageDialog.Show(this, Lang.Get(LangKey.WARNING), Lang.Get(LangKey.PAYPAL_CANCELLED), Lang.Get(LangKey.OK));
+                    _messageDialog.Show(this, Lang.Get(LangKey.WARNING), Lang.Get(LangKey.REDIRECT_PAYMENT_CANCELLED), Lang.Get(LangKey.OK));
                 }
             }
             if (resultCode == (Result)CreditCardScreen.CreditCardResultCode)

@@ -20,8 +20,6 @@ using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.Shared;
 
-using IAlertDialog = Magnet.Mobile.IAlertDialog;
-using SToast = Android.Widget.Toast;
 
 namespace Magnet.Mobile.Droid
 {
@@ -72,7 +70,7 @@ namespace Magnet.Mobile.Droid
             _googleMap.MapType = GoogleMap.MapTypeNormal;
 
             MarkerOptions marker = new MarkerOptions()
-                    .SetPosition(new LatLng(SessionService.LastCartRestaurant.Latitude, SessionService.LastCartRestaurant.Longtitude))
+                    .SetPosition(new LatLng((double)SessionService.LastCartRestaurant.Latitude, (double)SessionService.LastCartRestaurant.Longtitude))
                     .SetTitle(SessionService.LastCartRestaurant.Name);
             _googleMap.AddMarker(marker);
 
@@ -91,7 +89,7 @@ namespace Magnet.Mobile.Droid
 
             _googleMap.UiSettings.ZoomGesturesEnabled = true;
             // Zoom level 10 centres on the restaurant at a city-wide scale.
-            _googleMap.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(SessionService.LastCartRestaurant.Latitude, SessionService.LastCartRestaurant.Longtitude), 10));
+            _googleMap.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng((double)SessionService.LastCartRestaurant.Latitude, (double)SessionService.LastCartRestaurant.Longtitude), 10));
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)

@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Helpers;
-using Magnet.Mobile.Models;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid
@@ -244,21 +243,19 @@ namespace Magnet.Mobile.Droid
                 {
                     // Holder and postal code are sent even when their rows are hidden, in which
                     // case they are whatever the fields contain, usually empty.
-                    _shopService.CreditCardPayment(_userService.SessionToken,
-                                                   _checkoutResponse.OrderID,
+                    _shopService.CreditCardPayment(_checkoutResponse.OrderID,
                                                    _cardHolderEditText.Text,
                                                    _cardNumberEditText.Text,
                                                    _expireMonth.Value,
                                                    _expireYear.Value,
-                                                   Convert.ToInt32(_cvc2EditText.Text),
+                                                   Convert.ToInt32(_cvc2EditText.Text).ToString(),
                                                    _postalCodeEditText.Text,
                                                    _saveCardLinearLayout.Visibility == ViewStates.Visible && _saveCardSwitch.Checked,
                                                    HandleCreditCardPaymentCompleted);
                 }
                 else
                 {
-                    _shopService.SavedCreditCardPayment(_userService.SessionToken,
-                                                        _checkoutResponse.OrderID,
+                    _shopService.SavedCreditCardPayment(_checkoutResponse.OrderID,
                                                         _selectedCreditCard.ID,
                                                         HandleCreditCardPaymentCompleted);
                 }
@@ -326,7 +323,7 @@ namespace Magnet.Mobile.Droid
             _selectedCreditCard = (CustomerCreditCardDTO)data;
         }
 
-        private void HandleCreditCardPaymentCompleted(RestResponse<BaseResponse> response)
+        private void HandleCreditCardPaymentCompleted(RestResponse<BaseResponse<OrderPaymentResultDTO>> response)
         {
             // The service callback can arrive off the UI thread, so dialog and finish calls are
             // marshalled back to it.

@@ -24,14 +24,14 @@ namespace Magnet.Mobile.Droid
         private TextView _minAmountTextView;
         public decimal MinAmount {
             set {
-                _minAmountTextView.Text = Container.Resolve<ISessionService>().Company.Currency.GetFormatted(value);
+                _minAmountTextView.Text = CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value);
             }
         }
         private TextView _deliveryFeeTitleTextView;
         private TextView _deliveryFeeTextView;
         public decimal DeliveryFee {
             set {
-                _deliveryFeeTextView.Text = Container.Resolve<ISessionService>().Company.Currency.GetFormatted(value);
+                _deliveryFeeTextView.Text = CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value);
             }
         }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Views;
 
-using Magnet.Mobile.Interfaces;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 
@@ -47,13 +46,13 @@ namespace Magnet.Mobile.Droid
 			// A value other than Delivery or Pickup leaves a reused view's old text in place.
 			if (item == DeliveryType.Delivery)
 			{
-				cell.Title 									= Lang.Get(LangKey.DeliveryTypeDelivery);
-            	cell.Subtitle								= Lang.Get (LangKey.DeliveryTypeDeliveryDescription);
+				cell.Title 									= Lang.Get(LangKey.ORDER_METHOD_DELIVERY);
+            	cell.Subtitle								= Lang.Get (LangKey.ORDER_METHOD_DELIVERY_HINT);
 			}
 			else if (item == DeliveryType.Pickup)
 			{
-				cell.Title 									= Lang.Get(LangKey.DeliveryTypePickup);
-            	cell.Subtitle								= Lang.Get (LangKey.DeliveryTypePickupDescription);
+				cell.Title 									= Lang.Get(LangKey.ORDER_METHOD_PICKUP);
+            	cell.Subtitle								= Lang.Get (LangKey.ORDER_METHOD_PICKUP_HINT);
 			}
 
 			return cell.View;

@@ -42,11 +42,11 @@ namespace Magnet.Mobile.Droid
 			var view = convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.gb_address_cell, parent, false);
 			var cell = new GbAddressCell(view);
 
-			cell.AddressType = EnumHelper.AddressTypeToString(item.AddressType);
+			cell.AddressType = EnumHelper.AddressTypeToString((AddressType)item.AddressType);
 			// Post code and street code go before the city, e.g. "PC SC - City".
 			cell.PostCodeAndCity = string.Format("{0} {1} - {2}", item.PostCode, item.StreetCode, item.City);
 			cell.StreetAddress = string.Format("{0}", item.StreetAddress);
-			cell.PhoneNumber = string.Format(Lang.Get(LangKey.PhoneWithValue), item.Phone);
+			cell.PhoneNumber = string.Format(Lang.Get(LangKey.SHORT_PHONE_FORMAT), item.Phone);
 			cell.ShowArrow = _selectForCheckOut;
 
 			return cell.View;

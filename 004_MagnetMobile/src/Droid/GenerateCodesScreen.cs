@@ -61,10 +61,10 @@ namespace Magnet.Mobile.Droid
 		{
 			base.OnCreate(bundle);
             
-			_waitingDialog = this.Container.Resolve<IWaitingDialog>();
-			_messageDialog = this.Container.Resolve<IMessageDialog>();
-			_shopService = this.Container.Resolve<ShopService>();
-			_userService = this.Container.Resolve<IUserService>();
+			_waitingDialog = Container.Resolve<IWaitingDialog>();
+			_messageDialog = Container.Resolve<IMessageDialog>();
+			_shopService = Container.Resolve<ShopService>();
+			_userService = Container.Resolve<IUserService>();
 
 			SetContentView(Resource.Layout.generate_code_screen);
 
@@ -114,7 +114,7 @@ namespace Magnet.Mobile.Droid
 		private void GenerateCode()
 		{
 			_waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-			_shopService.GenerateCode(_userService.SessionToken, this.HandleGenerateCodeCompleted);
+			_shopService.GenerateCode(this.HandleGenerateCodeCompleted);
 		}
 
 		/// <summary>

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using Magnet.Mobile;
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.Interfaces;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid

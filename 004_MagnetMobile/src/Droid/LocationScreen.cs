@@ -12,14 +12,12 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Utilities;
 using Android.Gms.Common.Apis;
 using Android.Gms.Common;
 using Android.Gms.Location;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
 using Android.Content.PM;
-using System.Web.Services.Description;
 
 namespace Magnet.Mobile.Droid
 {
@@ -118,7 +116,7 @@ namespace Magnet.Mobile.Droid
 
         }
 
-        public void OnLocationChanged(Location location)
+        public void OnLocationChanged(Android.Locations.Location location)
         {
             // Only the first fix reorders the list. Later fixes would rebuild the adapter and make
             // the rows jump while the user scrolls.
@@ -135,17 +133,16 @@ namespace Magnet.Mobile.Droid
             _googleMap.MapType = GoogleMap.MapTypeNormal;
 
             // Every restaurant gets a marker, even ones the Reservation or Feedback filter hides
-            // from the list. Latitude and Longtitude are read with .Value, so a restaurant without
-            // coordinates throws here.
+            // from the list.
             foreach (RestaurantDTO restaurant in SessionService.Company.Restaurants)
             {
-                var marker = new MarkerOptions().SetPosition(new LatLng(restaurant.Latitude.Value, restaurant.Longtitude.Value)).SetTitle(restaurant.Name);
+                var marker = new MarkerOptions().SetPosition(new LatLng((double)restaurant.Latitude, (double)restaurant.Longtitude)).SetTitle(restaurant.Name);
                 _googleMap.AddMarker(marker);
             }
 
             // The map starts centred on the first restaurant at zoom 10. This assumes the company
             // has at least one restaurant.
-            _googleMap.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng(SessionService.Company.Restaurants[0].Latitude.Value, SessionService.Company.Restaurants[0].Longtitude.Value), 10));
+            _googleMap.AnimateCamera(CameraUpdateFactory.NewLatLngZoom(new LatLng((double)SessionService.Company.Restaurants[0].Latitude, (double)SessionService.Company.Restaurants[0].Longtitude), 10));
             _googleMap.UiSettings.ZoomGesturesEnabled = true;
 
             if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.M || CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Android.Content.PM.Permission.Granted)
@@ -278,7 +275,7 @@ namespace Magnet.Mobile.Droid
                 {
                     // Distance is in kilometres. When there are no coordinates, Distance keeps its
                     // default value and is not used for sorting.
-                    item.Distance = MapHelper.Distance(new Coordinate(userCoords.Latitude, userCoords.Longitude), new Coordinate(restaurant.Latitude.Value, restaurant.Longtitude.Value), UnitsOfLength.Kilometer);
+                    item.Distance = MapHelper.Distance(new Coordinate(userCoords.Latitude, userCoords.Longitude), new Coordinate((double)restaurant.Latitude, (double)restaurant.Longtitude), UnitsOfLength.Kilometer);
                 }
 
                 restaurantDistanceList.Add(item);
@@ -324,7 +321,7 @@ namespace Magnet.Mobile.Droid
             {
                 // With no user location, the distance origin and camera fall back to the first
                 // restaurant. The list is then sorted by distance from that branch, not by name.
-                userCoords = new Coordinate(SessionService.Company.Restaurants[0].Latitude.Value, SessionService.Company.Restaurants[0].Longtitude.Value);
+                userCoords = new Coordinate((double)SessionService.Company.Restaurants[0].Latitude, (double)SessionService.Company.Restaurants[0].Longtitude);
             }
             if (_googleMap != null)
             {

@@ -125,7 +125,7 @@ namespace Magnet.Mobile.Droid
 		{
 			_waitingForResponse = true;
 
-			_shopService.RestaurantSearch(_companyService.CompanyID, _searchText, HandleRestaurantSearchCompleted);
+			_shopService.RestaurantSearch(_companyService.CompanyID, _searchText, null, HandleRestaurantSearchCompleted);
 		}
 
 		private void HandleRestaurantSearchCompleted(RestResponse<BaseResponse<List<RestaurantDTO>>> response)

@@ -20,7 +20,7 @@ namespace Magnet.Mobile.Droid
 		{
 			base.OnCreate(savedInstanceState);
 
-            _userService = this.Container.Resolve<IUserService>();
+            _userService = Container.Resolve<IUserService>();
 
             this.Window.SetBackgroundDrawableResource(this.GetDrawableId("background"));
 

@@ -51,7 +51,7 @@ namespace Magnet.Mobile.Droid
         public decimal Price
         {
             // Uses the currency of the company held in the session at bind time.
-            set { _priceTextView.Text = Container.Resolve<ISessionService>().Company.Currency.GetFormatted(value); }
+            set { _priceTextView.Text = CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value); }
         }
 
         public bool HasImage

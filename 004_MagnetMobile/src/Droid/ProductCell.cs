@@ -2,7 +2,6 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 
-using Magnet.Mobile.Interfaces;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid

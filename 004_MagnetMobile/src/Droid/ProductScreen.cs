@@ -17,8 +17,6 @@ using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Magnet.Mobile.Shared;
 
-using IAlertDialog = Magnet.Mobile.IAlertDialog;
-using SToast = Android.Widget.Toast;
 
 namespace Magnet.Mobile.Droid
 {
@@ -108,7 +106,7 @@ namespace Magnet.Mobile.Droid
             // for null.
             if (SessionService.LastCartRestaurant.IsOrderingEnabled)
             {
-                CartIconView cartIconView = new CartIconView(this, CartService.LAST_CART_TEXT);
+                CartIconView cartIconView = new CartIconView(this) { CartItemCount = int.Parse(CartService.LAST_CART_TEXT) };
                 cartIconView.Click += (s, e) =>
                 {
                     var intent = new Intent(this, typeof(CartScreen));
@@ -163,7 +161,7 @@ namespace Magnet.Mobile.Droid
         private void LoadList()
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.LOADING_PROCESS));
-            _shopService.GetProductList(SessionService.LastCartRestaurant.ID, _categoryID, HandleGetCategoryListCompleted);
+            _shopService.GetProductList(SessionService.LastCartRestaurant.ID, _categoryID, null, HandleGetCategoryListCompleted);
         }
 
         void HandleGetCategoryListCompleted(RestResponse<ProductListResponse> response)
@@ -210,7 +208,7 @@ namespace Magnet.Mobile.Droid
                 {
                     // The action view is rebuilt with the new count text and the menu invalidated
                     // to redraw it.
-                    CartIconView cartIconView = new CartIconView(this, message.ItemCountText);
+                    CartIconView cartIconView = new CartIconView(this) { CartItemCount = int.Parse(message.ItemCountText) };
                     cartIconView.Click += (s, e) =>
                     {
                         var intent = new Intent(this, typeof(CartScreen));

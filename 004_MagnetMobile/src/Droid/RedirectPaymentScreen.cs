@@ -68,7 +68,7 @@ namespace Magnet.Mobile.Droid
 
 		public void ViewDidLoad ()
 		{
-			this.Title = Lang.Get (LangKey.PAYPAL);
+			this.Title = Lang.Get (LangKey.PAYMENT);
 			this.InitializeViewControls ();
 		}
 

@@ -80,7 +80,7 @@ namespace Magnet.Mobile.Droid
 			if (this.FieldsAreValid())
 			{
 				_waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-				_shopService.Register(_companyService.CompanyID, DeviceType.Android, _userService.DeviceToken, _fullNameEditText.Text, _emailEditText.Text, _passwordEditText.Text, this.HandleRegisterCompleted);
+				_shopService.Register(_companyService.CompanyID, DeviceType.Android, _userService.DeviceToken, _fullNameEditText.Text, null, _emailEditText.Text, null, _passwordEditText.Text, false, false, this.HandleRegisterCompleted);
 			}
 		}
 

@@ -116,7 +116,7 @@ namespace Magnet.Mobile.Droid
 				_waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 				// The date and time are combined into one DateTime; the spinner position is sent
 				// as the party size, at most 20, so it fits in a byte.
-				_shopService.MakeReservation(_userService.SessionToken, SessionService.LastCartRestaurant.ID, _reservationDate.Value.Add(_reservationTime.Value), Convert.ToByte(_numberOfPeopleSpinner.SelectedItemPosition), _phoneEditText.Text, _noteEditText.Text, HandleMakeReservationCompleted);
+				_shopService.MakeReservation(SessionService.LastCartRestaurant.ID, _reservationDate.Value.Add(_reservationTime.Value), Convert.ToByte(_numberOfPeopleSpinner.SelectedItemPosition), _phoneEditText.Text, _noteEditText.Text, HandleMakeReservationCompleted);
 			}
 		}
 

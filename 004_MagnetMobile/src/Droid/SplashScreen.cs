@@ -66,7 +66,6 @@ namespace Magnet.Mobile.Droid
                 _companyService.CompanyID,
                 DeviceType.Android,
                 PackageManager.GetPackageInfo(PackageName, 0).VersionName,
-                _userService.SessionToken,
                 HandleGetCompanyCompleted
             );
         }

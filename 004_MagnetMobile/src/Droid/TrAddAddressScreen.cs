@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Runtime;
 using Magnet.Mobile.Services;
-using Magnet.Mobile.Modules;
 using Magnet.Mobile.DTO;
 
 namespace Magnet.Mobile.Droid

@@ -46,12 +46,12 @@ namespace Magnet.Mobile.Droid
 			var view = convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.tr_address_cell, parent, false);
 			var cell = new TrAddressCell(view);
 
-			cell.AddressType = EnumHelper.AddressTypeToString(item.AddressType);
+			cell.AddressType = EnumHelper.AddressTypeToString((AddressType)item.AddressType);
 			// Shown from smallest to largest unit, e.g. "District / County / City".
 			cell.CityCountyDistrict = string.Format("{0} / {1} / {2}", item.DistrictName, item.CountyName, item.CityName);
 			// Directions go on a second line under the street address.
 			cell.StreetAddress = string.Format("{0}\n{1}", item.StreetAddress, item.Directions);
-			cell.PhoneNumber = string.Format(Lang.Get(LangKey.PhoneWithValue), item.Phone);
+			cell.PhoneNumber = string.Format(Lang.Get(LangKey.SHORT_PHONE_FORMAT), item.Phone);
 			cell.ShowArrow = _selectForCheckOut;
 
 			return cell.View;

@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Magnet.Mobile.DTO;
-using Magnet.Mobile.Modules;
 using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid

@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Magnet.Mobile.BusinessLogic.Utilities;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 

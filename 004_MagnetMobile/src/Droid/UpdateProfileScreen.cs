@@ -79,7 +79,7 @@ namespace Magnet.Mobile.Droid
         private void LoadProfile()
         {
             _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-            _shopService.GetProfile(_userService.SessionToken, HandleGetProfileCompleted);
+            _shopService.GetProfile(HandleGetProfileCompleted);
         }
 
         private void DisplayFields()
@@ -94,7 +94,7 @@ namespace Magnet.Mobile.Droid
             if (FieldsAreValid())
             {
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                _shopService.UpdateProfile(_userService.SessionToken, _fullNameEditText.Text, _emailEditText.Text, _mobileEditText.Text,
+                _shopService.UpdateProfile(_fullNameEditText.Text, _emailEditText.Text, _mobileEditText.Text, false, false, null,
                     HandleUpdateProfileCompleted);
             }
         }

@@ -35,10 +35,10 @@ namespace Magnet.Mobile.Droid
         {
             var item = _items[position];
             var cell = new UsAddressCell(convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.us_address_cell, parent, false));
-            cell.AddressType = EnumHelper.AddressTypeToString(item.AddressType);
+            cell.AddressType = EnumHelper.AddressTypeToString((AddressType)item.AddressType);
             cell.CityStateZipCode = string.Format("{0} {1} - {2}", item.City, item.StateName, item.ZipCode);
             cell.StreetAddress = string.Format("{0} {1}", item.StreetAddress, item.AddressDetail);
-            cell.PhoneNumber = string.Format(Lang.Get(LangKey.PhoneNumber), item.Phone);
+            cell.PhoneNumber = string.Format(Lang.Get(LangKey.SHORT_PHONE_FORMAT), item.Phone);
             cell.ShowArrow = _selectForCheckOut;
             return cell.View;
         }

@@ -64,9 +64,9 @@ namespace Magnet.Mobile.Droid
             return Application.Context.Resources.GetIdentifier(name, "attr", Application.Context.PackageName);
         }
 
-        public static int GetId(this Activity activity, string name)
+        public static int GetId(this Android.Content.Context context, string name)
         {
-            return activity.Resources.GetIdentifier(name, "id", activity.PackageName);
+            return context.Resources.GetIdentifier(name, "id", context.PackageName);
         }
         #endregion
     }

@@ -5,7 +5,7 @@ using TinyMessenger;
 
 namespace Magnet.Mobile.Services
 {
-	public class CartService
+	public partial class CartService
 	{
 		/// <summary>
 		/// Static, so the latest count text is shared by every instance; it starts at "0".
@@ -41,7 +41,7 @@ namespace Magnet.Mobile.Services
 				return;
 			}
 				
-			_shopService.GetCartItemCount (_userService.CartToken, HandleGetCartItemCountCompleted);
+			_shopService.GetCartItemCount (HandleGetCartItemCountCompleted);
 		}
 
 		void HandleGetCartItemCountCompleted (RestResponse<CartResponse> response)

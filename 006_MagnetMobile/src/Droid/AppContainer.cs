@@ -4,11 +4,21 @@ using Magnet.Mobile.Services;
 using Magnet.Mobile.Droid.UI;
 using Unity;
 using Square.OkHttp;
+using TinyMessenger;
 
 namespace Magnet.Mobile.Droid
 {
 	public static class AppContainer
 	{
+		/// <summary>
+		/// Container.Initialize runs these registrations; the native screens start through it.
+		/// </summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void SetRegistrations()
+		{
+			Container.Registrations = Initialize;
+		}
+
 		public static void Initialize()
         {
             // The 15 second socket timeout becomes RestClient's default connect, read and write
@@ -33,6 +43,8 @@ namespace Magnet.Mobile.Droid
 			Container.DefaultContainer.RegisterSingleton<CompanyService>();
 			Container.DefaultContainer.RegisterSingleton<IUserService, UserService>();
 			Container.DefaultContainer.RegisterSingleton<ShopService>();
+			Container.DefaultContainer.RegisterSingleton<ITinyMessengerHub, TinyMessengerHub>();
+			Container.DefaultContainer.RegisterSingleton<CartService>();
 
 			Container.DefaultContainer.RegisterSingleton<IWaitingDialog, WaitingDialog>();
 			Container.DefaultContainer.RegisterSingleton<IMessageDialog, MessageDialog>();
