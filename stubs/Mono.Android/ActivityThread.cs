@@ -1,6 +1,8 @@
 // Stand-in for the system side of Android behind Mono.Android (the hidden android.app.ActivityThread and the
 // system services around it): the main thread's message queue, the activity back stack, started services,
 // shown dialogs and posted notifications. The device (stubs/AndroidDevice) drives it; app code never calls it.
+// Intents for other apps (a URI to view, a number to call, an e-mail to send) are printed as `OPEN <kind> <target>`,
+// as the Forms side's Xamarin.Essentials stand-in prints them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +10,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.Content;
+using Android.OS;
 
 namespace Android.App
 {
@@ -76,6 +79,7 @@ namespace Android.App
             do
             {
                 while (RunOne()) { }
+                Traverse();
                 Idle?.Invoke();
             }
             while (HasDueLocked());
@@ -144,8 +148,32 @@ namespace Android.App
             Environment.Exit(1);
         }
 
-        public static void StartActivity(Intent intent) => Post(() =>
+        /// <summary>The app and the assemblies it references, the framework's left out: where its classes and resource designers are.</summary>
+        public static IEnumerable<Assembly> AppAssemblies
         {
+            get
+            {
+                var found = new List<Assembly> { App };
+                for (int i = 0; i < found.Count; i++)
+                    foreach (var name in found[i].GetReferencedAssemblies())
+                        if (!name.Name.StartsWith("System") && !name.Name.StartsWith("Microsoft") && name.Name != "netstandard" && name.Name != "mscorlib"
+                            && !found.Any(a => a.GetName().Name == name.Name))
+                            found.Add(Assembly.Load(name));
+                return found;
+            }
+        }
+
+        public static void StartActivity(Intent intent) => StartActivity(intent, null, -1);
+
+        /// <summary>Starts the activity the intent names on top, for a result to the caller when a request code is given.
+        /// An intent for another app (no activity named) is printed as what the phone would open.</summary>
+        internal static void StartActivity(Intent intent, Activity caller, int requestCode) => Post(() =>
+        {
+            if (intent.Component == null)
+            {
+                Outside.Open(intent);
+                return;
+            }
             if (intent.Flags.HasFlag(ActivityFlags.ClearTop))
             {
                 int index = Activities.FindLastIndex(a => a.GetType() == intent.Component);
@@ -156,19 +184,33 @@ namespace Android.App
             var previous = Top;
             previous?.OnPause();
             var activity = (Activity)Activator.CreateInstance(intent.Component, true);
+            activity.Intent = intent;
+            if (requestCode >= 0)
+                activity.Caller = (caller, requestCode);
             Activities.Add(activity);
             activity.OnCreate(null);
             activity.OnStart();
             activity.OnResume();
-            previous?.OnStop();
+            activity.InvalidateOptionsMenu();
+            if (previous == null)
+                return;
+            previous.OnStop();
+            previous.OnSaveInstanceState(new Bundle());
+            // An activity marked NoHistory leaves the stack once the user has gone on from it.
+            if (previous.GetType().GetCustomAttribute<ActivityAttribute>()?.NoHistory == true)
+                Destroy(previous);
         });
 
+        /// <summary>The activity goes; the one below it gets its result, if it asked for one, and comes back on top.</summary>
         public static void Finish(Activity activity) => Post(() =>
         {
             if (!Activities.Contains(activity))
                 return;
             bool top = activity == Top;
             Destroy(activity);
+            var (caller, requestCode) = activity.Caller;
+            if (caller != null && Activities.Contains(caller))
+                caller.OnActivityResult(requestCode, activity.ResultCode, activity.ResultData);
             if (top)
             {
                 Top?.OnStart();
@@ -184,6 +226,14 @@ namespace Android.App
             activity.OnDestroy();
             Activities.Remove(activity);
             Dialogs.RemoveAll(d => d.Context == activity);
+        }
+
+        /// <summary>Lays out what is shown (the top activity's window and the dialogs), as each frame does: lists get their items from their adapters.</summary>
+        static void Traverse()
+        {
+            Top?.Window.DecorView?.Layout(0, 0, 1080, 1920);
+            foreach (var dialog in Dialogs.ToList())
+                dialog.Window.DecorView?.Layout(0, 0, 1080, 1920);
         }
 
         /// <summary>Starts a service named by the intent, or the app's service whose intent filter takes its action.</summary>
@@ -202,5 +252,39 @@ namespace Android.App
         {
             public override void Post(SendOrPostCallback d, object state) => ActivityThread.Post(() => d(state));
         }
+    }
+}
+
+namespace Android.App
+{
+    /// <summary>The apps outside this one: what an intent for them would open, printed as one line.</summary>
+    static class Outside
+    {
+        public static void Open(Intent intent)
+        {
+            intent = intent.Target ?? intent;
+            var uri = new System.Uri(intent.Data?.ToString() ?? "");
+            switch (uri.Scheme.ToLowerInvariant())
+            {
+                case "tel":
+                    Print("dialer", System.Uri.UnescapeDataString(uri.AbsoluteUri.Substring(4)).Trim());
+                    break;
+                case "mailto":
+                    Print("email", uri.AbsoluteUri);
+                    break;
+                case "geo":
+                    Print("map", uri.AbsoluteUri);
+                    break;
+                case "market":
+                    Print("store", uri.AbsoluteUri);
+                    break;
+                default:
+                    var host = uri.Host.ToLowerInvariant();
+                    Print(host == "maps.google.com" ? "map" : host == "play.google.com" ? "store" : "browser", uri.AbsoluteUri);
+                    break;
+            }
+        }
+
+        static void Print(string kind, string target) => Console.WriteLine("OPEN " + kind + " " + target);
     }
 }

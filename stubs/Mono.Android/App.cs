@@ -2,7 +2,9 @@
 // notifications hand their work to ActivityThread, the system side of this stand-in.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
+using Android.Content.PM;
 using Android.Media;
 using Android.OS;
 using Android.Views;
@@ -15,18 +17,127 @@ namespace Android.App
         public static Context Context { get; internal set; }
     }
 
+    /// <summary>A screen: its window shows the content view under its action bar (the title and the options menu),
+    /// unless it asked for no title.</summary>
     public class Activity : Context
     {
+        Toolbar _toolbar;
+        string _title;
+        bool _noTitle;
+
+        public Intent Intent { get; set; }
+        public Window Window { get; } = new Window();
+
+        public string Title
+        {
+            get => _title;
+            set
+            {
+                _title = value;
+                if (_toolbar != null)
+                    _toolbar.Title = value;
+            }
+        }
+        public ScreenOrientation RequestedOrientation { get; set; }
+        public LayoutInflater LayoutInflater => LayoutInflater.From(this);
+        public FragmentManager FragmentManager { get; } = new FragmentManager();
+
+        internal (Activity Activity, int RequestCode) Caller { get; set; }
+        internal Result ResultCode { get; private set; } = Result.Canceled;
+        internal Intent ResultData { get; private set; }
+
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
         protected internal virtual void OnStart() { }
         protected internal virtual void OnResume() { }
         protected internal virtual void OnPause() { }
         protected internal virtual void OnStop() { }
         protected internal virtual void OnDestroy() { }
+        protected internal virtual void OnSaveInstanceState(Bundle outState) { }
+        protected internal virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
 
         public virtual void OnBackPressed() => Finish();
 
         public void Finish() => ActivityThread.Finish(this);
+
+        public bool RequestWindowFeature(WindowFeatures featureId)
+        {
+            _noTitle = featureId == WindowFeatures.NoTitle;
+            return true;
+        }
+
+        public void SetContentView(int layoutResID)
+        {
+            SetContentView(new FrameLayout(this));
+            LayoutInflater.Inflate(layoutResID, (ViewGroup)Window.Content, true);
+        }
+
+        /// <summary>The window shows the action bar (unless the activity asked for no title) above the view.</summary>
+        public void SetContentView(View view)
+        {
+            var decor = new LinearLayout(this) { Orientation = Orientation.Vertical };
+            if (!_noTitle)
+                decor.AddView(_toolbar = new Toolbar(this) { Title = _title });
+            decor.AddView(view);
+            Window.DecorView = decor;
+            Window.Content = view;
+        }
+
+        public View FindViewById(int id) => Window.DecorView?.FindViewById(id);
+
+        public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
+
+        public void RunOnUiThread(Action action)
+        {
+            if (ActivityThread.IsMainThread)
+                action();
+            else
+                ActivityThread.Post(action);
+        }
+
+        public void StartActivityForResult(Intent intent, int requestCode) => ActivityThread.StartActivity(intent, this, requestCode);
+
+        public void SetResult(Result resultCode) => SetResult(resultCode, null);
+
+        public void SetResult(Result resultCode, Intent data)
+        {
+            ResultCode = resultCode;
+            ResultData = data;
+        }
+
+        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
+
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+
+        /// <summary>The options menu is made again (OnCreateOptionsMenu), once the queue gets to it.</summary>
+        public void InvalidateOptionsMenu() => ActivityThread.Post(() =>
+        {
+            var menu = new MenuBuilder();
+            if (OnCreateOptionsMenu(menu) && _toolbar != null)
+                _toolbar.Menu = menu;
+        });
+
+        /// <summary>The phone answers as its setting DEVICE_PERMISSIONS says (see CheckSelfPermission).</summary>
+        public void RequestPermissions(string[] permissions, int requestCode) =>
+            ActivityThread.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(CheckSelfPermission).ToArray()));
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
+    }
+
+    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+
+    /// <summary>A part of an activity's screen made by a class of its own (a layout's fragment tag).</summary>
+    public class Fragment : Java.Lang.Object
+    {
+        public int Id { get; internal set; }
+
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+    }
+
+    public class FragmentManager : Java.Lang.Object
+    {
+        internal List<Fragment> Fragments { get; } = new List<Fragment>();
+
+        public Fragment FindFragmentById(int id) => Fragments.LastOrDefault(f => f.Id == id);
     }
 
     public class Service : Context
@@ -52,6 +163,10 @@ namespace Android.App
     {
         public string Label { get; set; }
         public bool MainLauncher { get; set; }
+        public string Theme { get; set; }
+        public bool NoHistory { get; set; }
+        public bool AlwaysRetainTaskState { get; set; }
+        public LaunchMode LaunchMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -68,7 +183,7 @@ namespace Android.App
         public string[] Actions { get; }
     }
 
-    public class Dialog : Java.Lang.Object
+    public class Dialog : Java.Lang.Object, IDialogInterface
     {
         bool _cancelable = true;
 
@@ -78,6 +193,8 @@ namespace Android.App
         public Window Window { get; } = new Window();
 
         public void SetCancelable(bool flag) => _cancelable = flag;
+
+        public void SetContentView(View view) => Window.DecorView = view;
 
         public void Show()
         {
@@ -96,10 +213,11 @@ namespace Android.App
         }
     }
 
-    /// <summary>Its window holds the title, the message and the buttons as views.</summary>
+    /// <summary>Its window holds the title, the message, its own view and the buttons as views.</summary>
     public class AlertDialog : Dialog
     {
         readonly TextView _title, _message;
+        View _view;
 
         protected AlertDialog(Context context) : base(context)
         {
@@ -121,7 +239,18 @@ namespace Android.App
             _message.Visibility = string.IsNullOrEmpty(message) ? ViewStates.Gone : ViewStates.Visible;
         }
 
-        void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
+        /// <summary>The dialog's own view, below the message, in place of the one it had.</summary>
+        public void SetView(View view)
+        {
+            var content = (ViewGroup)Window.DecorView;
+            if (_view != null)
+                content.RemoveView(_view);
+            content.AddView(_view = view, 2);
+        }
+
+        public void SetView(View view, int viewSpacingLeft, int viewSpacingTop, int viewSpacingRight, int viewSpacingBottom) => SetView(view);
+
+        private protected void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var button = new Button(Context) { Text = text };
             button.Click += (s, e) =>
@@ -132,12 +261,31 @@ namespace Android.App
             ((ViewGroup)Window.DecorView).AddView(button);
         }
 
+        /// <summary>A list of choices as radio buttons, the checked one told to the handler; the dialog stays.</summary>
+        void SetChoices(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
+        {
+            var radios = new List<RadioButton>();
+            for (int i = 0; i < items.Length; i++)
+            {
+                int which = i;
+                var radio = new RadioButton(Context) { Text = items[i], Checked = i == checkedItem };
+                radio.Click += (s, e) =>
+                {
+                    radios.ForEach(r => r.Checked = r == radio);
+                    handler?.Invoke(this, new DialogClickEventArgs(which));
+                };
+                radios.Add(radio);
+                ((ViewGroup)Window.DecorView).AddView(radio);
+            }
+        }
+
         public class Builder
         {
             readonly Context _context;
             string _title, _message;
             View _view;
             bool _cancelable = true;
+            (string[] Items, int Checked, EventHandler<DialogClickEventArgs> Handler) _choices;
             readonly List<(int Which, string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new List<(int, string, EventHandler<DialogClickEventArgs>)>();
 
             public Builder(Context context) { _context = context; }
@@ -161,6 +309,9 @@ namespace Android.App
                 return this;
             }
 
+            public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
+            { _choices = (items, checkedItem, handler); return this; }
+
             public AlertDialog Create()
             {
                 var dialog = new AlertDialog(_context);
@@ -168,7 +319,9 @@ namespace Android.App
                 dialog.SetMessage(_message);
                 dialog.SetCancelable(_cancelable);
                 if (_view != null)
-                    ((ViewGroup)dialog.Window.DecorView).AddView(_view);
+                    dialog.SetView(_view);
+                if (_choices.Items != null)
+                    dialog.SetChoices(_choices.Items, _choices.Checked, _choices.Handler);
                 foreach (var button in _buttons)
                     dialog.SetButton(button.Which, button.Text, button.Handler);
                 return dialog;
@@ -180,6 +333,46 @@ namespace Android.App
                 dialog.Show();
                 return dialog;
             }
+        }
+    }
+
+    /// <summary>A date picker with OK and Cancel; OK tells the picked date.</summary>
+    public class DatePickerDialog : AlertDialog
+    {
+        public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth) : base(context)
+        {
+            var picker = new DatePicker(context);
+            picker.UpdateDate(year, monthOfYear, dayOfMonth);
+            SetView(picker);
+            SetButton((int)DialogButtonType.Positive, "OK", (s, e) => callBack?.Invoke(this, new DateSetEventArgs(picker.Year, picker.Month, picker.DayOfMonth)));
+            SetButton((int)DialogButtonType.Negative, "Cancel", null);
+        }
+
+        public class DateSetEventArgs : EventArgs
+        {
+            public DateSetEventArgs(int year, int monthOfYear, int dayOfMonth) { Date = new DateTime(year, monthOfYear + 1, dayOfMonth); }
+
+            public DateTime Date { get; }
+        }
+    }
+
+    /// <summary>A time picker with OK and Cancel; OK tells the picked time.</summary>
+    public class TimePickerDialog : AlertDialog
+    {
+        public TimePickerDialog(Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base(context)
+        {
+            var picker = new TimePicker(context) { Hour = hourOfDay, Minute = minute };
+            SetView(picker);
+            SetButton((int)DialogButtonType.Positive, "OK", (s, e) => callBack?.Invoke(this, new TimeSetEventArgs(picker.Hour, picker.Minute)));
+            SetButton((int)DialogButtonType.Negative, "Cancel", null);
+        }
+
+        public class TimeSetEventArgs : EventArgs
+        {
+            public TimeSetEventArgs(int hourOfDay, int minute) { HourOfDay = hourOfDay; Minute = minute; }
+
+            public int HourOfDay { get; }
+            public int Minute { get; }
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Media and Android.Net namespaces: the members the app calls.
+// Stand-in for Mono.Android's Android.Media, Android.Net and Android.Locations namespaces: the members the app calls.
 namespace Android.Media
 {
     public static class RingtoneManager
@@ -33,6 +33,20 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
 
+        public static Uri FromParts(string scheme, string ssp, string fragment) =>
+            new Uri(scheme + ":" + System.Uri.EscapeDataString(ssp).Replace("%40", "@") + (fragment == null ? "" : "#" + System.Uri.EscapeDataString(fragment)));
+
         public override string ToString() => _text;
+    }
+}
+
+namespace Android.Locations
+{
+    public class Location : Java.Lang.Object
+    {
+        public Location(string provider) { }
+
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
     }
 }
