@@ -1,11 +1,16 @@
-// The phone's web view: Android's WebView behind a Forms WebView, which has no renderer here. Once a WebView is on the
-// screen it loads the WebView's URL over HTTP into a DOM (AngleSharp, its scripts run by AngleSharp.Js), raising Navigating
-// (which may cancel the load) and Navigated as Forms' Android renderer does, and runs what EvaluateJavaScriptAsync asks on
-// the page. The screen shows the page's text and links under the WebView; a tapped link is followed.
+// The phone's web view: Android's WebView, behind a Forms WebView (which has no renderer here) or used by a native
+// screen. It loads the view's URL over HTTP into a DOM (AngleSharp, its scripts run by AngleSharp.Js). For a Forms
+// WebView, once it is on the screen, it raises Navigating (which may cancel the load) and Navigated as Forms' Android
+// renderer does, and runs what EvaluateJavaScriptAsync asks on the page. For a native WebView it is the engine behind
+// LoadUrl: it tells the view's client the page started and finished (or failed), runs a "javascript:" URL on the page,
+// whose scripts reach the view's JavaScript interfaces (their [Export] methods, called on a worker thread as Android's
+// JavaBridge thread calls them), and asks the client before following a link. The screen shows the page's text and
+// links under the WebView; a tapped link is followed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Android.App;
@@ -13,23 +18,28 @@ using AngleSharp;
 using AngleSharp.Dom;
 using AngleSharp.Html.Dom;
 using AngleSharp.Js;
+using AngleSharp.Scripting;
 using Xamarin.Forms;
+using NativeWebView = Android.Webkit.WebView;
 
 namespace AndroidDevice
 {
     class Browser
     {
-        static readonly ConditionalWeakTable<WebView, Browser> _browsers = new ConditionalWeakTable<WebView, Browser>();
+        static readonly ConditionalWeakTable<object, Browser> _browsers = new ConditionalWeakTable<object, Browser>();
         static readonly HttpClient _http = new HttpClient();
         readonly IBrowsingContext _context = BrowsingContext.New(Configuration.Default.WithJs());
         readonly WebView _view;
+        readonly NativeWebView _native;
         IDocument _page;
         string _url;
 
         /// <summary>The page's text and links in document order, as labels; a link's label follows it when tapped.</summary>
         public List<Label> Content { get; private set; } = new List<Label>();
 
-        public static Browser Of(WebView view) => _browsers.GetValue(view, v => new Browser(v));
+        public static Browser Of(WebView view) => _browsers.GetValue(view, v => new Browser((WebView)v));
+
+        public static Browser Of(NativeWebView view) => _browsers.GetValue(view, v => new Browser((NativeWebView)v));
 
         /// <summary>Gives each WebView under the element its browser, as the renderers do when a page is shown.</summary>
         public static void Attach(Xamarin.Forms.Element element)
@@ -53,15 +63,24 @@ namespace AndroidDevice
                 Load(url.Url);
         }
 
-        /// <summary>Loads the URL unless a Navigating handler cancels it; Navigated follows with the result.</summary>
-        void Load(string url)
+        Browser(NativeWebView view) { _native = view; }
+
+        /// <summary>Loads the URL unless a Navigating handler cancels it; Navigated (a native view's client: OnPageFinished,
+        /// after OnReceivedError when it failed) follows with the result.</summary>
+        public void Load(string url)
         {
+            if (_native != null && url.StartsWith("javascript:"))
+            {
+                _page?.ExecuteScript(url.Substring("javascript:".Length));
+                return;
+            }
             var controller = (IWebViewController)_view;
             var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url);
-            controller.SendNavigating(navigating);
+            controller?.SendNavigating(navigating);
             if (navigating.Cancel)
                 return;
             _url = url;
+            _native?.WebViewClient.OnPageStarted(_native, url, null);
             ActivityThread.RunInBackground(() =>
             {
                 IDocument page = null;
@@ -73,15 +92,49 @@ namespace AndroidDevice
                         page = _context.OpenAsync(r => r.Content(html).Address(url)).GetAwaiter().GetResult();
                 }
                 catch (HttpRequestException) { }
+                // A native view shows its error page, on which scripts still run.
+                bool failed = page == null;
+                if (failed && _native != null)
+                    page = _context.OpenAsync(r => r.Content("<html><body>Webpage not available</body></html>").Address(url)).GetAwaiter().GetResult();
                 ActivityThread.Post(() =>
                 {
                     _page = page;
                     Content = Labels(page).ToList();
-                    ((IElementController)_view).SetValueFromRenderer(WebView.SourceProperty, new UrlWebViewSource { Url = url });
-                    controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url,
-                        page != null ? WebNavigationResult.Success : WebNavigationResult.Failure));
+                    if (_native != null)
+                        Loaded(url, page, failed);
+                    else
+                    {
+                        ((IElementController)_view).SetValueFromRenderer(WebView.SourceProperty, new UrlWebViewSource { Url = url });
+                        controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url,
+                            page != null ? WebNavigationResult.Success : WebNavigationResult.Failure));
+                    }
                 });
             });
+        }
+
+        /// <summary>The native view's page is in: its scripts get the view's JavaScript interfaces, its client hears of it.</summary>
+        void Loaded(string url, IDocument page, bool failed)
+        {
+            _native.Url = url;
+            if (_native.Settings.JavaScriptEnabled)
+            {
+                var engine = _context.GetService<JsScriptingService>().GetOrCreateJint(page);
+                foreach (var (name, target) in _native.JavascriptInterfaces)
+                    engine.SetValue(name, target.GetType().GetMethods()
+                        .Where(m => m.GetCustomAttribute<Java.Interop.ExportAttribute>() != null)
+                        .ToDictionary(m => m.GetCustomAttribute<Java.Interop.ExportAttribute>().Name, m => (object)(Action<object>)(value =>
+                            ActivityThread.RunInBackground(() => m.Invoke(target, new object[] { new Java.Lang.String(value?.ToString()) })))));
+            }
+            if (failed)
+                _native.WebViewClient.OnReceivedError(_native, Android.Webkit.ClientError.Connect, "net::ERR_CONNECTION_FAILED", url);
+            _native.WebViewClient.OnPageFinished(_native, url);
+        }
+
+        /// <summary>A tapped link: a native view's client may take it instead.</summary>
+        void Follow(string url)
+        {
+            if (_native == null || !_native.WebViewClient.ShouldOverrideUrlLoading(_native, url))
+                Load(url);
         }
 
         IEnumerable<Label> Labels(IDocument page)
@@ -95,7 +148,7 @@ namespace AndroidDevice
                 last = anchor;
                 var label = new Label { Text = (anchor?.TextContent ?? text.Data).Trim(), StyleId = anchor?.Id };
                 if (anchor != null)
-                    label.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Load(anchor.Href)) });
+                    label.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Follow(anchor.Href)) });
                 yield return label;
             }
         }

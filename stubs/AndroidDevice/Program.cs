@@ -1,10 +1,12 @@
-// The stand-in phone. It runs the app's Android head (Magnet.Mobile.Droid, beside this program) on the stand-in
-// Android API: it starts the activity marked MainLauncher (or the one named as the first argument), then reads
-// commands from standard input, one a line, and prints the screen after each:
-//   screen | tap NAME | type NAME TEXT | enter NAME | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
-// NAME is an element's x:Name, its visible text or an image's source; in `type` and `pick` a NAME with spaces goes in
-// quotes; `type`, `enter` (the keyboard's enter/search key) and `pick` also take the label of a row for the entry or
-// picker in it. `type MAP lat,lon` drags a map until its centre is there.
+// The stand-in phone. It runs an app on the stand-in Android API: the assembly the setting DEVICE_APP names (beside
+// this program; default Magnet.Mobile.Droid, the Android head; Magnet.Mobile.Droid.TorviRa is the TorviRa brand app of
+// the native version). It starts the activity marked MainLauncher, the app's own before those of the assemblies it
+// references (or the activity named as the first argument, e.g. SplashScreen), then reads commands from standard
+// input, one a line, and prints the screen after each:
+//   screen | tap NAME | hold NAME | type NAME TEXT | enter NAME | pick NAME INDEX | back | wait | scan TEXT | push TEXT | quit
+// NAME is an element's x:Name (a native view's id name), its visible text or an image's source; in `type` and `pick` a
+// NAME with spaces goes in quotes; `type`, `enter` (the keyboard's enter/search key) and `pick` also take the label of a
+// row for the entry or picker in it. `type MAP lat,lon` drags a map until its centre is there; `hold` is a long press.
 // `wait` runs the app's posted work until it is idle, waiting for work in flight (HTTP, the thread pool's) up to 30 s, lets the
 // pending timers fire once and runs again until idle. In a terminal the phone also keeps running between
 // commands and prints the screen when it changes. Settings: the DEVICE_* environment variables.
@@ -16,8 +18,10 @@ using System.Threading;
 using Android.App;
 using Android.Content;
 
-var app = Assembly.Load("Magnet.Mobile.Droid");
-var launcher = app.GetTypes().First(t => args.Length > 0 ? t.Name == args[0] || t.FullName == args[0]
+var app = Assembly.Load(Environment.GetEnvironmentVariable("DEVICE_APP") ?? "Magnet.Mobile.Droid");
+ActivityThread.Attach(app);
+Android.Webkit.WebView.Engine = (view, url) => AndroidDevice.Browser.Of(view).Load(url);
+var launcher = ActivityThread.AppAssemblies.SelectMany(a => a.GetTypes()).First(t => args.Length > 0 ? t.Name == args[0] || t.FullName == args[0]
     : t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 var screen = new AndroidDevice.Screen();
 var input = new BlockingCollection<string>();
@@ -28,10 +32,9 @@ new Thread(() =>
     input.CompleteAdding();
 }) { IsBackground = true }.Start();
 
-const string Help = "commands: screen, tap NAME, type NAME TEXT, enter NAME, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit";
+const string Help = "commands: screen, tap NAME, hold NAME, type NAME TEXT, enter NAME, pick NAME INDEX, back, wait, scan TEXT, push TEXT, quit";
 if (!Console.IsInputRedirected)
     Console.WriteLine(Help);
-ActivityThread.Attach(app);
 ActivityThread.Idle += () =>
 {
     if (ActivityThread.Top is Xamarin.Forms.Platform.Android.FormsAppCompatActivity forms && forms.ShownPages().LastOrDefault() is { } page)
@@ -65,6 +68,9 @@ try
                 break;
             case "tap":
                 screen.Tap(rest.Trim('"'));
+                break;
+            case "hold":
+                screen.Hold(rest.Trim('"'));
                 break;
             case "type":
                 int end = rest.StartsWith('"') ? rest.IndexOf('"', 1) : rest.IndexOf(' ');

@@ -1,8 +1,9 @@
 // The phone's screen as text, and the finger on it. Shown are the activity on top, the notifications in the
 // status bar, the Forms activity's shown page (the top modal page, else the main page
-// down through its navigation page, with Rg.Plugins.Popup's popups above it) and Android dialogs on top. Each
-// visible element is a line: kind, x:Name, "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
-// are built from their templates; a web view of a URL shows its page's text and links (Browser.cs). Only the topmost layer
+// down through its navigation page, with Rg.Plugins.Popup's popups above it) or a native activity's window (its action
+// bar with the options menu, then its content), and Android dialogs on top. Each
+// visible element is a line: kind, x:Name (a native view's id name), "text" (a web view's: its HTML's text) and its state, indented under its container. Items of lists
+// are built from their templates (native lists: the views their adapters made); a web view of a URL shows its page's text and links (Browser.cs); a map its markers. Only the topmost layer
 // (dialog, popup, page) and the status bar take touches.
 using System;
 using System.Collections.Generic;
@@ -61,6 +62,8 @@ namespace AndroidDevice
                     Walk(popup, 0);
                 }
             }
+            else if (activity?.Window.DecorView is NativeView window)
+                Walk(window, 0);
             foreach (var dialog in ActivityThread.Dialogs)
             {
                 _layer++;
@@ -215,13 +218,90 @@ namespace AndroidDevice
         {
             if (view.Visibility != Android.Views.ViewStates.Visible)
                 return;
-            var text = (view as Android.Widget.TextView)?.Text;
-            if (view is Android.Widget.TextView || view is Android.Widget.ProgressBar)
-                Add(view, view.GetType().Name + (text != null ? $" \"{Flat(text)}\"" : ""), depth++, text, view.GetType().Name);
-            if (view is Android.Views.ViewGroup group)
+            var line = Describe(view, out var text, out var name);
+            if (line != null)
+                Add(view, line, depth++, text, name);
+            if (view is Android.Webkit.WebView web)
+                foreach (var label in Browser.Of(web).Content)
+                    Walk(label, depth);
+            if (view is Android.Gms.Maps.MapView map)
+                foreach (var marker in map.Markers)
+                    Add(marker, $"Marker \"{marker.Title}\"", depth, marker.Title);
+            if (MenuOf(view) is Android.Views.IMenu menu)
+                for (int i = 0; i < menu.Size() && i < ((Android.Views.ViewGroup)view).ChildCount; i++)
+                {
+                    // A menu's item: its title, over its action view if it has one.
+                    var item = menu.GetItem(i);
+                    var itemView = ((Android.Views.ViewGroup)view).GetChildAt(i);
+                    Add(itemView, $"MenuItem \"{item}\"", depth, item.ToString(), "MenuItem");
+                    if (item.ActionView != null)
+                        Walk(itemView, depth + 1);
+                }
+            else if (view is Android.Views.ViewGroup group)
                 for (int i = 0; i < group.ChildCount; i++)
-                    Walk(group.GetChildAt(i), depth);
+                {
+                    var child = group.GetChildAt(i);
+                    if (IsList(group) && child.Visibility == Android.Views.ViewStates.Visible)
+                    {
+                        Add(child, $"Item {i}" + ((group as Android.Widget.ListView)?.IsItemChecked(i) == true ? " [x]" : ""), depth);
+                        Walk(child, depth + 1);
+                    }
+                    else
+                        Walk(child, depth);
+                }
         }
+
+        /// <summary>The menu whose items a bar shows as its children.</summary>
+        static Android.Views.IMenu MenuOf(NativeView view) => (view as Android.Widget.Toolbar)?.Menu ?? (view as Android.Support.Design.Widget.BottomNavigationView)?.Menu;
+
+        /// <summary>A view whose children are the items its adapter made.</summary>
+        static bool IsList(NativeView view) => view is Android.Widget.ListView || view is Android.Support.V7.Widget.RecyclerView || view is Android.Support.V4.View.ViewPager;
+
+        /// <summary>A native view's line: its kind, id name, text and state; null for a container with no id.</summary>
+        static string Describe(NativeView view, out string text, out string name)
+        {
+            string id = null;
+            try { id = view.Id == 0 ? null : view.Context.Resources.GetResourceEntryName(view.Id); }
+            catch (Android.Content.Res.Resources.NotFoundException) { }
+            var kind = view.GetType().Name;
+            name = id ?? kind;
+            text = view switch
+            {
+                Android.Widget.TextView label => label.Text,
+                Android.Widget.Toolbar bar => bar.Title,
+                Android.Widget.NumberPicker picker => picker.Value.ToString(CultureInfo.InvariantCulture),
+                Android.Widget.RatingBar rating => rating.Rating.ToString(CultureInfo.InvariantCulture),
+                Android.Widget.DatePicker date => new DateTime(date.Year, date.Month + 1, date.DayOfMonth).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
+                Android.Widget.TimePicker time => $"{time.Hour:D2}:{time.Minute:D2}",
+                _ => null,
+            };
+            var state = view switch
+            {
+                Android.Widget.TextView field when string.IsNullOrEmpty(field.Text) && !string.IsNullOrEmpty(field.Hint) => $" hint \"{field.Hint}\"",
+                Android.Widget.Switch or Android.Widget.ToggleButton => ((Android.Widget.CompoundButton)view).Checked ? " on" : " off",
+                Android.Widget.CompoundButton check => check.Checked ? " [x]" : " [ ]",
+                Android.Widget.Spinner spinner when spinner.Adapter != null => " of [" + string.Join(", ", Enumerable.Range(0, spinner.Adapter.Count)
+                    .Select(i => TextOf(spinner.Adapter.GetDropDownView(i, null, spinner)))) + "]",
+                Android.Widget.NumberPicker picker => $" of {picker.MinValue}..{picker.MaxValue}",
+                Android.Widget.ImageView image when image.Drawable?.ToString() is string shows => $" ({shows})",
+                Android.Gms.Maps.MapView map when map.ToString() is string camera => $" ({camera})",
+                Android.Webkit.WebView web when web.Url != null => $" ({web.Url})",
+                _ => "",
+            };
+            if (!view.Enabled)
+                state += " (disabled)";
+            if (view.Selected)
+                state += " (selected)";
+            if (id == null && text == null && state.Length == 0 && !(view is Android.Widget.TextView || view is Android.Widget.ProgressBar))
+                return null;
+            if (view is Android.Widget.TextView { InputType: var type } && type.HasFlag(Android.Text.InputTypes.TextVariationPassword) && text != null)
+                text = new string('*', text.Length);
+            return kind + (id != null ? " " + id : "") + (text != null ? $" \"{Flat(text)}\"" : "") + state;
+        }
+
+        /// <summary>The first text of a view or of the views in it.</summary>
+        static string TextOf(NativeView view) => view is Android.Widget.TextView label ? label.Text
+            : view is Android.Views.ViewGroup group ? Enumerable.Range(0, group.ChildCount).Select(i => TextOf(group.GetChildAt(i))).FirstOrDefault(t => t != null) : null;
 
         /// <summary>The elements named NAME (x:Name, then visible text, then text containing it, then an image by its source) in the top layer or the status bar, best first.</summary>
         List<Line> Matches(string name)
@@ -244,18 +324,21 @@ namespace AndroidDevice
         object Find(string name, Func<object, bool> wanted)
         {
             var target = Matches(name).FirstOrDefault()?.Target;
-            for (var container = target as Element; container != null && !wanted(target); container = container.Parent)
+            for (var container = target; container != null && !wanted(target); container = ParentOf(container))
             {
-                var near = _lines.FirstOrDefault(l => wanted(l.Target) && Within(l.Target as Element, container));
+                var near = _lines.FirstOrDefault(l => wanted(l.Target) && Within(l.Target, container));
                 if (near != null)
                     return near.Target;
             }
             return target;
         }
 
-        static bool Within(Element element, Element container)
+        /// <summary>The element's or native view's container.</summary>
+        static object ParentOf(object target) => target is Element element ? element.Parent : (target as NativeView)?.Parent;
+
+        static bool Within(object element, object container)
         {
-            for (; element != null; element = element.Parent)
+            for (; element != null; element = ParentOf(element))
                 if (element == container)
                     return true;
             return false;
@@ -279,10 +362,18 @@ namespace AndroidDevice
                 notification.ContentIntent?.Send();
                 return true;
             }
-            // A native view's touch goes up to the nearest view that takes clicks.
+            // A native view's touch goes up to the nearest view that takes it; a list's item tells the list it was clicked.
             for (var view = target as NativeView; view != null; view = view.Parent)
-                if (view.PerformClick())
+            {
+                if (view.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(0, 0, Android.Views.MotionEventActions.Down, 0, 0, 0))
+                    | view.DispatchTouchEvent(Android.Views.MotionEvent.Obtain(0, 0, Android.Views.MotionEventActions.Up, 0, 0, 0)))
                     return true;
+                if (view.Parent is Android.Widget.ListView list)
+                {
+                    list.PerformItemClick(view, IndexOf(list, view), IndexOf(list, view));
+                    return true;
+                }
+            }
             // The touch goes to the element, else to the nearest container that takes it; a carousel first shows the item.
             for (var element = target as Element; element != null; element = element.Parent)
                 if (_items.TryGetValue(element, out var shown) && shown.Owner is CarouselView carousel)
@@ -315,6 +406,19 @@ namespace AndroidDevice
             return false;
         }
 
+        static int IndexOf(Android.Views.ViewGroup group, NativeView child) => Enumerable.Range(0, group.ChildCount).First(i => group.GetChildAt(i) == child);
+
+        /// <summary>A long press on NAME: a list's item tells the list.</summary>
+        public void Hold(string name)
+        {
+            var target = Matches(name).FirstOrDefault()?.Target;
+            for (var view = target as NativeView; view != null; view = view.Parent)
+                if (view.Parent is Android.Widget.ListView list && list.PerformItemLongClick(view, IndexOf(list, view), IndexOf(list, view)))
+                    return;
+            if (target != null)
+                Console.WriteLine($"? \"{name}\" does nothing when held");
+        }
+
         static NativeView ActionView(ToolbarItem item) => (ActivityThread.Top as FormsAppCompatActivity)?.ActionView(item);
 
         void TapItem(Item item, Element view)
@@ -327,7 +431,8 @@ namespace AndroidDevice
                 Console.WriteLine($"? item {item.Index} does nothing when tapped");
         }
 
-        static bool IsInput(object target) => target is InputView || target is DatePicker || target is Android.Widget.EditText;
+        static bool IsInput(object target) => target is InputView || target is DatePicker || target is Android.Widget.EditText
+            || target is Android.Widget.DatePicker || target is Android.Widget.TimePicker || target is Android.Widget.NumberPicker;
 
         public void Type(string name, string text)
         {
@@ -338,8 +443,19 @@ namespace AndroidDevice
                     input.Text = text;
                     Focus(input, false);
                     break;
-                case Android.Widget.EditText field:
+                case Android.Widget.EditText field when field.Enabled:
+                    field.RequestFocus();
                     field.Text = text;
+                    break;
+                case Android.Widget.DatePicker picker when DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var day):
+                    picker.UpdateDate(day.Year, day.Month - 1, day.Day);
+                    break;
+                case Android.Widget.TimePicker picker when TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var time):
+                    picker.Hour = time.Hours;
+                    picker.Minute = time.Minutes;
+                    break;
+                case Android.Widget.NumberPicker picker when int.TryParse(text, out var number):
+                    picker.Value = number;
                     break;
                 case DatePicker date when DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var value):
                     date.Date = value;
@@ -360,9 +476,20 @@ namespace AndroidDevice
 
         public void Pick(string name, int index)
         {
-            var target = Find(name, t => t is Picker || t is CarouselView || _items.Values.Any(i => i.Owner == t));
+            var target = Find(name, t => t is Picker || t is CarouselView || _items.Values.Any(i => i.Owner == t) || t is Android.Widget.Spinner
+                || t is Android.Widget.NumberPicker || t is Android.Widget.RatingBar || (t is NativeView list && IsList(list)));
             var item = _items.FirstOrDefault(i => i.Value.Owner == target && i.Value.Index == index);
-            if (target is Picker picker && index >= 0 && index < picker.Items.Count)
+            if (target is Android.Widget.Spinner spinner && index >= 0 && index < (spinner.Adapter?.Count ?? 0))
+                spinner.SetSelection(index);
+            else if (target is Android.Widget.NumberPicker number && index >= 0 && number.MinValue + index <= number.MaxValue)
+                number.Value = number.MinValue + index;
+            else if (target is Android.Widget.RatingBar rating)
+                rating.Rating = index;
+            else if (target is Android.Support.V4.View.ViewPager pager && index >= 0 && index < pager.ChildCount)
+                pager.SetCurrentItem(index, true);
+            else if (target is Android.Views.ViewGroup group && IsList(group) && index >= 0 && index < group.ChildCount)
+                Touch(group.GetChildAt(index));
+            else if (target is Picker picker && index >= 0 && index < picker.Items.Count)
             {
                 Focus(picker, true);
                 picker.SelectedIndex = index;
@@ -386,6 +513,9 @@ namespace AndroidDevice
                     break;
                 case Entry entry:
                     entry.SendCompleted();
+                    break;
+                case Android.Widget.EditText field:
+                    field.OnEditorAction(field.ImeOptions);
                     break;
                 case null:
                     break;

@@ -41,6 +41,9 @@ namespace Android.App
             App = app;
             SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
             Application.Context = new Application();
+            Runtime.ResourceIdManager.UpdateIdValues();
+            // As on Android, the app's Personal folder is its files folder (.NET finds it through XDG_DOCUMENTS_DIR).
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(DataDir, "files")).FullName);
         }
 
         public static void Post(Action action, long delayMillis = 0)

@@ -233,6 +233,10 @@ namespace Android.Content.Res
         /// <summary>The number the app's designer gives the resource of that type ("id", "layout", "drawable", ...) and name; 0 if none.</summary>
         public int GetIdentifier(string name, string defType, string defPackage) => ResourceTable.Find(defType, name);
 
+        /// <summary>The name of the resource with the number, as the app's designer names it.</summary>
+        public string GetResourceEntryName(int resid) =>
+            ResourceTable.NameOf("id", resid) ?? ResourceTable.NameOf("layout", resid) ?? ResourceTable.NameOf("drawable", resid) ?? throw new NotFoundException("Unable to find resource ID #0x" + resid.ToString("x"));
+
         public Drawable GetDrawable(int id) => new Drawable(ResourceTable.NameOf("drawable", id) ?? throw new NotFoundException("Resource ID #0x" + id.ToString("x")));
 
         public Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);

@@ -4,7 +4,7 @@
 // Java or .NET name (android.support.v7.widget.RecyclerView, magnet.mobile.droid.WebImageView); a fragment tag makes
 // the fragment its class attribute names. Read attributes: android:id ("@+id/NAME", numbered by the designer's
 // Resource.Id), text and hint (literal or "@string/NAME" of values/strings.xml), visibility, orientation, checked,
-// imeOptions and src ("@drawable/NAME").
+// clickable, inputType (text, password), imeOptions and src ("@drawable/NAME").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +14,7 @@ using System.Xml.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Android.Text;
 using Android.Util;
 using Android.Views.InputMethods;
 using Android.Widget;
@@ -70,8 +71,12 @@ namespace Android.Views
             {
                 text.Text = Text(element.Attribute(Android + "text")?.Value);
                 text.Hint = Text(element.Attribute(Android + "hint")?.Value);
+                if (element.Attribute(Android + "inputType")?.Value is string input)
+                    text.InputType = InputTypes.ClassText | (input.Contains("Password") ? InputTypes.TextVariationPassword : 0);
                 text.ImeOptions = element.Attribute(Android + "imeOptions")?.Value switch { "actionSearch" => ImeAction.Search, "actionDone" => ImeAction.Done, _ => text.ImeOptions };
             }
+            if (element.Attribute(Android + "clickable")?.Value is string clickable)
+                view.Clickable = clickable == "true";
             if (view is CompoundButton button)
                 button.Checked = element.Attribute(Android + "checked")?.Value == "true";
             if (view is LinearLayout linear)

@@ -18,6 +18,7 @@ namespace Android.Views
     public class View : Java.Lang.Object
     {
         static int _lastId;
+        EventHandler _click;
 
         public View(Context context) { Context = context; }
 
@@ -26,6 +27,7 @@ namespace Android.Views
         public int Id { get; set; }
         public ViewStates Visibility { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        /// <summary>Whether a touch clicks the view: a click handler makes it so.</summary>
         public bool Clickable { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Selected { get; set; }
@@ -34,15 +36,19 @@ namespace Android.Views
         public IOnFocusChangeListener OnFocusChangeListener { get; set; }
         public IBinder WindowToken => (Context as Activity)?.Window;
         public bool IsFocused => (Context as Activity)?.Window.CurrentFocus == this;
-        public bool HasOnClickListeners => Click != null;
+        public bool HasOnClickListeners => _click != null;
 
-        public event EventHandler Click;
+        public event EventHandler Click
+        {
+            add { _click += value; Clickable = true; }
+            remove => _click -= value;
+        }
         public event EventHandler<TouchEventArgs> Touch;
 
         public virtual bool PerformClick()
         {
-            Click?.Invoke(this, EventArgs.Empty);
-            return Click != null;
+            _click?.Invoke(this, EventArgs.Empty);
+            return _click != null;
         }
 
         /// <summary>A touch goes to the Touch handlers; unless they take it, a finger lifted over the view clicks it.</summary>
@@ -58,8 +64,15 @@ namespace Android.Views
             return OnTouchEvent(e);
         }
 
-        /// <summary>A finger lifted over an enabled view clicks it.</summary>
-        public virtual bool OnTouchEvent(MotionEvent e) => Enabled && e.Action == MotionEventActions.Up && PerformClick();
+        /// <summary>A clickable view takes the touch; a finger lifted over it clicks it when it is enabled.</summary>
+        public virtual bool OnTouchEvent(MotionEvent e)
+        {
+            if (!Clickable)
+                return false;
+            if (Enabled && e.Action == MotionEventActions.Up)
+                PerformClick();
+            return true;
+        }
 
         /// <summary>The view takes the focus of its activity's window; the view that had it and this one hear of it.</summary>
         public bool RequestFocus()
@@ -347,6 +360,7 @@ namespace Android.Widget
 
         public string Text { get; set; }
         public string Hint { get; set; }
+        public Text.InputTypes InputType { get; set; }
         public GravityFlags Gravity { get; set; }
         public Typeface Typeface { get; set; }
         public ImeAction ImeOptions { get; set; }
@@ -385,7 +399,7 @@ namespace Android.Widget
 
     public class Button : TextView
     {
-        public Button(Context context) : base(context) { }
+        public Button(Context context) : base(context) { Clickable = true; }
     }
 
     public class ProgressBar : View
@@ -413,6 +427,12 @@ namespace Android.Widget
             public static ScaleType FitCenter { get; } = new ScaleType();
         }
     }
+}
+
+namespace Android.Text
+{
+    [Flags]
+    public enum InputTypes { ClassText = 1, TextVariationPassword = 0x80 }
 }
 
 namespace Android.Util

@@ -255,7 +255,7 @@ namespace Android.Widget
     {
         int _selected, _told = -1;
 
-        public Spinner(Context context) : base(context) { }
+        public Spinner(Context context) : base(context) { Clickable = true; }
 
         public override int SelectedItemPosition => Adapter == null || Adapter.Count == 0 ? -1 : _selected;
 

@@ -1,5 +1,6 @@
 // Stand-in for the Design support library's BottomNavigationView and TabLayout (Android.Support.Design.Widget): their
-// items and tabs are their children, laid out each frame; a click on one selects it and tells the listeners.
+// items (the menu's, which the device shows by their titles) and tabs are their children, laid out each frame; a click
+// on one selects it and tells the listeners.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -24,7 +25,7 @@ namespace Android.Support.Design.Widget
             for (int i = 0; i < Menu.Size(); i++)
             {
                 var item = Menu.GetItem(i);
-                var view = new TextView(Context) { Text = item.ToString() };
+                var view = new View(Context);
                 view.Click += (s, e) => NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(true, item));
                 AddView(view);
             }
