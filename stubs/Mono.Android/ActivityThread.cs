@@ -38,6 +38,8 @@ namespace Android.App
         {
             MainThread = Thread.CurrentThread;
             MainThread.Name = "main";
+            // The phone's language and region (DEVICE_LOCALE, default en-US) is the main thread's culture.
+            MainThread.CurrentCulture = MainThread.CurrentUICulture = new System.Globalization.CultureInfo(Environment.GetEnvironmentVariable("DEVICE_LOCALE") ?? "en-US");
             App = app;
             SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
             Application.Context = new Application();

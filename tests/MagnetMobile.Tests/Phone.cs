@@ -51,7 +51,8 @@ namespace Magnet.Mobile.Tests
         public Transcript Phone(params string[] commands) => Phone(null, null, commands);
 
         /// <summary>Starts the phone, to be fed commands one by one.</summary>
-        public PhoneSession Open(string data = null, IDictionary<string, string> settings = null)
+        /// <summary>Starts the phone with the activity named (the first launcher when none is).</summary>
+        public PhoneSession Open(string data = null, IDictionary<string, string> settings = null, string activity = "")
         {
             var env = new Dictionary<string, string>(settings ?? new Dictionary<string, string>())
             {
@@ -60,7 +61,7 @@ namespace Magnet.Mobile.Tests
             if (!env.ContainsKey("DEVICE_HOSTS"))
                 env["DEVICE_HOSTS"] = string.Join(",", new[] { "api.ordering-service.example", "api.shop.example", "api.stage.shop.example" }
                     .Select(h => $"{h}=http://127.0.0.1:{Port}"));
-            return new PhoneSession(Start("stubs/AndroidDevice/bin/Debug/net10.0/AndroidDevice.dll", "", env));
+            return new PhoneSession(Start("stubs/AndroidDevice/bin/Debug/net10.0/AndroidDevice.dll", activity, env));
         }
 
         static Process Start(string dll, string arguments, IDictionary<string, string> env)

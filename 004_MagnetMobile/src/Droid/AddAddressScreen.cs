@@ -194,7 +194,7 @@ namespace Magnet.Mobile.Droid
             if (_addressType.HasValue)
             {
                 _addressTypeButton.SetTextColor(Color.Black);
-                _addressTypeButton.Text = EnumHelper.AddressTypeToString(_addressType.Value);
+                _addressTypeButton.Text = EnumHelper.AddressTypeToString((AddressType)_addressType.Value);
             }
             else
                 _addressTypeButton.Text = Lang.Get(LangKey.ADDRESS_TYPE);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.App;
 using Android.Graphics;
-using Android.Provider;
 using Android.Runtime;
 using Android.Support.V7.Widget;
 using Android.Util;

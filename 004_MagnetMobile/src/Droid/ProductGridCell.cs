@@ -5,7 +5,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using Android.Text;
-using Android.Text.Style;
 using Android.Graphics;
 using Android.Content.Res;
 using Android.Content;

@@ -10,8 +10,6 @@ using Android.Runtime;
 using Android.Support.V4.View;
 using Android.Support.Design.Widget;
 using Android.Text;
-using Android.Text.Method;
-using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using Magnet.Mobile.DTO;
