@@ -78,10 +78,10 @@ namespace Magnet.Mobile
             RestaurantPicker.ItemsSource = _sessionService.Company.Restaurants.Where(x => x.IsReservationEnabled).ToList();
 
             // Past days cannot be picked. Today stays selectable, and any of its half-hour slots
-            // can still be chosen.
+            // can still be chosen. The picker's date is the chosen local day, kept as it is.
             ReservationDatePicker.MinimumDate = DateTime.Now;
             ReservationDatePicker.DateSelected += (s, e) => {
-                _selectedDate = e.NewDate.ToLocalTime();
+                _selectedDate = e.NewDate;
                 SelectDateValueLabel.Text = _selectedDate.Value.ToShortDateString();
             };
 

@@ -435,10 +435,11 @@ object Redirect(Req q, Order o) => new
 {
     RedirectUrl = $"{q.Host}/pay/{o.ID}/{o.Code}", SuccessUrl = $"{q.Host}/pay/{o.ID}/{o.Code}/success", FailUrl = $"{q.Host}/pay/{o.ID}/{o.Code}/fail"
 };
-// An order is accepted a few seconds after it is placed: at checkout, or once paid when it is paid online.
+// An order is accepted a few seconds after it is placed: at checkout, or once paid when it is paid online. Its cart goes then,
+// so that an online order whose payment fails or is cancelled can be checked out again.
 void Placed(Order o)
 {
-    o.AcceptAt = DateTime.UtcNow.AddSeconds(db.AcceptAfterSeconds);
+    o.AcceptAt = DateTime.UtcNow.AddSeconds(db.AcceptAfterSeconds); db.Carts.Remove(o.CartToken);
     if (db.Customers.Find(c => c.ID == o.CustomerID) is { } c) c.Points += o.EarnedPoints;
 }
 void Paid(Order o) { o.PaymentStatus = (byte)PaymentStatus.Paid; Placed(o); }
@@ -500,7 +501,7 @@ On("POST", "Checkout", q =>
     var o = new Order
     {
         ID = db.NextID(), CompanyID = co.ID, RestaurantID = r.ID, CustomerID = c?.ID, OrderMethod = m, Items = cart.Items, Totals = t,
-        Code = Db.NewToken()[..6].ToUpperInvariant(), Phone = q.S("phone"), Note = q.S("note"), PaymentMethodID = pay?.ID,
+        Code = Db.NewToken()[..6].ToUpperInvariant(), CartToken = cart.Token, Phone = q.S("phone"), Note = q.S("note"), PaymentMethodID = pay?.ID,
         AddressID = address?.ID, TableID = table?.ID, NumberOfPeople = q.NI("numberOfPeople"), OrderDate = when,
         CreationDate = DateTime.UtcNow, PaymentStatus = (byte)PaymentStatus.Pending,
         EarnedPoints = c != null && co.PointEnabled ? Math.Floor(t.Total * co.PointsPerUnit) : 0
@@ -509,7 +510,7 @@ On("POST", "Checkout", q =>
     var online = t.Total > 0 && pay?.PaymentMethodType is (byte)PaymentMethodType.CreditCard or (byte)PaymentMethodType.External;
     if (!online && (byPoints || t.Total == 0)) Paid(o);
     else if (!online) Placed(o);
-    db.Orders.Add(o); db.Carts.Remove(cart.Token);
+    db.Orders.Add(o);
     var reply = JObject.FromObject(new
     {
         OrderID = o.ID, OrderMethod = m, IsPaid = !online, Points = o.EarnedPoints, OrderStatusCheck = true,
@@ -689,7 +690,15 @@ app.MapPost("/restaurant/{id:int}/{decision:regex(^(accept|reject)$)}", (int id,
     {
         var waiting = db.Orders.Where(o => o.RestaurantID == id && o.AcceptAt != null && o.Status == (byte)OrderStatus.Pending).ToList();
         foreach (var o in waiting)
-            if (decision == "accept") o.AcceptAt = DateTime.UtcNow; else o.RejectReason = req.HasFormContentType ? req.Form["reason"].ToString() : "";
+            if (decision == "accept") o.AcceptAt = DateTime.UtcNow;
+            else
+            {
+                // A rejected order earns no points and gives back the points that it used.
+                o.RejectReason = req.HasFormContentType ? req.Form["reason"].ToString() : "";
+                if (db.Customers.Find(c => c.ID == o.CustomerID) is { } c)
+                    c.Points += (o.Totals.UsedPoints > 0 ? o.Totals.UsedPoints / db.CompanyOf(o.CompanyID).PointValue : 0) - o.EarnedPoints;
+                o.EarnedPoints = 0;
+            }
         return Results.Text($"{waiting.Count} orders");
     }
 });

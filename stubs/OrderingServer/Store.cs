@@ -113,7 +113,7 @@ class Totals
 class Order
 {
     public int ID, CompanyID, RestaurantID; public int? CustomerID, PaymentMethodID, AddressID, TableID, NumberOfPeople;
-    public byte OrderMethod, PaymentStatus; public string Code, Phone, Note; public List<Line> Items = new(); public Totals Totals;
+    public byte OrderMethod, PaymentStatus; public string Code, CartToken, Phone, Note; public List<Line> Items = new(); public Totals Totals;
     public DateTime CreationDate; public DateTime? OrderDate, AcceptAt; public decimal EarnedPoints; public string RejectReason;
     public bool Accepted => AcceptAt != null && DateTime.UtcNow >= AcceptAt;
     public byte Status => RejectReason != null ? (byte)OrderStatus.Rejected : Accepted ? (byte)OrderStatus.Accepted : (byte)OrderStatus.Pending;

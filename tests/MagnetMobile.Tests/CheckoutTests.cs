@@ -175,6 +175,8 @@ namespace Magnet.Mobile.Tests
             c.ByCard();
             var secure = c.NewCard("4000000000003220");
             var cancelled = c.Do("tap cancel", "wait");
+            c.Do("tap OK", "tap CheckoutButton", "wait");
+            var again = c.NewCard("5555555555554444");
             var card = c.Run(backend);
 
             Assert.Contains("RedirectPaymentPage", online.Screens[page]);
@@ -182,6 +184,7 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("CheckoutCompletedPage", online.Screens[paid]);
             Assert.Contains("RedirectPaymentPage", card.Screens[secure]);
             Assert.Contains("\"The credit card payment has been cancelled.\"", card.Screens[cancelled]);
+            Assert.Contains("CheckoutCompletedPage", card.Screens[again]);
         }
 
         [Fact]
@@ -205,21 +208,23 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
-        public void A_rejected_order_shows_the_restaurants_reason_and_its_status_in_past_orders()
+        public void A_rejected_order_shows_the_restaurants_reason_and_its_status_in_past_orders_and_gives_back_the_points_it_used()
         {
             using var backend = new Backend();
             var s = new Script();
             s.Login();
             s.Reorder();
-            s.Do("tap CheckoutButton", "wait");
+            s.Do("tap UsePointSwitch", "wait", "tap CheckoutButton", "wait");
             var run = s.Answered(backend, "reject");
             var p = new Script();
             p.Login();
-            var detail = p.Do("tap PastOrdersStackLayout", "wait", "tap RestaurantNameLabel", "wait");
+            var account = p.Do("tap CustomerFlexLayout", "wait");
+            var detail = p.Do("back", "wait", "tap PastOrdersStackLayout", "wait", "tap RestaurantNameLabel", "wait");
             var past = p.Run(backend);
 
             Assert.Contains("OrderStatusLabel \"Sorry, your order has been rejected.\"", run.Last);
             Assert.Contains("OrderStatusDetailLabel \"Out of dough\"", run.Last);
+            Assert.Contains("PointsLabel \"150.00\"", past.Screens[account]);
             Assert.Contains("OrderStatusLabel \"Rejected\"", past.Screens[detail]);
         }
 

@@ -122,14 +122,15 @@ namespace Magnet.Mobile.Tests
         static string[] Reserve(int restaurant, int people, string phone) => new[]
         {
             "tap Reservation", $"pick RestaurantPicker {restaurant}", $"type ReservationDatePicker {DateTime.Today.AddDays(1):yyyy-MM-dd}",
-            "pick ReservationTimePicker 38", $"pick PeopleNumberPicker {people}", $"type MobileEntry {phone}", "tap SaveButton", "wait",
+            "pick ReservationTimePicker 0", $"pick PeopleNumberPicker {people}", $"type MobileEntry {phone}", "tap SaveButton", "wait",
         };
 
+        /// <summary>Tomorrow at 00:00 on a phone west of UTC: a day early it would be in the past.</summary>
         [Fact]
         public void A_reservation_is_sent_for_the_chosen_branch_and_time()
         {
             using var backend = new Backend();
-            var run = Run(backend, new[] { "wait" }, Reserve(1, 4, "2125550123").Append("tap OK").ToArray());
+            var run = backend.Phone(null, Setting("TZ", "America/New_York"), Reserve(1, 4, "2125550123").Prepend("wait").Append("tap OK").ToArray());
 
             Assert.Contains("TextView \"Your reservation request has been sent.\"", run.Screens[^2]);
             Assert.Contains("HomePage", run.Last);
