@@ -226,7 +226,7 @@ namespace AndroidDevice
                     Walk(label, depth);
             if (view is Android.Gms.Maps.MapView map)
                 foreach (var marker in map.Markers)
-                    Add(marker, $"Marker \"{marker.Title}\"", depth, marker.Title);
+                    Add(marker, string.Format(CultureInfo.InvariantCulture, "Marker \"{0}\" ({1},{2})", marker.Title, marker.Position.Latitude, marker.Position.Longitude), depth, marker.Title);
             if (MenuOf(view) is Android.Views.IMenu menu)
                 for (int i = 0; i < menu.Size() && i < ((Android.Views.ViewGroup)view).ChildCount; i++)
                 {

@@ -219,7 +219,7 @@ namespace Android.Content.PM
 
     public enum Permission { Granted = 0, Denied = -1 }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum LaunchMode { SingleTask = 2 }
 
     public enum ScreenOrientation { Portrait = 1 }
 }
@@ -233,9 +233,9 @@ namespace Android.Content.Res
         /// <summary>The number the app's designer gives the resource of that type ("id", "layout", "drawable", ...) and name; 0 if none.</summary>
         public int GetIdentifier(string name, string defType, string defPackage) => ResourceTable.Find(defType, name);
 
-        /// <summary>The name of the resource with the number, as the app's designer names it.</summary>
+        /// <summary>The name of the view id with the number, as the app's designer names it.</summary>
         public string GetResourceEntryName(int resid) =>
-            ResourceTable.NameOf("id", resid) ?? ResourceTable.NameOf("layout", resid) ?? ResourceTable.NameOf("drawable", resid) ?? throw new NotFoundException("Unable to find resource ID #0x" + resid.ToString("x"));
+            ResourceTable.NameOf("id", resid) ?? throw new NotFoundException("Unable to find resource ID #0x" + resid.ToString("x"));
 
         public Drawable GetDrawable(int id) => new Drawable(ResourceTable.NameOf("drawable", id) ?? throw new NotFoundException("Resource ID #0x" + id.ToString("x")));
 

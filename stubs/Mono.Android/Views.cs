@@ -35,8 +35,6 @@ namespace Android.Views
         public Drawable Background { get; set; }
         public IOnFocusChangeListener OnFocusChangeListener { get; set; }
         public IBinder WindowToken => (Context as Activity)?.Window;
-        public bool IsFocused => (Context as Activity)?.Window.CurrentFocus == this;
-        public bool HasOnClickListeners => _click != null;
 
         public event EventHandler Click
         {
@@ -204,7 +202,7 @@ namespace Android.Views
     public enum WindowFeatures { NoTitle = 1 }
 
     [Flags]
-    public enum SoftInput { StateHidden = 2, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 2, AdjustPan = 32 }
 
     public enum LayerType { Software = 1 }
 
@@ -219,7 +217,7 @@ namespace Android.Views
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => new MotionEvent(action);
     }
 
-    public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2 }
+    public enum ShowAsAction { Always = 2 }
 
     public interface IMenu
     {
@@ -302,7 +300,7 @@ namespace Android.Views
 
 namespace Android.Views.InputMethods
 {
-    public enum ImeAction { Unspecified = 0, Search = 3, Done = 6 }
+    public enum ImeAction { Search = 3, Done = 6 }
 
     public enum HideSoftInputFlags { None = 0 }
 

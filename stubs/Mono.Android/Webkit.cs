@@ -43,5 +43,5 @@ namespace Android.Webkit
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }
     }
 
-    public enum ClientError { Unknown = -1, Connect = -6 }
+    public enum ClientError { Connect = -6 }
 }

@@ -100,50 +100,40 @@ namespace Android.Widget
             base.OnLayout(changed, left, top, right, bottom);
         }
 
-        private protected void OnItemSelected(View view, int position) => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, view, position, position));
+        private protected void OnItemSelected(int position) => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(position));
 
         public virtual bool PerformItemClick(View view, int position, long id)
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
             return ItemClick != null;
         }
 
         /// <summary>A long press on an item (the device's finger held on it).</summary>
         public bool PerformItemLongClick(View view, int position, long id)
         {
-            ItemLongClick?.Invoke(this, new ItemLongClickEventArgs(true, this, view, position, id));
+            ItemLongClick?.Invoke(this, new ItemLongClickEventArgs(position));
             return ItemLongClick != null;
         }
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+            public ItemClickEventArgs(int position) { Position = position; }
 
-            public AdapterView Parent { get; }
-            public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
 
         public class ItemSelectedEventArgs : EventArgs
         {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+            public ItemSelectedEventArgs(int position) { Position = position; }
 
-            public AdapterView Parent { get; }
-            public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
 
         public class ItemLongClickEventArgs : EventArgs
         {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; }
+            public ItemLongClickEventArgs(int position) { Position = position; }
 
-            public bool Handled { get; set; }
-            public AdapterView Parent { get; }
-            public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
     }
 
@@ -170,7 +160,7 @@ namespace Android.Widget
         private protected virtual void OnChanged() => DataChanged = true;
     }
 
-    public enum ChoiceMode { None = 0, Single = 1 }
+    public enum ChoiceMode { Single = 1 }
 
     public class ListView : AdapterView<BaseAdapter>
     {
@@ -278,7 +268,7 @@ namespace Android.Widget
         {
             base.OnLayout(changed, left, top, right, bottom);
             if (SelectedItemPosition >= 0 && SelectedItemPosition != _told)
-                OnItemSelected(GetChildAt(0), _told = SelectedItemPosition);
+                OnItemSelected(_told = SelectedItemPosition);
         }
 
         public override bool PerformClick()
