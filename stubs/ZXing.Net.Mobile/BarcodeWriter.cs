@@ -8,6 +8,8 @@ namespace ZXing.Mobile
 {
     public class BarcodeWriter : BarcodeWriter<Bitmap>
     {
+        /// <summary>Draws to an Android bitmap unless a renderer is set.</summary>
+        public BarcodeWriter() { Renderer = new BitmapRenderer(); }
     }
 
     public class BitmapRenderer : IBarcodeRenderer<Bitmap>

@@ -49,5 +49,26 @@ namespace Magnet.Mobile.Tests
                 Assert.DoesNotContain("SliderHomeScreen", run.Output);
             }
         }
+
+        [Fact]
+        public void A_product_from_the_chosen_branch_menu_goes_into_the_cart_with_its_quantity_and_the_icon_counts_it()
+        {
+            using var backend = new Backend();
+            using var phone = OpenNative(backend);
+            foreach (var command in new[] { "wait", "tap \"ORDER NOW\"", "wait", "tap \"Corner Kitchen Midtown\"", "wait", "tap Pickup", "wait",
+                "tap Pizza", "wait", "tap \"Pepperoni Pizza\"", "wait", "pick OrderScreenQuantitySpinner 1", "tap \"Add to Cart\"", "wait" })
+                phone.Send(command);
+            phone.Send("tap 2");
+            phone.Send("wait");
+            var run = phone.Quit();
+
+            var product = run.Screens[run.Screens.Count - 3];
+            Assert.Contains("== ProductScreen ==", product);
+            Assert.Contains("MenuItem \"2\"", product);
+            Assert.Contains("== CartScreen ==", run.Last);
+            Assert.Contains("CartCellQuantityTextView \"2\"", run.Last);
+            Assert.Contains("CartCellHeadingTextView \"Pepperoni Pizza\"", run.Last);
+            Assert.Contains("CartScreenTotalTextView \"$27.00\"", run.Last);
+        }
     }
 }
