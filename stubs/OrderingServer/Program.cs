@@ -118,12 +118,19 @@ On("POST", "Account/Register", q =>
 {
     if (Blank(q.S("password"))) throw new ApiError(generic, "A password is required");
     var c = Register(q, q.S("password"), false);
+    c.IsWaitingForEmail = db.CompanyOf(c.CompanyID).EmailActivation;
+    if (c.IsWaitingForEmail)
+    {
+        Issue(MailKey(c.Email));
+        return Out<RegisterResponse>(new { CustomerStatus = CustomerStatus.WaitingForEmailActivation });
+    }
     return Out<RegisterResponse>(new { CustomerStatus = CustomerStatus.Active, SessionToken = db.Login(c), c.Profile });
 });
 On("POST", "Account/Login", q =>
 {
     var c = Find(q.I("companyID"), email: q.S("email"));
     if (c?.Password == null || c.Password != q.S("password")) throw new ApiError(ErrorCode.InvalidCredentials);
+    if (c.IsWaitingForEmail) throw new ApiError(ErrorCode.EmailValidationRequired);
     return Out<LoginResponse>(new { SessionToken = db.Login(c), c.Profile });
 });
 On("POST", "Account/Activate", q =>
@@ -133,7 +140,7 @@ On("POST", "Account/Activate", q =>
     var key = byMail ? MailKey(q.S("email")) : SmsKey(q.S("mobile"));
     Check(key, q.S("validationCode"));
     db.Codes.Remove(key);
-    if (!byMail) c.IsMobileValidated = true;
+    if (!byMail) c.IsMobileValidated = true; else c.IsWaitingForEmail = false;
     return Out<LoginResponse>(new { SessionToken = db.Login(c), c.Profile });
 });
 On("POST", "Account/SendSmsValidationCode", q =>

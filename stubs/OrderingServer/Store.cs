@@ -22,6 +22,7 @@ class Company
     public CheckoutTipDTO Tip; public List<DeliveryOptionDTO> DeliveryOptions = new();
     public List<State> States = new(); public List<Restaurant> Restaurants = new();
     public List<Category> Categories = new(); public List<Product> Products = new(); public AppRelease App;
+    public bool EmailActivation;   // a new account waits for the code e-mailed to it
     public bool PointEnabled => Detail.Value<bool>("PointEnabled");
     public IEnumerable<DistrictDTO> Districts => States.SelectMany(s => s.Cities).SelectMany(c => c.Districts);
 }
@@ -84,7 +85,7 @@ class OptionValue { public int ID; public string Name; public decimal Price; pub
 class Customer
 {
     public int ID, CompanyID; public string FullName, Email, Mobile, Password; public DateTime? BirthDate;
-    public bool IsMobileValidated, IsEmailMarketingAllowed, IsSmsMarketingAllowed; public decimal Points;
+    public bool IsMobileValidated, IsEmailMarketingAllowed, IsSmsMarketingAllowed, IsWaitingForEmail; public decimal Points;
     public List<CustomerAddressDTO> Addresses = new(); public List<CustomerCreditCardDTO> Cards = new(); public List<int> Surveys = new();
     public ProfileDTO Profile => new()
     {
