@@ -80,6 +80,12 @@ namespace Magnet.Mobile.Droid
 
         public void OnConnected(Bundle bundle)
         {
+            // Before API 23, permissions are granted at install. From 23 on, reading the location
+            // or requesting updates without the runtime grant would throw, so both are skipped and
+            // the list keeps its order. If the grant comes later, it is not retried here.
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M && CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) != Android.Content.PM.Permission.Granted)
+                return;
+
             // The last known location can be null on a device that has not fixed a position yet.
             // In that case the list stays in name order until OnLocationChanged fires.
             var location = LocationServices.FusedLocationApi.GetLastLocation(_googleApiClient);
@@ -93,12 +99,7 @@ namespace Magnet.Mobile.Droid
             // used, so these values mostly decide how soon that first fix comes.
             locationRequest.SetFastestInterval(5000);
             locationRequest.SetInterval(30000).SetPriority(LocationRequest.PriorityHighAccuracy);
-
-            // Before API 23, permissions are granted at install. From 23 on, requesting updates
-            // without the runtime grant would throw, so the request is skipped. If the grant comes
-            // later, it is not retried here.
-            if (Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.M || CheckSelfPermission(Android.Manifest.Permission.AccessFineLocation) == Android.Content.PM.Permission.Granted)
-                LocationServices.FusedLocationApi.RequestLocationUpdates(_googleApiClient, locationRequest, this);
+            LocationServices.FusedLocationApi.RequestLocationUpdates(_googleApiClient, locationRequest, this);
         }
 
         public void OnConnectionFailed(Android.Gms.Common.ConnectionResult result)
@@ -347,9 +348,12 @@ namespace Magnet.Mobile.Droid
             {
                 case NavigateScreen.Order:
                     // Picking a different branch drops the cart token, because a cart belongs to a
-                    // single restaurant.
+                    // single restaurant, and the cart icons count none.
                     if (SessionService.LastCartRestaurant != null && SessionService.LastCartRestaurant.ID != item.Restaurant.ID)
+                    {
                         _userService.CartToken = null;
+                        Container.Resolve<CartService>().UpdateCartText(null);
+                    }
 
                     SessionService.LastCartRestaurant = item.Restaurant;
                     // With exactly one delivery or pickup method, the method screen is skipped.

@@ -166,10 +166,11 @@ namespace Magnet.Mobile.Droid
 			{
 				case NavigateScreen.Order:
 					// Picking a different restaurant from the cart's one drops the cart token so
-					// the old cart is not reused.
+					// the old cart is not reused; the cart icons count none.
 					if(SessionService.LastCartRestaurant != null && SessionService.LastCartRestaurant.ID != selectedRestaurant.ID)
 					{
 						_userService.CartToken = null;
+						Container.Resolve<CartService>().UpdateCartText(null);
 					}
 
 					SessionService.LastCartRestaurant = selectedRestaurant;

@@ -97,6 +97,12 @@ namespace Magnet.Mobile.Droid
             case DTO.OrderMethod.Pickup:
                 cell.OrderMethod = Lang.Get(LangKey.ORDER_METHOD_PICKUP);
                 break;
+            case DTO.OrderMethod.EatIn:
+                cell.OrderMethod = Lang.Get(LangKey.ORDER_METHOD_EATIN);
+                break;
+            case DTO.OrderMethod.TableOrder:
+                cell.OrderMethod = Lang.Get(LangKey.ORDER_METHOD_TABLEORDER);
+                break;
             }
             return cell.View;
         }
