@@ -486,7 +486,8 @@ On("POST", "Checkout", q =>
         var area = Db.AreaFor(r, address) ?? throw new ApiError(ErrorCode.InvalidDeliveryAddress);
         if (cart.Items.Sum(i => i.Price * i.Quantity) < area.MinAmount) throw new ApiError(ErrorCode.InvalidDeliveryMinAmount);
     }
-    var pay = r.PaymentMethods.Count == 0 ? null
+    // An order at the restaurant (eat-in, table) may leave its payment to the restaurant: it names no method.
+    var pay = r.PaymentMethods.Count == 0 || q.NI("paymentMethodID") == null && m is (byte)OrderMethod.EatIn or (byte)OrderMethod.TableOrder ? null
         : r.PaymentMethods.Find(p => p.ID == q.NI("paymentMethodID")) ?? throw new ApiError(ErrorCode.InvalidDeliveryPayment);
     var byPoints = pay?.PaymentMethodType == (byte)PaymentMethodType.RewardPoints;
     var usePoints = q.B("usePoints") || byPoints;

@@ -336,11 +336,29 @@ namespace Magnet.Mobile.Droid
                 {
                     FinishWithResult(true);
                 }
+                else if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == (ushort)ErrorCode.CreditCardPaymentRequiresRedirect)
+                {
+                    // A card that needs the bank's check (3-D Secure) is paid on the bank's page;
+                    // its result is this screen's result.
+                    _checkoutResponse.RedirectPayment = response.Data.Data.RedirectPayment;
+                    Intent intent = new Intent(this, typeof(RedirectPaymentScreen));
+                    intent.PutExtra("checkoutResponse", _jsonHelper.SerializeObject(_checkoutResponse));
+                    StartActivityForResult(intent, RedirectPaymentScreen.RedirectPaymentResultCode);
+                }
                 else
                 {
                     _shopService.ShowErrorMessage(this, response.Data);
                 }
             });
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (resultCode == (Result)RedirectPaymentScreen.RedirectPaymentResultCode)
+            {
+                FinishWithResult(data.GetBooleanExtra(RedirectPaymentScreen.RedirectPaymentExtraIsSuccessName, false));
+            }
         }
 
         protected void FinishWithResult(bool isSuccess)
