@@ -331,15 +331,15 @@ namespace Magnet.Mobile.Droid
             {
                 _waitingDialog.Hide();
                 // Success requires a completed transport, a non-null body and ErrorCode 0.
-                // Anything else shows an error and leaves the screen open for another try.
+                // A card that needs the bank's check goes to its page; anything else shows an error
+                // and leaves the screen open for another try.
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     FinishWithResult(true);
                 }
                 else if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == (ushort)ErrorCode.CreditCardPaymentRequiresRedirect)
                 {
-                    // A card that needs the bank's check (3-D Secure) is paid on the bank's page;
-                    // its result is this screen's result.
+                    // The result of the bank's page (3-D Secure) is this screen's result.
                     _checkoutResponse.RedirectPayment = response.Data.Data.RedirectPayment;
                     Intent intent = new Intent(this, typeof(RedirectPaymentScreen));
                     intent.PutExtra("checkoutResponse", _jsonHelper.SerializeObject(_checkoutResponse));
