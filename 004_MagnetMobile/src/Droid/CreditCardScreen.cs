@@ -331,16 +331,34 @@ namespace Magnet.Mobile.Droid
             {
                 _waitingDialog.Hide();
                 // Success requires a completed transport, a non-null body and ErrorCode 0.
-                // Anything else shows an error and leaves the screen open for another try.
+                // A card that needs the bank's check goes to its page; anything else shows an error
+                // and leaves the screen open for another try.
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
                     FinishWithResult(true);
+                }
+                else if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == (ushort)ErrorCode.CreditCardPaymentRequiresRedirect)
+                {
+                    // The result of the bank's page (3-D Secure) is this screen's result.
+                    _checkoutResponse.RedirectPayment = response.Data.Data.RedirectPayment;
+                    Intent intent = new Intent(this, typeof(RedirectPaymentScreen));
+                    intent.PutExtra("checkoutResponse", _jsonHelper.SerializeObject(_checkoutResponse));
+                    StartActivityForResult(intent, RedirectPaymentScreen.RedirectPaymentResultCode);
                 }
                 else
                 {
                     _shopService.ShowErrorMessage(this, response.Data);
                 }
             });
+        }
+
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (resultCode == (Result)RedirectPaymentScreen.RedirectPaymentResultCode)
+            {
+                FinishWithResult(data.GetBooleanExtra(RedirectPaymentScreen.RedirectPaymentExtraIsSuccessName, false));
+            }
         }
 
         protected void FinishWithResult(bool isSuccess)
