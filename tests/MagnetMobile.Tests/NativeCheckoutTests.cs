@@ -81,17 +81,15 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
-        public void A_table_order_needs_its_table_and_a_phone_and_logs_in_to_order_an_eat_in_its_number_of_people_and_a_rejected_one_shows_why()
+        public void A_table_order_needs_its_table_and_a_phone_an_eat_in_its_number_of_people_and_a_rejected_one_shows_why()
         {
             using var backend = new Backend();
             var s = new Script();
-            s.Cart("Table Order", login: false);
+            s.Cart("Table Order");
             var noTable = s.Do("tap CheckoutScreenCheckOutButton");
             var table = s.Do("tap OK", "tap CheckoutScreenTableSpinner", "wait", "tap \"Table 2\"", "wait");
-            var noPhone = s.Do("tap CheckoutScreenCheckOutButton");
-            var login = s.Do("tap OK", "type CheckoutScreenPhoneEditText 2125550100", "tap CheckoutScreenCheckOutButton", "wait");
-            var tableOrder = s.Do("tap \"Log in\"", "wait", "type LoginEmailEditText jane@example.com", "type LoginPasswordEditText secret1",
-                "tap LoginLoginButton", "wait", "tap CheckoutScreenCheckOutButton", "wait");
+            var noPhone = s.Do("type CheckoutScreenPhoneEditText", "tap CheckoutScreenCheckOutButton");
+            var tableOrder = s.Do("tap OK", "type CheckoutScreenPhoneEditText 2125550100", "tap CheckoutScreenCheckOutButton", "wait");
             var home = s.Do("tap CheckoutCompletedScreenOkButton", "tap Yes", "wait");
             s.Cart("Eat In", pizzas: 2, login: false);
             var noPeople = s.Do("tap CheckoutScreenCheckOutButton");
@@ -102,7 +100,6 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("\"Table is required.\"", run.Screens[noTable]);
             Assert.Contains("CheckoutScreenTableSpinner of [Table 2]", run.Screens[table]);
             Assert.Contains("\"Mobile Number is required.\"", run.Screens[noPhone]);
-            Assert.Contains("== AccountLandingScreen ==", run.Screens[login]);
             Assert.Contains("== CheckoutCompletedScreen ==", run.Screens[tableOrder]);
             Assert.Contains("== SliderHomeScreen ==", run.Screens[home]);
             Assert.Contains("\"Number of People is required.\"", run.Screens[noPeople]);

@@ -150,8 +150,9 @@ namespace Magnet.Mobile.Droid
         }
 
         private void CheckOut() {
-            // Without a session the user signs in first; a table order needs none.
-            if (String.IsNullOrWhiteSpace(_userService.SessionToken) && SessionService.LastOrderMethod != OrderMethod.TableOrder) {
+            // Without a session the user signs in first: CheckoutScreen reads the profile and orders
+            // only with a session.
+            if (String.IsNullOrWhiteSpace(_userService.SessionToken)) {
                 StartActivity(new Intent(this, typeof(AccountLandingScreen)));
                 return;
             }

@@ -341,13 +341,12 @@ namespace Magnet.Mobile.Droid
             _countryPhoneCodeTextView = FindViewById<TextView>(Resource.Id.CheckoutScreenCountryPhoneCodeTextView);
             _countryPhoneCodeTextView.Text = string.Format("+{0}", SessionService.Company.Country.PhoneCode);
             _phoneEditText = FindViewById<EditText>(Resource.Id.CheckoutScreenPhoneEditText);
-            // A table order comes here without a session (and so without a profile) too.
-            _phoneEditText.Text = _userService.Profile?.Mobile ?? string.Empty;
+            _phoneEditText.Text = _userService.Profile.Mobile ?? string.Empty;
             
             _updateMobileToggleButton = FindViewById<ToggleButton>(Resource.Id.CheckoutScreenUpdateMobileToggleButton);
             // When the profile has no mobile number, the toggle starts checked, so the number
             // typed here is saved to the profile.
-            if (_userService.Profile != null && string.IsNullOrEmpty(_userService.Profile.Mobile))
+            if (string.IsNullOrEmpty(_userService.Profile.Mobile))
             {
                 _updateMobileToggleButton.Checked = true;
             }
