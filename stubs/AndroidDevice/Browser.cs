@@ -4,8 +4,7 @@
 // renderer does, and runs what EvaluateJavaScriptAsync asks on the page. For a native WebView it is the engine behind
 // LoadUrl: it tells the view's client the page started and finished (or failed), runs a "javascript:" URL on the page,
 // whose scripts reach the view's JavaScript interfaces (their [Export] methods, called on a worker thread as Android's
-// JavaBridge thread calls them), and asks the client before following a link. The screen shows the page's text and
-// links under the WebView; a tapped link is followed.
+// JavaBridge thread calls them). The screen shows the page's text and links under the WebView; a tapped link is followed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -130,13 +129,6 @@ namespace AndroidDevice
             _native.WebViewClient.OnPageFinished(_native, url);
         }
 
-        /// <summary>A tapped link: a native view's client may take it instead.</summary>
-        void Follow(string url)
-        {
-            if (_native == null || !_native.WebViewClient.ShouldOverrideUrlLoading(_native, url))
-                Load(url);
-        }
-
         IEnumerable<Label> Labels(IDocument page)
         {
             IElement last = null;
@@ -148,7 +140,7 @@ namespace AndroidDevice
                 last = anchor;
                 var label = new Label { Text = (anchor?.TextContent ?? text.Data).Trim(), StyleId = anchor?.Id };
                 if (anchor != null)
-                    label.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Follow(anchor.Href)) });
+                    label.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Load(anchor.Href)) });
                 yield return label;
             }
         }

@@ -281,7 +281,7 @@ namespace AndroidDevice
                 Android.Widget.Switch or Android.Widget.ToggleButton => ((Android.Widget.CompoundButton)view).Checked ? " on" : " off",
                 Android.Widget.CompoundButton check => check.Checked ? " [x]" : " [ ]",
                 Android.Widget.Spinner spinner when spinner.Adapter != null => " of [" + string.Join(", ", Enumerable.Range(0, spinner.Adapter.Count)
-                    .Select(i => TextOf(spinner.Adapter.GetDropDownView(i, null, spinner)))) + "]",
+                    .Select(i => TextOf(spinner.Adapter.GetView(i, null, spinner)))) + "]",
                 Android.Widget.NumberPicker picker => $" of {picker.MinValue}..{picker.MaxValue}",
                 Android.Widget.ImageView image when image.Drawable?.ToString() is string shows => $" ({shows})",
                 Android.Gms.Maps.MapView map when map.ToString() is string camera => $" ({camera})",

@@ -106,8 +106,6 @@ namespace Android.App
 
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
 
-        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-
         /// <summary>The options menu is made again (OnCreateOptionsMenu), once the queue gets to it.</summary>
         public void InvalidateOptionsMenu() => ActivityThread.Post(() =>
         {
@@ -123,7 +121,7 @@ namespace Android.App
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
     }
 
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     /// <summary>A part of an activity's screen made by a class of its own (a layout's fragment tag).</summary>
     public class Fragment : Java.Lang.Object
@@ -166,7 +164,6 @@ namespace Android.App
         public string Theme { get; set; }
         public bool NoHistory { get; set; }
         public bool AlwaysRetainTaskState { get; set; }
-        public LaunchMode LaunchMode { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -219,8 +219,6 @@ namespace Android.Content.PM
 
     public enum Permission { Granted = 0, Denied = -1 }
 
-    public enum LaunchMode { SingleTask = 2 }
-
     public enum ScreenOrientation { Portrait = 1 }
 }
 

@@ -3,8 +3,7 @@
 // A tag names the view's class: a framework widget by its name (TextView), a library's or the app's view by its full
 // Java or .NET name (android.support.v7.widget.RecyclerView, magnet.mobile.droid.WebImageView); a fragment tag makes
 // the fragment its class attribute names. Read attributes: android:id ("@+id/NAME", numbered by the designer's
-// Resource.Id), text and hint (literal or "@string/NAME" of values/strings.xml), visibility, orientation, checked,
-// clickable, inputType (text, password), imeOptions and src ("@drawable/NAME").
+// Resource.Id), visibility, orientation, clickable, inputType (password) and imeOptions (actionSearch).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +24,6 @@ namespace Android.Views
     {
         static readonly XNamespace Android = "http://schemas.android.com/apk/res/android";
         static Dictionary<string, Type> _types;
-        static Dictionary<string, string> _strings;
         readonly Context _context;
 
         LayoutInflater(Context context) { _context = context; }
@@ -50,10 +48,10 @@ namespace Android.Views
 
         View Make(XElement element, ViewGroup parent)
         {
-            var id = Reference(element.Attribute(Android + "id")?.Value, "id");
+            var id = IdOf(element.Attribute(Android + "id")?.Value);
             if (element.Name.LocalName == "fragment")
             {
-                var fragment = (Fragment)Activator.CreateInstance(Type((string)element.Attribute("class") ?? (string)element.Attribute(Android + "name")));
+                var fragment = (Fragment)Activator.CreateInstance(Type((string)element.Attribute("class")));
                 fragment.Id = id;
                 ((Activity)_context).FragmentManager.Fragments.Add(fragment);
                 var content = fragment.OnCreateView(this, parent, null) ?? new View(_context);
@@ -69,42 +67,24 @@ namespace Android.Views
             view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
             if (view is TextView text)
             {
-                text.Text = Text(element.Attribute(Android + "text")?.Value);
-                text.Hint = Text(element.Attribute(Android + "hint")?.Value);
                 if (element.Attribute(Android + "inputType")?.Value is string input)
-                    text.InputType = InputTypes.ClassText | (input.Contains("Password") ? InputTypes.TextVariationPassword : 0);
-                text.ImeOptions = element.Attribute(Android + "imeOptions")?.Value switch { "actionSearch" => ImeAction.Search, "actionDone" => ImeAction.Done, _ => text.ImeOptions };
+                    text.InputType = input.Contains("Password") ? InputTypes.TextVariationPassword : 0;
+                if (element.Attribute(Android + "imeOptions")?.Value == "actionSearch")
+                    text.ImeOptions = ImeAction.Search;
             }
             if (element.Attribute(Android + "clickable")?.Value is string clickable)
                 view.Clickable = clickable == "true";
-            if (view is CompoundButton button)
-                button.Checked = element.Attribute(Android + "checked")?.Value == "true";
             if (view is LinearLayout linear)
                 linear.Orientation = element.Attribute(Android + "orientation")?.Value == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
-            if (view is ImageView image && Reference(element.Attribute(Android + "src")?.Value, "drawable") is int src && src != 0)
-                image.SetImageResource(src);
             if (view is ViewGroup group)
                 foreach (var child in element.Elements())
                     group.AddView(Make(child, group));
             return view;
         }
 
-        /// <summary>The number of "@id/NAME", "@+id/NAME" or "@drawable/NAME" in the designer.</summary>
-        static int Reference(string value, string type) =>
-            value == null ? 0 : ResourceTable.Find(type, value.Substring(value.IndexOf('/') + 1));
-
-        /// <summary>A literal text, or the text "@string/NAME" names in Resources/values/strings.xml.</summary>
-        static string Text(string value)
-        {
-            if (value == null || !value.StartsWith("@string/"))
-                return value;
-            if (_strings == null)
-            {
-                var file = Path.Combine(AppContext.BaseDirectory, "Resources", "values", "strings.xml");
-                _strings = File.Exists(file) ? XElement.Load(file).Elements("string").ToDictionary(e => (string)e.Attribute("name"), e => e.Value) : new Dictionary<string, string>();
-            }
-            return _strings.TryGetValue(value.Substring(8), out var text) ? text : throw new Resources.NotFoundException(value);
-        }
+        /// <summary>The number of "@id/NAME" or "@+id/NAME" in the designer.</summary>
+        static int IdOf(string value) =>
+            value == null ? 0 : ResourceTable.Find("id", value.Substring(value.IndexOf('/') + 1));
 
         /// <summary>The class of a tag: the framework's widget of that name, else the class of the app's assemblies whose
         /// full name is the tag (any case), else the one named as its last part.</summary>
@@ -121,7 +101,7 @@ namespace Android.Views
                     _types.TryAdd(t.Name.ToLowerInvariant(), t);
             }
             var name = tag.ToLowerInvariant();
-            return (name.Contains('.') ? null : new[] { "android.widget.", "android.views.", "android.webkit." }
+            return (name.Contains('.') ? null : new[] { "android.widget.", "android.webkit." }
                     .Select(ns => _types.GetValueOrDefault(ns + name)).FirstOrDefault(t => t != null))
                 ?? _types.GetValueOrDefault(name) ?? _types.GetValueOrDefault(name.Substring(name.LastIndexOf('.') + 1))
                 ?? throw new InflateException("Error inflating class " + tag);

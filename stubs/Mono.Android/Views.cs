@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Views, Android.Views.InputMethods, Android.Widget and Android.Util
+// Stand-in for Mono.Android's Android.Views, Android.Views.InputMethods, Android.Widget, Android.Text and Android.Util
 // namespaces: the views the app builds or inflates, kept as a tree that the device prints and operates (text, clicks,
 // touches, focus). Each frame lays the tree out (Layout), which is when lists get their items from their adapters.
 using System;
@@ -49,17 +49,13 @@ namespace Android.Views
             return _click != null;
         }
 
-        /// <summary>A touch goes to the Touch handlers; unless they take it, a finger lifted over the view clicks it.</summary>
+        /// <summary>A touch goes to the Touch handlers, which take it; with none, a finger lifted over the view clicks it.</summary>
         public bool DispatchTouchEvent(MotionEvent e)
         {
-            if (Touch != null)
-            {
-                var args = new TouchEventArgs(true, e);
-                Touch(this, args);
-                if (args.Handled)
-                    return true;
-            }
-            return OnTouchEvent(e);
+            if (Touch == null)
+                return OnTouchEvent(e);
+            Touch(this, new TouchEventArgs(e));
+            return true;
         }
 
         /// <summary>A clickable view takes the touch; a finger lifted over it clicks it when it is enabled.</summary>
@@ -111,9 +107,8 @@ namespace Android.Views
 
         public class TouchEventArgs : EventArgs
         {
-            public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
+            public TouchEventArgs(MotionEvent e) { Event = e; }
 
-            public bool Handled { get; set; }
             public MotionEvent Event { get; }
         }
     }
@@ -286,10 +281,6 @@ namespace Android.Views
                 return this;
             }
 
-            public IMenuItem SetIcon(Drawable icon) => this;
-
-            public void SetShowAsAction(ShowAsAction actionEnum) { }
-
             public override string ToString() => _title;
         }
     }
@@ -383,7 +374,6 @@ namespace Android.Widget
     public class EditText : TextView
     {
         public EditText(Context context) : base(context) { }
-        public EditText(Context context, IAttributeSet attrs) : base(context) { }
 
         /// <summary>A touch gives an enabled field the focus.</summary>
         public override bool OnTouchEvent(MotionEvent e)
@@ -430,7 +420,7 @@ namespace Android.Widget
 namespace Android.Text
 {
     [Flags]
-    public enum InputTypes { ClassText = 1, TextVariationPassword = 0x80 }
+    public enum InputTypes { TextVariationPassword = 0x80 }
 }
 
 namespace Android.Util

@@ -37,7 +37,6 @@ namespace Android.Webkit
 
     public class WebViewClient : Java.Lang.Object
     {
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }

@@ -22,8 +22,6 @@ namespace Android.Widget
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
 
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-
         public void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
@@ -53,8 +51,6 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) : base(context, objects.Cast<object>()) { }
-
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, objects.Cast<object>()) { }
     }
 
@@ -275,7 +271,7 @@ namespace Android.Widget
         {
             if (Adapter == null)
                 return false;
-            var texts = Enumerable.Range(0, Adapter.Count).Select(i => TextOf(Adapter.GetDropDownView(i, null, this))).ToArray();
+            var texts = Enumerable.Range(0, Adapter.Count).Select(i => TextOf(Adapter.GetView(i, null, this))).ToArray();
             new AlertDialog.Builder(Context).SetItems(texts, (s, e) => SetSelection(e.Which)).Show();
             return true;
         }
@@ -376,8 +372,7 @@ namespace Android.Widget
         public ScrollView(Context context) : base(context) { }
     }
 
-    /// <summary>An activity's action bar: its title, then an item for each item of the options menu (the item's action view,
-    /// else its title, which selects it when clicked).</summary>
+    /// <summary>An activity's action bar: its title, then the action view of each item of the options menu.</summary>
     public class Toolbar : ViewGroup
     {
         IMenu _menu;
@@ -394,16 +389,7 @@ namespace Android.Widget
                 _menu = value;
                 RemoveAllViews();
                 for (int i = 0; i < value.Size(); i++)
-                    AddView(value.GetItem(i).ActionView ?? new ActionMenuItemView(Context, value.GetItem(i)));
-            }
-        }
-
-        class ActionMenuItemView : TextView
-        {
-            public ActionMenuItemView(Context context, IMenuItem item) : base(context)
-            {
-                Text = item.ToString();
-                Click += (s, e) => ((Activity)context).OnOptionsItemSelected(item);
+                    AddView(value.GetItem(i).ActionView);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace Android.Support.Design.Widget
             {
                 var item = Menu.GetItem(i);
                 var view = new View(Context);
-                view.Click += (s, e) => NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(true, item));
+                view.Click += (s, e) => NavigationItemSelected?.Invoke(this, new NavigationItemSelectedEventArgs(item));
                 AddView(view);
             }
             base.OnLayout(changed, left, top, right, bottom);
@@ -34,9 +34,8 @@ namespace Android.Support.Design.Widget
 
         public class NavigationItemSelectedEventArgs : EventArgs
         {
-            public NavigationItemSelectedEventArgs(bool handled, IMenuItem item) { Handled = handled; Item = item; }
+            public NavigationItemSelectedEventArgs(IMenuItem item) { Item = item; }
 
-            public bool Handled { get; set; }
             public IMenuItem Item { get; }
         }
     }
