@@ -1,6 +1,6 @@
 // Stand-in for Mono.Android's Android.Graphics and Android.Graphics.Drawables namespaces: the members the app
 // calls. Bitmap keeps its pixels; Compress and BitmapFactory hand the image coding to ImageSharp. A drawable tells
-// what it shows (its resource's name, a bitmap's size, a colour) as its text, for the device to print.
+// what it shows (its resource's name, a bitmap's size) as its text, for the device to print.
 using System.IO;
 using SixLabors.ImageSharp;
 using SixLabors.ImageSharp.PixelFormats;
@@ -146,7 +146,7 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
-        public ColorDrawable(Color color) : base(string.Format("#{0:X2}{1:X2}{2:X2}", color.R, color.G, color.B)) { }
+        public ColorDrawable(Color color) { }
     }
 
     public class GradientDrawable : Drawable

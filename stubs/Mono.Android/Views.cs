@@ -185,11 +185,10 @@ namespace Android.Views
         public View DecorView { get; internal set; }
         public View CurrentFocus { get; internal set; }
         internal View Content { get; set; }
-        internal Drawable Background { get; private set; }
 
         public void SetSoftInputMode(SoftInput mode) { }
-        public void SetBackgroundDrawable(Drawable drawable) => Background = drawable;
-        public void SetBackgroundDrawableResource(int resId) => Background = resId == 0 ? null : Application.Context.Resources.GetDrawable(resId);
+        public void SetBackgroundDrawable(Drawable drawable) { }
+        public void SetBackgroundDrawableResource(int resId) { }
     }
 
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
