@@ -65,21 +65,16 @@ namespace Android.App
             return true;
         }
 
+        /// <summary>The window shows the action bar (unless the activity asked for no title) above the layout's views.</summary>
         public void SetContentView(int layoutResID)
-        {
-            SetContentView(new FrameLayout(this));
-            LayoutInflater.Inflate(layoutResID, (ViewGroup)Window.Content, true);
-        }
-
-        /// <summary>The window shows the action bar (unless the activity asked for no title) above the view.</summary>
-        public void SetContentView(View view)
         {
             var decor = new LinearLayout(this) { Orientation = Orientation.Vertical };
             if (!_noTitle)
                 decor.AddView(_toolbar = new Toolbar(this) { Title = _title });
-            decor.AddView(view);
+            var content = new FrameLayout(this);
+            decor.AddView(content);
             Window.DecorView = decor;
-            Window.Content = view;
+            LayoutInflater.Inflate(layoutResID, content, true);
         }
 
         public View FindViewById(int id) => Window.DecorView?.FindViewById(id);

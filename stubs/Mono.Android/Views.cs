@@ -184,7 +184,6 @@ namespace Android.Views
     {
         public View DecorView { get; internal set; }
         public View CurrentFocus { get; internal set; }
-        internal View Content { get; set; }
 
         public void SetSoftInputMode(SoftInput mode) { }
         public void SetBackgroundDrawable(Drawable drawable) { }

@@ -76,8 +76,6 @@ namespace Android.Widget
 
         protected AdapterView(Context context) : base(context) { }
 
-        public virtual int SelectedItemPosition => -1;
-
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
@@ -243,7 +241,7 @@ namespace Android.Widget
 
         public Spinner(Context context) : base(context) { Clickable = true; }
 
-        public override int SelectedItemPosition => Adapter == null || Adapter.Count == 0 ? -1 : _selected;
+        public int SelectedItemPosition => Adapter == null || Adapter.Count == 0 ? -1 : _selected;
 
         public void SetSelection(int position)
         {
