@@ -7,7 +7,7 @@ namespace Magnet.Mobile.Droid.UI
     /// <summary>
     /// Alert dialogs over the current activity. They close only through their buttons, and a button's
     /// action, when given, runs after the dialog closes. Calls from other threads move to the UI thread.
-    /// The forms with a parent activity show on it (the native screens), with no Forms.
+    /// A parent activity (a native screen's) shows the dialog on it, with no Forms.
     /// </summary>
     public class MessageDialog : IMessageDialog
     {
@@ -18,23 +18,12 @@ namespace Magnet.Mobile.Droid.UI
 
         public void Show(string title, string message, string buttonTitle, Action dismiss)
         {
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                CreateBuilder(title, message)
-                    .SetPositiveButton(buttonTitle, (sender, e) => dismiss?.Invoke())
-                    .Show();
-            });
+            Show(null, title, message, buttonTitle, dismiss);
         }
 
         public void Confirm(string title, string message, string positiveButtonTitle, string negativeButtonTitle, Action dismissPositive, Action dismissNegative)
         {
-            Device.BeginInvokeOnMainThread(() =>
-            {
-                CreateBuilder(title, message)
-                    .SetPositiveButton(positiveButtonTitle, (sender, e) => dismissPositive?.Invoke())
-                    .SetNegativeButton(negativeButtonTitle, (sender, e) => dismissNegative?.Invoke())
-                    .Show();
-            });
+            Confirm(null, title, message, positiveButtonTitle, negativeButtonTitle, dismissPositive, dismissNegative);
         }
 
         public void Show(object parent, string title, string message, string buttonTitle)
@@ -44,13 +33,8 @@ namespace Magnet.Mobile.Droid.UI
 
         public void Show(object parent, string title, string message, string buttonTitle, Action dismiss)
         {
-            // A Forms page as the parent (ShopService.ShowErrorMessage from a page) shows over the Forms activity.
-            if (!(parent is Activity activity))
-            {
-                Show(title, message, buttonTitle, dismiss);
-                return;
-            }
-            activity.RunOnUiThread(() =>
+            var activity = parent as Activity;
+            RunOnMainThread(activity, () =>
             {
                 CreateBuilder(activity, title, message)
                     .SetPositiveButton(buttonTitle, (sender, e) => dismiss?.Invoke())
@@ -60,8 +44,8 @@ namespace Magnet.Mobile.Droid.UI
 
         public void Confirm(object parent, string title, string message, string positiveButtonTitle, string negativeButtonTitle, Action dismissPositive, Action dismissNegative)
         {
-            var activity = (Activity)parent;
-            activity.RunOnUiThread(() =>
+            var activity = parent as Activity;
+            RunOnMainThread(activity, () =>
             {
                 CreateBuilder(activity, title, message)
                     .SetPositiveButton(positiveButtonTitle, (sender, e) => dismissPositive?.Invoke())
@@ -70,14 +54,21 @@ namespace Magnet.Mobile.Droid.UI
             });
         }
 
-        private static AlertDialog.Builder CreateBuilder(string title, string message)
+        /// <summary>
+        /// A native screen's activity runs it on its UI thread; without one (a Forms page, or no parent)
+        /// Forms does.
+        /// </summary>
+        private static void RunOnMainThread(Activity activity, Action action)
         {
-            return CreateBuilder(Forms.Context, title, message);
+            if (activity != null)
+                activity.RunOnUiThread(action);
+            else
+                Device.BeginInvokeOnMainThread(action);
         }
 
-        private static AlertDialog.Builder CreateBuilder(Android.Content.Context context, string title, string message)
+        private static AlertDialog.Builder CreateBuilder(Activity activity, string title, string message)
         {
-            return new AlertDialog.Builder(context)
+            return new AlertDialog.Builder(activity ?? Forms.Context)
                 .SetTitle(title)
                 .SetMessage(message)
                 .SetCancelable(false);
