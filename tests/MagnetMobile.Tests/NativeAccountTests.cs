@@ -154,6 +154,51 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
+        public void The_account_forms_refuse_a_malformed_e_mail_and_the_backend_an_unknown_one_at_the_lost_password_and_a_taken_one_at_register()
+        {
+            using var backend = new Backend();
+            var s = new NativeScript();
+            s.Do("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap AccountLandingLoginButton", "wait",
+                "type LoginEmailEditText jane@", "type LoginPasswordEditText secret1");
+            int malformed = s.Do("tap LoginLoginButton");
+            s.Do("tap OK", "tap LoginLostPasswordTextView", "wait", "type LostPasswordEmailEditText nobody@example.com");
+            int unknown = s.Do("tap LostPasswordRequestButton", "wait");
+            s.Do("tap OK", "back", "back", "wait", "tap AccountLandingRegisterButton", "wait", "type RegisterFullNameEditText John Smith",
+                "type RegisterEmailEditText jane@example.com", "type RegisterPasswordEditText pw1234", "tap RegisterRegisterButton", "wait");
+            var run = s.RunNative(backend);
+
+            Assert.Contains("Please enter a valid e-mail address.", run.Screens[malformed]);
+            Assert.Contains("== LostPasswordScreen ==", run.Screens[unknown]);
+            Assert.Contains("The e-mail address is not valid.", run.Screens[unknown]);
+            Assert.Contains("== RegisterScreen ==", run.Last);
+            Assert.Contains("This e-mail address is already registered.", run.Last);
+        }
+
+        [Fact]
+        public void The_address_form_asks_for_its_fields_in_screen_order_and_a_new_state_clears_the_city_and_district()
+        {
+            using var backend = new Backend();
+            var s = new NativeScript();
+            s.Do(LogInJane);
+            s.Do("tap \"My Account\"", "wait", "tap AccountSummaryAddressButton", "wait", "tap AddressScreenAddAddressButton", "wait",
+                "tap AddAddressScreenAddressTypeButton", "wait", "tap Campus", "wait");
+            int noStreet = s.Do("tap AddAddressScreenSaveButton");
+            s.Do("tap OK", "type AddAddressScreenStreet1EditText 1 Main St");
+            int noState = s.Do("tap AddAddressScreenSaveButton");
+            s.Do("tap OK", "tap AddAddressScreenStateProvinceIDButton", "wait", "tap \"New York\"", "wait", "tap AddAddressScreenCityTownIDButton", "wait",
+                "tap Manhattan", "wait", "tap AddAddressScreenDistrictIDButton", "wait", "tap Chelsea", "wait");
+            int picked = s.Do("tap AddAddressScreenStateProvinceIDButton", "wait", "tap \"New York\"", "wait");
+            s.Do("tap AddAddressScreenSaveButton");
+            var run = s.RunNative(backend);
+
+            Assert.Contains("Street Address is required.", run.Screens[noStreet]);
+            Assert.Contains("State / Province is required.", run.Screens[noState]);
+            Assert.Contains("AddAddressScreenCityTownIDButton \"City / Town\"", run.Screens[picked]);
+            Assert.Contains("AddAddressScreenDistrictIDButton \"District\"", run.Screens[picked]);
+            Assert.Contains("City / Town is required.", run.Last);
+        }
+
+        [Fact]
         public void The_loyalty_code_asks_for_the_login_first_then_shows_the_customer_code_as_a_QR_code()
         {
             using var backend = new Backend();
