@@ -475,7 +475,7 @@ namespace Magnet.Mobile
                 {
                     _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
 
-                    _shopService.Checkout(_sessionService.LastOrderMethod, _futureOrderDate, _paymentMethod?.ID, _numberOfPeople, _table?.ID, UsePointSwitch.IsToggled, PhoneEntry.Text, _addressID == 0 ? new int? () : _addressID, NoteEntry.Text, _tip, _deliveryOption == null ? new byte? () : (byte)_deliveryOption.DeliveryOptionType, HandleCheckoutCompleted);
+                    _shopService.Checkout(_sessionService.LastOrderMethod, _futureOrderDate, _paymentMethod?.ID, _numberOfPeople, _table?.ID, UsePointSwitch.IsToggled, PhoneEntry.Text, null, _addressID == 0 ? new int? () : _addressID, NoteEntry.Text, _tip, _deliveryOption == null ? new byte? () : (byte)_deliveryOption.DeliveryOptionType, HandleCheckoutCompleted);
                 }
                 else
                 {

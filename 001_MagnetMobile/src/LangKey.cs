@@ -390,5 +390,6 @@ namespace Magnet.Mobile
         ERROR_UNEXPECTED,
         FAILED_TO_GET_RESTAURANT_TABLE,
         YOUR_SESSION_HAS_EXPIRED,
+        ESTIMATED_ARRIVAL_TIME,
     }
 }

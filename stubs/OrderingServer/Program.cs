@@ -443,11 +443,13 @@ object Redirect(Req q, Order o) => new
     RedirectUrl = $"{q.Host}/pay/{o.ID}/{o.Code}", SuccessUrl = $"{q.Host}/pay/{o.ID}/{o.Code}/success", FailUrl = $"{q.Host}/pay/{o.ID}/{o.Code}/fail"
 };
 // An order is accepted a few seconds after it is placed: at checkout, or once paid when it is paid online. Its cart goes then,
-// so that an online order whose payment fails or is cancelled can be checked out again.
+// and the points that it used are taken, so that an online order whose payment fails or is cancelled can be checked out
+// again with the same points.
+decimal PointsUsed(Order o) => o.Totals.UsedPoints > 0 ? o.Totals.UsedPoints / db.CompanyOf(o.CompanyID).PointValue : 0;
 void Placed(Order o)
 {
     o.AcceptAt = DateTime.UtcNow.AddSeconds(db.AcceptAfterSeconds); db.Carts.Remove(o.CartToken);
-    if (db.Customers.Find(c => c.ID == o.CustomerID) is { } c) c.Points += o.EarnedPoints;
+    if (db.Customers.Find(c => c.ID == o.CustomerID) is { } c) c.Points += o.EarnedPoints - PointsUsed(o);
 }
 void Paid(Order o) { o.PaymentStatus = (byte)PaymentStatus.Paid; Placed(o); }
 
@@ -505,6 +507,12 @@ On("POST", "Checkout", q =>
         : r.Tables.Find(x => x.ID == q.NI("tableID")) ?? throw new ApiError(generic, "Choose a table");
     if (m == (byte)OrderMethod.EatIn && (q.NI("numberOfPeople") ?? 0) < 1) throw new ApiError(generic, "Enter the number of people");
     if (m != (byte)OrderMethod.TableOrder && Blank(q.S("phone"))) throw new ApiError(generic, "A phone number is required");
+    // updateMobile: the order's phone becomes the customer's mobile, as the profile's update makes it.
+    if (q.B("updateMobile") && c != null && !Blank(q.S("phone")))
+    {
+        if (Digits(q.S("phone")) != Digits(c.Mobile)) c.IsMobileValidated = false;
+        c.Mobile = q.S("phone").Trim();
+    }
 
     var o = new Order
     {
@@ -514,7 +522,6 @@ On("POST", "Checkout", q =>
         CreationDate = DateTime.UtcNow, PaymentStatus = (byte)PaymentStatus.Pending,
         EarnedPoints = c != null && co.PointEnabled ? Math.Floor(t.Total * co.PointsPerUnit) : 0
     };
-    if (c != null && co.PointValue > 0) c.Points -= t.UsedPoints / co.PointValue;
     var online = t.Total > 0 && pay?.PaymentMethodType is (byte)PaymentMethodType.CreditCard or (byte)PaymentMethodType.External;
     if (!online && (byPoints || t.Total == 0)) Paid(o);
     else if (!online) Placed(o);
@@ -704,7 +711,7 @@ app.MapPost("/restaurant/{id:int}/{decision:regex(^(accept|reject)$)}", (int id,
                 // A rejected order earns no points and gives back the points that it used.
                 o.RejectReason = req.HasFormContentType ? req.Form["reason"].ToString() : "";
                 if (db.Customers.Find(c => c.ID == o.CustomerID) is { } c)
-                    c.Points += (o.Totals.UsedPoints > 0 ? o.Totals.UsedPoints / db.CompanyOf(o.CompanyID).PointValue : 0) - o.EarnedPoints;
+                    c.Points += PointsUsed(o) - o.EarnedPoints;
                 o.EarnedPoints = 0;
             }
         return Results.Text($"{waiting.Count} orders");

@@ -259,7 +259,7 @@ namespace Magnet.Mobile.Tests
             Assert.Equal("000001123456", result?.Text);
         }
 
-        static JsonElement Post(Backend backend, string resource, string form)
+        internal static JsonElement Post(Backend backend, string resource, string form)
         {
             using var http = new HttpClient();
             var body = new StringContent(form, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");

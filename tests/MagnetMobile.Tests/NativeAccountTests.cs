@@ -95,7 +95,7 @@ namespace Magnet.Mobile.Tests
         }
 
         [Fact]
-        public void The_profile_is_updated_and_the_password_changed_after_the_empty_name_the_mismatch_and_the_wrong_password_are_refused()
+        public void The_profile_is_updated_keeping_its_consents_and_the_password_changed_after_the_empty_name_the_mismatch_and_the_wrong_password_are_refused()
         {
             using var backend = new Backend();
             var s = new NativeScript();
@@ -120,6 +120,8 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("The e-mail address or password is incorrect.", run.Screens[wrong]);
             Assert.Contains("== AccountSummaryScreen ==", run.Last);
             Assert.Contains("AccountSummaryFullNameTextView \"Jane Roe\"", run.Last);
+            var profile = AccountTests.Post(backend, "Account/Login", "companyID=1001&email=jane@example.com&password=abc123").GetProperty("Profile");
+            Assert.True(profile.GetProperty("IsEmailMarketingAllowed").GetBoolean());
         }
 
         [Fact]

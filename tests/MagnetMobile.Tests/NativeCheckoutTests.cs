@@ -19,10 +19,13 @@ namespace Magnet.Mobile.Tests
                     "tap LoginLoginButton", "wait", "tap CartScreenCheckOutButton", "wait") : Commands.Count;
             }
 
+            /// <summary>From the completed order back home, then to the account's summary.</summary>
+            public int Account() => Do("tap CheckoutCompletedScreenOkButton", "tap Yes", "wait", "tap More", "wait", "tap \"My Account\"", "wait");
+
             public int Pay(string method) => Do("tap CheckoutScreenPaymentMethodSpinner", "wait", $"tap \"{method}\"", "wait", "tap CheckoutScreenCheckOutButton", "wait");
 
-            public int NewCard(string number) => Do("tap \"New Card\"", "type CreditCardCardHolderEditText Jane Doe", $"type CreditCardCardNumberEditText {number}",
-                "tap CreditCardExpireDateEditText", "pick CreditCard_DatePickerYearNumberPicker 3", "tap OK", "type CreditCardCVC2EditText 123",
+            public int NewCard(string number, string cvc = "123") => Do("tap \"New Card\"", "type CreditCardCardHolderEditText Jane Doe", $"type CreditCardCardNumberEditText {number}",
+                "tap CreditCardExpireDateEditText", "pick CreditCard_DatePickerYearNumberPicker 3", "tap OK", $"type CreditCardCVC2EditText {cvc}",
                 "type CreditCardPostalCodeEditText 10036", "tap CreditCardPayButton", "wait");
 
             public Transcript Run(Backend backend) => Run(backend, null, null, null);
@@ -128,6 +131,62 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("\"Please select a saved card.\"", run.Screens[noCard]);
             Assert.Contains("\"The credit card payment failed.\"", run.Screens[refused]);
             Assert.Contains("== CheckoutCompletedScreen ==", run.Screens[paid]);
+        }
+
+        [Fact]
+        public void A_new_card_pays_with_its_security_code_as_typed_a_leading_zero_kept()
+        {
+            using var backend = new Backend();
+            var s = new Script();
+            s.Cart("Pickup");
+            s.Pay("Credit card");
+            var paid = s.NewCard("4111111111111111", "012");
+            var run = s.Run(backend);
+
+            Assert.Contains("CreditCardCVC2EditText \"012\"", run.Screens[paid - 1]);
+            Assert.Contains("== CheckoutCompletedScreen ==", run.Screens[paid]);
+        }
+
+        [Fact]
+        public void Points_that_an_order_used_come_back_when_its_card_is_declined_and_are_taken_once_it_is_paid()
+        {
+            using var backend = new Backend();
+            var s = new Script();
+            s.Cart("Pickup", pizzas: 2);
+            var used = s.Do("tap CheckoutScreenUsePointsToggleButton", "wait");
+            s.Pay("Credit card");
+            var refused = s.NewCard("4000000000000002");
+            var again = s.Do("tap OK", "back", "tap OK", "tap CheckoutScreenUsePointsToggleButton", "wait");
+            s.Do("tap CheckoutScreenUsePointsToggleButton", "wait");
+            s.Pay("Credit card");
+            s.Do("tap \"Visa **** 1111\"", "tap CreditCardPayButton", "wait");
+            var account = s.Account();
+            var run = s.Run(backend);
+
+            Assert.Contains("CheckoutScreenTotalTextView \"$12.00\"", run.Screens[used]);
+            Assert.Contains("\"The credit card payment failed.\"", run.Screens[refused]);
+            Assert.Contains("CheckoutScreenPointsTextView \"You have 150.0 points.\"", run.Screens[again]);
+            Assert.Contains("AccountSummaryPointTextView \"12.00\"", run.Screens[account]);
+        }
+
+        [Fact]
+        public void The_order_phone_becomes_the_account_mobile_only_with_Update_Mobile_Number_on()
+        {
+            using var backend = new Backend();
+            var s = new Script();
+            s.Cart("Pickup");
+            s.Do("type CheckoutScreenPhoneEditText 2125550177");
+            s.Pay("Cash");
+            var kept = s.Account();
+            s.Do("back", "back");
+            s.Cart("Pickup", login: false);
+            s.Do("type CheckoutScreenPhoneEditText 2125550177", "tap CheckoutScreenUpdateMobileToggleButton");
+            s.Pay("Cash");
+            var updated = s.Account();
+            var run = s.Run(backend);
+
+            Assert.Contains("AccountSummaryMobileTextView \"2125550199\"", run.Screens[kept]);
+            Assert.Contains("AccountSummaryMobileTextView \"2125550177\"", run.Screens[updated]);
         }
 
         [Fact]

@@ -516,9 +516,10 @@ namespace Magnet.Mobile.Services
 
         /// <summary>
         /// Places the order for the current cart, which the cart token identifies. Optional values
-        /// are omitted when null, so the server applies its own defaults for them.
+        /// are omitted when null, so the server applies its own defaults for them. updateMobile, when
+        /// given, tells whether the phone also becomes the customer's mobile.
         /// </summary>
-        public void Checkout(OrderMethod orderMethod, DateTime? orderDate, int? paymentMethodID, byte? numberOfPeople, int? tableID, bool usePoints, string phone, int? addressID, string note, string tip, byte? deliveryOptionType, Action<RestResponse<CheckoutResponse>> callback)
+        public void Checkout(OrderMethod orderMethod, DateTime? orderDate, int? paymentMethodID, byte? numberOfPeople, int? tableID, bool usePoints, string phone, bool? updateMobile, int? addressID, string note, string tip, byte? deliveryOptionType, Action<RestResponse<CheckoutResponse>> callback)
         {
 
             RestRequest request = new RestRequest("Checkout", HttpMethod.POST);
@@ -542,6 +543,9 @@ namespace Magnet.Mobile.Services
             request.AddParameter("usePoints", usePoints);
 
             request.AddParameter("phone", phone);
+
+            if (updateMobile.HasValue)
+                request.AddParameter("updateMobile", updateMobile.Value);
 
             if(addressID.HasValue)
                 request.AddParameter("addressID", addressID.Value);

@@ -604,7 +604,7 @@ namespace Magnet.Mobile.Droid
                     _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                     _shopService.Checkout(SessionService.LastOrderMethod, _futureOrderDate, _paymentMethod?.ID,
                         _numberOfPeople, _table?.ID, SessionService.LastOrderMethod == OrderMethod.Delivery || SessionService.LastOrderMethod == OrderMethod.Pickup ? _usePointsToggleButton.Checked : false,
-                        _phoneEditText.Text, _addressID == 0 ? (int?)null : _addressID, _noteEditText.Text, null, null, HandleCheckoutCompleted);
+                        _phoneEditText.Text, _updateMobileToggleButton.Checked, _addressID == 0 ? (int?)null : _addressID, _noteEditText.Text, null, null, HandleCheckoutCompleted);
                 }
                 else
                 {

@@ -237,8 +237,8 @@ namespace Magnet.Mobile.Droid
             if (FieldsAreValid())
             {
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                // The branch must match FieldsAreValid. The .Value reads and Convert.ToInt32
-                // depend on that method having checked the expiry and the CVC first.
+                // The branch must match FieldsAreValid. The .Value reads depend on that method
+                // having checked the expiry first.
                 if (_creditCards.Count == 0 || _cardTabLayout.SelectedTabPosition == 1)
                 {
                     // Holder and postal code are sent even when their rows are hidden, in which
@@ -248,7 +248,7 @@ namespace Magnet.Mobile.Droid
                                                    _cardNumberEditText.Text,
                                                    _expireMonth.Value,
                                                    _expireYear.Value,
-                                                   Convert.ToInt32(_cvc2EditText.Text).ToString(),
+                                                   _cvc2EditText.Text,
                                                    _postalCodeEditText.Text,
                                                    _saveCardLinearLayout.Visibility == ViewStates.Visible && _saveCardSwitch.Checked,
                                                    HandleCreditCardPaymentCompleted);
@@ -291,9 +291,8 @@ namespace Magnet.Mobile.Droid
                     return false;
                 }
                 int tmpInt;
-                // The CVC must parse as an Int32, which also guards the Convert.ToInt32 in
-                // MakePayment. Leading zeros are lost in the conversion, for example "012" is sent
-                // as 12.
+                // The CVC must parse as an Int32. MakePayment sends it as typed, so a leading zero
+                // stays, for example "012".
                 if (!Int32.TryParse(_cvc2EditText.Text, out tmpInt))
                 {
                     _messageDialog.Show(this, Lang.Get(LangKey.WARNING), Lang.Get(LangKey.CVC2_IS_NOT_VALID), Lang.Get(LangKey.OK));

@@ -44,7 +44,7 @@ namespace Magnet.Mobile.Droid
 
 		public void ViewDidLoad ()
 		{
-			Title = Lang.Get (LangKey.EstimatedArrivalTime);
+			Title = Lang.Get (LangKey.ESTIMATED_ARRIVAL_TIME);
 
 			InitializeViewControls ();
 		}
@@ -66,12 +66,12 @@ namespace Magnet.Mobile.Droid
 		private List<KeyValuePair<byte, string>> GetEstimatedArrivalTimeList ()
 		{
 			var estimatedArrivalTimeList = new List<KeyValuePair<byte, string>> ();
-			// Lang.Get(LangKey.Minutes) is used as a format string with one placeholder, e.g. 15
-			// gives the localized "15 minutes" label.
-			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (15, String.Format (Lang.Get (LangKey.Minutes), 15)));
-			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (30, String.Format (Lang.Get (LangKey.Minutes), 30)));
-			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (45, String.Format (Lang.Get (LangKey.Minutes), 45)));
-			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (60, String.Format (Lang.Get (LangKey.Minutes), 60)));
+			// Lang.Get(LangKey.MINUTE_FORMAT) is used as a format string with one placeholder, e.g. 15
+			// gives the localized "15 min" label.
+			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (15, String.Format (Lang.Get (LangKey.MINUTE_FORMAT), 15)));
+			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (30, String.Format (Lang.Get (LangKey.MINUTE_FORMAT), 30)));
+			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (45, String.Format (Lang.Get (LangKey.MINUTE_FORMAT), 45)));
+			estimatedArrivalTimeList.Add (new KeyValuePair<byte, string> (60, String.Format (Lang.Get (LangKey.MINUTE_FORMAT), 60)));
 
 			return estimatedArrivalTimeList;
 		}

@@ -4,6 +4,8 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using Magnet.Mobile.DTO;
+using Magnet.Mobile.Helpers;
+using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid
 {
@@ -25,7 +27,7 @@ namespace Magnet.Mobile.Droid
 
 			_minAmountTitleTextView = View.FindViewById<TextView>(((Android.App.Activity)view.Context).GetId("GbDeliveryAreaCellMinAmountTitleTextView"));
 			// The caption is fixed text, so it is set when the cell is built, not on every bind.
-			_minAmountTitleTextView.Text = Lang.Get(LangKey.MinAmountTitle);
+			_minAmountTitleTextView.Text = Lang.Get(LangKey.MIN_AMOUNT);
 			_minAmountTextView = View.FindViewById<TextView>(((Android.App.Activity)view.Context).GetId("GbDeliveryAreaCellMinAmountTextView"));
 		}
 
@@ -43,9 +45,8 @@ namespace Magnet.Mobile.Droid
 		{
 			set
 			{
-				// Formatted with the localised PriceFormat string, so the currency layout follows
-				// the language.
-				_minAmountTextView.Text = string.Format(Lang.Get(LangKey.PriceFormat), value);
+				// Formatted with the session company's currency, as DeliveryAreaCell does.
+				_minAmountTextView.Text = CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value);
 			}
 		}
 	}

@@ -2,6 +2,8 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using Android.Graphics;
+using Magnet.Mobile.Helpers;
+using Magnet.Mobile.Services;
 namespace Magnet.Mobile.Droid
 {
 	/// <summary>
@@ -22,7 +24,7 @@ namespace Magnet.Mobile.Droid
 			_districtTextView									= View.FindViewById<TextView>(((Activity)view.Context).GetId("TrDeliveryAreaCellDistrictTextView"));
 			_cityAndCountyTextView								= View.FindViewById<TextView>(((Activity)view.Context).GetId("TrDeliveryAreaCellCityAndCountyTextView"));
 			_minAmountTitleTextView								= View.FindViewById<TextView>(((Activity)view.Context).GetId("TrDeliveryAreaCellMinAmountTitleTextView"));
-            _minAmountTitleTextView.Text						= Lang.Get(LangKey.MinimumOrder);
+            _minAmountTitleTextView.Text						= Lang.Get(LangKey.MIN_AMOUNT);
 			_minAmountTextView									= View.FindViewById<TextView>(((Activity)view.Context).GetId("TrDeliveryAreaCellMinAmountTextView"));
         }
 		
@@ -45,9 +47,9 @@ namespace Magnet.Mobile.Droid
         {
         	set
         	{
-				// Uses the same localised PriceFormat as product prices, so both show amounts
+				// Uses the session company's currency, as product prices do, so both show amounts
 				// alike.
-				_minAmountTextView.Text							= string.Format(Lang.Get(LangKey.PriceFormat), value);
+				_minAmountTextView.Text							= CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value);
         	}
         }
 	}

@@ -94,7 +94,10 @@ namespace Magnet.Mobile.Droid
             if (FieldsAreValid())
             {
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                _shopService.UpdateProfile(_fullNameEditText.Text, _emailEditText.Text, _mobileEditText.Text, false, false, null,
+                // The consents and the birth date are sent as the loaded profile holds them, so only
+                // the name, e-mail and mobile change.
+                _shopService.UpdateProfile(_fullNameEditText.Text, _emailEditText.Text, _mobileEditText.Text,
+                    _userService.Profile.IsEmailMarketingAllowed, _userService.Profile.IsSmsMarketingAllowed, _userService.Profile.BirthDate,
                     HandleUpdateProfileCompleted);
             }
         }

@@ -2,6 +2,8 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using Magnet.Mobile;
+using Magnet.Mobile.Helpers;
+using Magnet.Mobile.Services;
 
 namespace Magnet.Mobile.Droid
 {
@@ -17,7 +19,7 @@ namespace Magnet.Mobile.Droid
             View = view;
             _zipCodeTextView = View.FindViewById<TextView>(((Activity)view.Context).GetId("UsDeliveryAreaCellZipCodeTextView"));
             _minAmountTitleTextView = View.FindViewById<TextView>(((Activity)view.Context).GetId("UsDeliveryAreaCellMinAmountTitleTextView"));
-            _minAmountTitleTextView.Text = Lang.Get(LangKey.gbMinOrderAmount);
+            _minAmountTitleTextView.Text = Lang.Get(LangKey.MIN_AMOUNT);
             _minAmountTextView = View.FindViewById<TextView>(((Activity)view.Context).GetId("UsDeliveryAreaCellMinAmountTextView"));
         }
 
@@ -30,7 +32,7 @@ namespace Magnet.Mobile.Droid
 
         public decimal MinAmount
         {
-            set { _minAmountTextView.Text = string.Format(Lang.Get(LangKey.amountWithCurrency), value); }
+            set { _minAmountTextView.Text = CurrencyHelper.GetFormatted(Container.Resolve<ISessionService>().Company.Currency, value); }
         }
     }
 }
