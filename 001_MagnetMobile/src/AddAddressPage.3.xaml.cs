@@ -371,13 +371,19 @@ namespace Magnet.Mobile
 #if FOREIGN_CODE // pasted from another app: calls Address, AddressType as a class, State, City, District, Province, Neighborhood, User, PortalManager, UserManager and SettingsManager, which exist nowhere; SaveAddress in AddAddressPage.xaml.cs saves the address
         public async void SaveButton_Tapped(object sender, EventArgs e)
         {
+            if (!(AddressTypePicker.SelectedItem is AddressType))
+            {
+                await DisplayAlert("Adres Tipi", "Lütfen adres tipi seçin.", "Tamam");
+                return;
+            }
+
             Address Address = new Address();
 
             // A missing or non-numeric stored "AddressId" gives 0, and 0 is what later marks this
             // save as a new address.
             Address.AddressID = Int32.TryParse(await SettingsManager.RetrieveAsync("AddressId") as string, out int _id) ? _id : 0;
-            // The picker, the state entry and the city entry must each carry a value of the cast
-            // type; a null from "as" makes the property read throw, while district, province and
+            // The picker is checked above; the state entry and the city entry must each carry a value
+            // of the cast type; a null from "as" makes the property read throw, while district, province and
             // neighbourhood fall back to null through "?.".
             Address.AddressTypeID = (AddressTypePicker.SelectedItem as AddressType).AddressTypeID;
             Address.CountryID = 215;
