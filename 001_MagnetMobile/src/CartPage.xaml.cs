@@ -280,6 +280,7 @@ namespace Magnet.Mobile
                     // The three panels start hidden in the XAML, so a successful load must reveal
                     // them before the controls are filled; UpdateViewControls hides them again
                     // when the cart has no items.
+                    MainFlexLayout.IsVisible = true;
                     EmptyCartFlexLayout.IsVisible = false;
                     CartListView.IsVisible = true;
                     FooterStackLayout.IsVisible = true;
