@@ -181,6 +181,8 @@ namespace Magnet.Mobile
                 }
                 else
                 {
+                    SetSenderEnabled(s, true);
+
                     // When the table is no longer available, the checkout is reloaded after the
                     // message. The screen then shows the server's current state rather than the
                     // rejected one.
@@ -233,6 +235,8 @@ namespace Magnet.Mobile
             }
             else
             {
+                UsePointSwitch.IsToggled = _checkout.IsOrderTotalPaidWithPoint;
+                UsePointSwitch.IsEnabled = true;
                 _shopService.ShowErrorMessage(this, response.Data?.ErrorCode, response.Data?.Message);
             }
         }
