@@ -28,10 +28,9 @@ namespace Magnet.Mobile
         }
         void InitializeViewControls()
         {
-            // The MapSpan's second and third arguments are latitude and longitude degree spans, so
-            // the restaurant's own coordinates are passed as the visible region size; a restaurant
-            // at latitude 41, longitude 29 gets a region 41 by 29 degrees wide.
-            ContactMap.MoveToRegion(new MapSpan(new Position((double)_sessionService.LastCartRestaurant.Latitude, (double)_sessionService.LastCartRestaurant.Longtitude), (double)_sessionService.LastCartRestaurant.Latitude, (double)_sessionService.LastCartRestaurant.Longtitude));
+            // The visible region is centred on the restaurant with a small radius, so the map
+            // shows the restaurant's neighbourhood.
+            ContactMap.MoveToRegion(MapSpan.FromCenterAndRadius(new Position((double)_sessionService.LastCartRestaurant.Latitude, (double)_sessionService.LastCartRestaurant.Longtitude), Distance.FromMiles(1)));
             var position = new Position((double)_sessionService.LastCartRestaurant.Latitude, (double)_sessionService.LastCartRestaurant.Longtitude);
             var pin = new Pin
             {
