@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Magnet.Mobile.DTO;
 using Magnet.Mobile.Services;
 using Xamarin.Forms;
@@ -28,6 +29,7 @@ namespace Magnet.Mobile
         private List<CustomerCreditCardDTO> _creditCards;
 
         private bool _isCancelled = false;
+        private bool _isCompletionReported = false;
 
         public CreditCardListPage(IMessageDialog messageDialog, IWaitingDialog waitingDialog, IUserService userService, ShopService shopService, decimal total,
             CheckoutResponse checkoutResponse, PaymentMethodDTO paymentMethod, List<CustomerCreditCardDTO> creditCards)
@@ -73,13 +75,23 @@ namespace Magnet.Mobile
             base.OnAppearing();
         }
 
+        protected override bool OnBackButtonPressed()
+        {
+            _isCancelled = true;
+            return base.OnBackButtonPressed();
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
 
-            // Fires on every disappearance, not just Cancel. Any pop other than Cancel, and any
-            // disappearance while the page stays on the stack (such as a page pushed on top),
-            // reports success. A handler may be called more than once per page instance.
+            // Fires on every disappearance, not just Cancel. A disappearance while the page stays
+            // below another page on the stack is ignored, and the handler is called once per page instance.
+            var stack = Navigation.NavigationStack;
+            if (_isCompletionReported || (stack.Contains(this) && stack[stack.Count - 1] != this))
+                return;
+
+            _isCompletionReported = true;
             OnCreditCardCompleted(!_isCancelled);
         }
 
