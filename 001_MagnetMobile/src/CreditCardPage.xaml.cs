@@ -230,7 +230,8 @@ namespace Magnet.Mobile
                     return false;
                 }
 
-                if (string.IsNullOrWhiteSpace(ExpireMonthEntry.Text) || string.IsNullOrWhiteSpace(ExpireYearEntry.Text))
+                if (string.IsNullOrWhiteSpace(ExpireMonthEntry.Text) || string.IsNullOrWhiteSpace(ExpireYearEntry.Text)
+                    || !int.TryParse(ExpireMonthEntry.Text, out _) || !int.TryParse(ExpireYearEntry.Text, out _))
                 {
                     _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.EXPIRE_DATE)), Lang.Get(LangKey.OK));
                     return false;
@@ -494,6 +495,11 @@ namespace Magnet.Mobile
                     {
                         // After a delete the list is fetched again and UpdateViewControls rebuilds
                         // the rows. It also picks the tab again from the new count.
+                        if (_customerCreditCard != null && _deleteCustomerCreditCard != null && _customerCreditCard.ID == _deleteCustomerCreditCard.ID)
+                        {
+                            _customerCreditCard = null;
+                            _savedCardCheckBox = null;
+                        }
                         LoadCreditCards();
                     }
                     else

@@ -143,7 +143,8 @@ namespace Magnet.Mobile.Tests
             s.Reorder();
             s.ByCard();
             var refused = s.NewCard("4000000000000002");
-            var paid = s.Do("tap OK", "type CardNumberEntry 5555555555554444", "tap PayButton", "wait");
+            var slashed = s.Do("tap OK", "type ExpireMonthEntry 08/29", "tap PayButton");
+            var paid = s.Do("tap OK", "type ExpireMonthEntry 08", "type CardNumberEntry 5555555555554444", "tap PayButton", "wait");
             s.Do("tap DoneButton", "tap Yes", "wait");
             s.Reorder();
             var cards = s.ByCard();
@@ -152,6 +153,7 @@ namespace Magnet.Mobile.Tests
             var run = s.Run(backend);
 
             Assert.Contains("\"The credit card payment failed.\"", run.Screens[refused]);
+            Assert.Contains("\"Expiry Date is required.\"", run.Screens[slashed]);
             Assert.Contains("CheckoutCompletedPage", run.Screens[paid]);
             Assert.Contains("\"Visa **** 1111\"", run.Screens[cards]);
             Assert.Contains("\"MasterCard **** 4444\"", run.Screens[cards]);
