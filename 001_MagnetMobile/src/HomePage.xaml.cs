@@ -114,7 +114,7 @@ namespace Magnet.Mobile
             {
                 Command = new Command(() =>
                 {
-                    Navigation.PushAsync(Container.Resolve<LocationSearchPage>(new ParameterOverride("navigateScreen", NavigateScreen.Contact), new ParameterOverride("category", new InjectionParameter(null)), new ParameterOverride("product", new InjectionParameter(null))));
+                    Navigation.PushAsync(Container.Resolve<LocationSearchPage>(new ParameterOverride("navigateScreen", NavigateScreen.Contact), new ParameterOverride("category", new InjectionParameter<CategoryDTO>(null)), new ParameterOverride("product", new InjectionParameter<ProductDTO>(null))));
                 })
             });
 
