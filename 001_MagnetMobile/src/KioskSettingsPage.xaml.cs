@@ -155,6 +155,7 @@ namespace Magnet.Mobile
                 // Any table chosen for the previous restaurant is dropped before the new
                 // restaurant's tables are requested.
                 _tables = null;
+                TablePicker.ItemsSource = null;
                 _selectedTable = null;
                 TableNameLabel.Text = string.Empty;
                 LoadTables();
@@ -209,9 +210,14 @@ namespace Magnet.Mobile
         {
             if (FieldsAreValid())
             {
-                // Convert.ToInt32 throws on text that is not a whole number or is out of Int32
-                // range; FieldsAreValid only rejects blank text.
-                int companyID = Convert.ToInt32(CodeEntry.Text);
+                // Text that is not a whole number or is out of Int32 range is rejected here;
+                // FieldsAreValid only rejects blank text.
+                int companyID;
+                if (!int.TryParse(CodeEntry.Text, out companyID))
+                {
+                    _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.CODE)), Lang.Get(LangKey.OK));
+                    return;
+                }
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                 _shopService.GetCompanyPreview(companyID, HandleGetCompanyPreviewCompleted);
             }
@@ -251,6 +257,7 @@ namespace Magnet.Mobile
                 }
                 else
                 {
+                    MainLayout.IsVisible = true;
                     _shopService.ShowErrorMessage(this, response.Data);
                 }
             });
@@ -349,6 +356,7 @@ namespace Magnet.Mobile
                 // Clearing the items keeps stale restaurant names from remaining selectable after
                 // the code changes.
                 RestaurantPicker.ItemsSource = null;
+                TablePicker.ItemsSource = null;
                 TablesView.IsVisible = false;
             }
         }
