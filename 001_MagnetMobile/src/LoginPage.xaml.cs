@@ -16,6 +16,7 @@ namespace Magnet.Mobile
         Services.CompanyService _companyService;
         Services.IUserService _userService;
         Services.ISessionService _sessionService;
+        bool _loginInProgress;
 
         public LoginPage(IWaitingDialog waitingDialog, IMessageDialog messageDialog, Services.ShopService shopService, Services.CompanyService companyService, Services.IUserService userService, Services.ISessionService sessionService)
         {
@@ -49,8 +50,8 @@ namespace Magnet.Mobile
             //Login button
             LoginButton.Text = Lang.Get(LangKey.LOGIN_ACTION);
 
-            // Each tap starts a new login; the button stays enabled, so repeated taps can send
-            // more than one request while the waiting dialog is up.
+            // Each tap starts a new login unless one is already in progress; the button stays
+            // enabled while the waiting dialog is up.
             LoginButton.Clicked += (d, e) => Login();
 
             //Lost Password
@@ -64,8 +65,10 @@ namespace Magnet.Mobile
 
         void Login()
         {
-            if (FieldsAreValid())
+            if (!_loginInProgress && FieldsAreValid())
             {
+                _loginInProgress = true;
+
                 // Shown before the request and hidden only in the completion handler, so every
                 // path through Login must reach HandleLoginCompleted.
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
@@ -115,6 +118,8 @@ namespace Magnet.Mobile
             Device.BeginInvokeOnMainThread(() =>
             {
                 _waitingDialog.Hide();
+
+                _loginInProgress = false;
 
                 // Success needs all three: a completed transport, a body, and ErrorCode 0;
                 // anything else falls through to the error message, including a null Data.
