@@ -40,8 +40,8 @@ namespace Magnet.Mobile
             double dist = Math.Sin(coordinate1.Latitude.ToRadian()) * Math.Sin(coordinate2.Latitude.ToRadian()) + Math.Cos(coordinate1.Latitude.ToRadian()) * Math.Cos(coordinate2.Latitude.ToRadian()) * Math.Cos(theta.ToRadian());
                 
             // Rounding can push the argument just past 1 for identical or near-identical points,
-            // and Acos then returns NaN.
-            dist = Math.Acos(dist);
+            // so it is kept within [-1, 1] before Acos.
+            dist = Math.Acos(Math.Max(-1.0, Math.Min(1.0, dist)));
 
             dist = dist.ToDegree();
 
