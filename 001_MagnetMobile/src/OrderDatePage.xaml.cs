@@ -80,7 +80,7 @@ namespace Magnet.Mobile
             });
 
             // Preselection order: a saved date wins over ASAP; without one, ASAP is chosen only
-            // when enabled, otherwise the future option is forced on even if ASAP rows are hidden.
+            // when enabled and with capacity, otherwise the future option is forced on.
             if (_futureOrderDate.HasValue)
             {
                 FutureOrderSelected();
@@ -96,16 +96,17 @@ namespace Magnet.Mobile
                 FutureOrderDatePicker.SelectedItem = futureOrderDate.SingleOrDefault();
 
                 // If the saved date is no longer among FutureOrderDates, SingleOrDefault returns
-                // null here and the Times access throws. Time matching is exact, so a saved time
+                // null here and the time is left unset. Time matching is exact, so a saved time
                 // absent from the list leaves the time unset.
-                FutureOrderTimePicker.SelectedItem =
-                    (from x in futureOrderDate.SingleOrDefault().Times
-                     where x == _futureOrderDate.Value.TimeOfDay
-                     select x).SingleOrDefault();
+                if (futureOrderDate.SingleOrDefault() != null)
+                    FutureOrderTimePicker.SelectedItem =
+                        (from x in futureOrderDate.SingleOrDefault().Times
+                         where x == _futureOrderDate.Value.TimeOfDay
+                         select x).SingleOrDefault();
             }
             else
             {
-                if (_checkoutOrderDate.IsAsapEnabled)
+                if (_checkoutOrderDate.IsAsapEnabled && _checkoutOrderDate.IsAsapHasCapacity)
                     AsapSelected();
                 else
                     FutureOrderSelected();
