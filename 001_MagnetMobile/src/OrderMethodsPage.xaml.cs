@@ -93,11 +93,17 @@ namespace Magnet.Mobile
                 else if (_sessionService.LastOrderMethod != orderMethod.OrderMethod && CartService.LAST_CART_ITEM_COUNT == 0)
                 {
                     // With an empty cart the existing cart is kept and only its method is changed
-                    // on the server; the session value is set before the call, so it already holds
-                    // the new method if the request fails.
+                    // on the server; the session value is set before the call and restored to the
+                    // previous method if the request fails.
+                    var previousOrderMethod = _sessionService.LastOrderMethod;
                     _sessionService.LastOrderMethod = orderMethod.OrderMethod;
                     _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
-                    _shopService.ChangeOrderMethod(_sessionService.LastCartRestaurant.ID, _sessionService.LastOrderMethod, HandleChangeOrderMethodComplated);
+                    _shopService.ChangeOrderMethod(_sessionService.LastCartRestaurant.ID, _sessionService.LastOrderMethod, response =>
+                    {
+                        if (response.ResponseStatus != RestResponseStatus.Completed || response.Data == null || response.Data.ErrorCode != 0)
+                            Device.BeginInvokeOnMainThread(() => _sessionService.LastOrderMethod = previousOrderMethod);
+                        HandleChangeOrderMethodComplated(response);
+                    });
                 }
                 else
                 {
