@@ -19,6 +19,7 @@ namespace Magnet.Mobile
         private ISessionService _sessionService;
         private PlaceDTO _place;
         private bool _isLoadingAddress;
+        private bool _isAddressSearchPending;
         private string _address;
         private decimal _latitude;
         private decimal _longitude;
@@ -79,9 +80,13 @@ namespace Magnet.Mobile
 
         private void SearchAddress()
         {
-            // Only one lookup runs at a time; a camera stop during a lookup is skipped, not
-            // queued.
-            if (!_isLoadingAddress)
+            // Only one lookup runs at a time; a camera stop during a lookup is remembered and
+            // looked up once the running lookup completes.
+            if (_isLoadingAddress)
+            {
+                _isAddressSearchPending = true;
+            }
+            else
             {
                 _isLoadingAddress = true;
 
@@ -111,6 +116,12 @@ namespace Magnet.Mobile
                     _address = response.Data.Data;
 
                     AddressInformationLabel.Text = _address;
+                }
+
+                if (_isAddressSearchPending)
+                {
+                    _isAddressSearchPending = false;
+                    SearchAddress();
                 }
 
             });
