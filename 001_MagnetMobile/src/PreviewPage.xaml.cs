@@ -79,16 +79,28 @@ namespace Magnet.Mobile
             else if (CodeEntry.Text.StartsWith("999"))
             {
                 // The "999" prefix only selects the staging server and is stripped before parsing,
-                // so "999123" requests code 123; a bare "999" leaves an empty string and
-                // Convert.ToInt32 throws.
-                code = Convert.ToInt32(CodeEntry.Text.Substring(3, CodeEntry.Text.Length - 3));
+                // so "999123" requests code 123; a bare "999" or non-digit remainder is rejected
+                // with a warning.
+                if (!int.TryParse(CodeEntry.Text.Substring(3, CodeEntry.Text.Length - 3), out code))
+                {
+                    _messageDialog.Show(Get(LangKey.WARNING),
+                        string.Format(Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Get(LangKey.CODE)),
+                        Get(LangKey.OK));
+                    return;
+                }
                 ShopService.REST_API_BASE_URL = "https://api.stage.shop.example/v1/";
             }
             else
             {
-                // The entry is only checked for blank text; non-digit or over-range input makes
-                // Convert.ToInt32 throw.
-                code = Convert.ToInt32(CodeEntry.Text);
+                // The entry is only checked for blank text; non-digit or over-range input is
+                // rejected with a warning.
+                if (!int.TryParse(CodeEntry.Text, out code))
+                {
+                    _messageDialog.Show(Get(LangKey.WARNING),
+                        string.Format(Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Get(LangKey.CODE)),
+                        Get(LangKey.OK));
+                    return;
+                }
                 ShopService.REST_API_BASE_URL = "https://api.shop.example/v1/";
             }
 
