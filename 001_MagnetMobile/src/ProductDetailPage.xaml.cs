@@ -312,20 +312,20 @@ namespace Magnet.Mobile
                     {
                         Type = ProductOptionItemType.ChildProductOption,
                         ParentProductOptionID = _optionValueProduct.Item1.ProductOption.ID,
-                        ProductSizeID = productSize.ID,
+                        ProductSizeID = _optionValueProduct.Item1.ProductSizeID,
                         ProductOption = x,
                         SelectedOptionValues = new List<int>()
                     });
                 });
             }
 
-            foreach (var option in productDetail.Options)
+            foreach (var option in productDetail.Options ?? new List<ProductOptionDTO>())
             {
                 optionValueProductOptions.Add(new ProductOptionItemDTO
                 {
                     Type = ProductOptionItemType.ChildProductOption,
                     ParentProductOptionID = _optionValueProduct.Item1.ProductOption.ID,
-                    ProductSizeID = null,
+                    ProductSizeID = _optionValueProduct.Item1.ProductSizeID,
                     ProductOption = option,
                     SelectedOptionValues = new List<int>()
                 });
@@ -454,12 +454,14 @@ namespace Magnet.Mobile
             cartItems.Add(cartItem);
 
             var parentProductOptionIDs = _productOptions.Where(x => x.ParentProductOptionID != null).Select(x => x.ParentProductOptionID.Value).Distinct();
-            // Each distinct parent option becomes one extra cart item, one per sub-product chosen
-            // through a single-select value. Single assumes option IDs are unique in the list, and
-            // SelectedOptionValues[0] assumes the parent has exactly one value picked.
+            // Each distinct parent option shown for the selected size becomes one extra cart item,
+            // one per sub-product chosen through a single-select value. Single assumes option IDs are
+            // unique in the list, and SelectedOptionValues[0] assumes the parent has exactly one value picked.
             foreach (var parentProductOptionID in parentProductOptionIDs)
             {
                 var parentProductOption = _productOptions.Single(x => x.ProductOption.ID == parentProductOptionID);
+                if (parentProductOption.ProductSizeID != null && parentProductOption.ProductSizeID != productSizeID)
+                    continue;
                 var parentProductValue = parentProductOption.ProductOption.Values.Single(x => x.ID == parentProductOption.SelectedOptionValues[0]);
                 var childCartItem = new AddToCartCartItemDTO
                 {

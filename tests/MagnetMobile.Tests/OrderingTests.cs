@@ -228,13 +228,15 @@ namespace Magnet.Mobile.Tests
             using var backend = new Backend();
             var s = new Script();
             s.Menu();
-            var drink = s.Do("tap \"Burger Menu\"", "wait", "pick Doneness 1", "pick Drink 1", "wait", "tap AddToCartButton");
+            var sized = s.Do("tap \"Burger Menu\"", "wait", "pick Doneness 1", "pick Drink 0", "wait", "tap AddToCartButton");
+            var drink = s.Do("tap OK", "pick Drink 1", "wait", "tap AddToCartButton");
             var cart = s.Do("tap OK", "pick Ice 1", "tap AddToCartButton", "wait", "tap 1", "wait");
             var child = s.Do("tap \"Cola (Large)\"");
             var fewer = s.Do("tap \"Burger Menu\"", "tap \"Decrease Quantity\"", "wait");
             var more = s.Do("tap OK", "tap \"Burger Menu\"", "tap \"Increase Quantity\"", "wait");
             var run = s.Run(backend);
 
+            Assert.Contains("Please select Serve.", run.Screens[sized]);
             Assert.Contains("Please select Ice.", run.Screens[drink]);
             Assert.Contains("\"Well done, Large Cola\"", run.Screens[cart]);
             Assert.Contains("\"No ice\"", run.Screens[cart]);
