@@ -168,7 +168,7 @@ namespace Magnet.Mobile.Services
                 // every access, so switching the preview takes effect at once.
                 if (_sessionService.CompanyPreview != null)
                 {
-                    _companyID = _sessionService.CompanyPreview.ID;
+                    return _sessionService.CompanyPreview.ID;
                 }
                 else if (!_companyID.HasValue)
                 {
