@@ -467,7 +467,7 @@ namespace Magnet.Mobile
             {
                 _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.ERROR_MIN_LENGTH), "3"), Lang.Get(LangKey.OK));
             }
-            else
+            else if (_menu != null)
             {
                 UpdateSingleMenu(SearchEntry.Text);
             }
@@ -479,7 +479,10 @@ namespace Magnet.Mobile
 
             // Clearing the search restores the full menu and resets the category selection to the
             // first one.
-            UpdateSingleMenu(null);
+            if (_menu != null)
+            {
+                UpdateSingleMenu(null);
+            }
         }
 
         void HandleCreateCartComplated(RestResponse<BaseResponse<string>> response)
