@@ -128,6 +128,7 @@ namespace Magnet.Mobile.Droid
     {
         private bool _hasImage;
         private WebImageView _categoryWebImageView;
+        private ViewGroup.LayoutParams _imageLayoutParams;
         private TextView _titleTextView;
 
         public string Title
@@ -140,11 +141,14 @@ namespace Magnet.Mobile.Droid
             get { return _hasImage; }
             set
             {
-                // Setting true does not bring the view back after a recycled false hid it. Once a
-                // row has been bound without an image, it stays hidden.
+                // Setting true brings the view back with its inflated layout after a recycled false
+                // hid it.
                 if (value)
                 {
                     _hasImage = true;
+                    if (_imageLayoutParams != null)
+                        _categoryWebImageView.LayoutParameters = _imageLayoutParams;
+                    _categoryWebImageView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
@@ -162,6 +166,7 @@ namespace Magnet.Mobile.Droid
             : base(view)
         {
             _categoryWebImageView = view.FindViewById<WebImageView>(((Activity)view.Context).GetId("CategoryListCellCategoryWebImageView"));
+            _imageLayoutParams = _categoryWebImageView.LayoutParameters;
             _titleTextView = view.FindViewById<TextView>(((Activity)view.Context).GetId("CategoryListCellTitleTextView"));
 
             // Position is read at click time, so the click reports the row the holder is bound to
