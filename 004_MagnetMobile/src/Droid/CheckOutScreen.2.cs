@@ -172,12 +172,12 @@ namespace Magnet.Mobile.Droid
 		}
 
 		/// <summary>
-		/// Checks only the field that the current delivery type requires, showing a message for the
-		/// first missing one.
+		/// Checks the payment method, which every order needs, and the field that the current
+		/// delivery type requires, showing a message for the first missing one.
 		/// </summary>
 		protected bool FieldsAreValid ()
 		{
-			if (_deliveryType == DeliveryType.Delivery && _paymentMethod == null) {
+			if (_paymentMethod == null) {
 				_messageDialog.Show (this, Lang.Get (LangKey.Validation), String.Format (Lang.Get (LangKey.FieldRequired), Lang.Get (LangKey.PaymentMethod)), Lang.Get (LangKey.OK));
 				return false;
 			}
