@@ -189,6 +189,11 @@ namespace Magnet.Mobile.Droid
 		{
 			this._isInFront = true;
 			base.OnResume();
+
+			if (this._orderStatusCheckTimer == null && this._checkoutResponse.OrderStatusCheck && (this._orderStatus == null || this._orderStatus.Status == OrderStatus.Pending))
+			{
+				this._orderStatusCheckTimer = new Timer(this.HandleTimerCallback, null, TimeSpan.FromSeconds(10), TimeSpan.FromSeconds(10));
+			}
 		}
 
         /// <summary>
@@ -296,7 +301,7 @@ namespace Magnet.Mobile.Droid
 		private void HandleTimerCallback(Object state)
 		{
 			// Polling stops once the screen leaves the front; the timer is disposed here and is
-			// not recreated when the screen resumes.
+			// recreated when the screen resumes.
 			if (this._isInFront)
 			{
 				// Skips a tick while a request is still outstanding, so a reply slower than ten
