@@ -254,10 +254,6 @@ namespace Magnet.Mobile.Droid
             ArrayAdapter pmAdapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, new[] { Lang.Get(LangKey.REQUIRED) });
             pmAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             _paymentMethodSpinner.Adapter = pmAdapter;
-            if (_paymentMethod != null)
-            {
-                UpdatePaymentMethod();
-            }
 
             _rewardPointLinearLayout = FindViewById<LinearLayout>(Resource.Id.CheckoutScreenRewardPointLinearLayout);
             _pointsTextView = FindViewById<TextView>(Resource.Id.CheckoutScreenPointsTextView);
@@ -267,6 +263,10 @@ namespace Magnet.Mobile.Droid
             _usePointsToggleButton.Click += delegate {
                 LoadCheckout();
             };
+            if (_paymentMethod != null)
+            {
+                UpdatePaymentMethod();
+            }
             _usePointsTextView = FindViewById<TextView>(Resource.Id.CheckoutScreenUsePointsTextView);
 
             // Payment and points apply only to delivery and pickup. Eat-in and table orders hide
@@ -535,14 +535,14 @@ namespace Magnet.Mobile.Droid
                     {
                         // Reaching this point without a payment method is possible for eat-in and
                         // table orders. Validation requires a method only for delivery and pickup,
-                        // so this line would throw if such an order came back unpaid.
-                        if (_paymentMethod.PaymentMethodType == PaymentMethodType.External)
+                        // so such an order that comes back unpaid is treated as an error below.
+                        if (_paymentMethod?.PaymentMethodType == PaymentMethodType.External)
                         {
                             Intent intent = new Intent(this, typeof(RedirectPaymentScreen));
                             intent.PutExtra("checkoutResponse", _jsonHelper.SerializeObject(response.Data));
                             StartActivityForResult(intent, RedirectPaymentScreen.RedirectPaymentResultCode);
                         }
-                        else if (_paymentMethod.PaymentMethodType == PaymentMethodType.CreditCard)
+                        else if (_paymentMethod?.PaymentMethodType == PaymentMethodType.CreditCard)
                         {
                             Intent intent = new Intent(this, typeof(CreditCardScreen));
                             // The total is sent with the invariant culture so the card screen can
