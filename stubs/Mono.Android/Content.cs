@@ -60,8 +60,10 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionCall = "android.intent.action.CALL";
+        public const string ActionDial = "android.intent.action.DIAL";
         public const string ActionSend = "android.intent.action.SEND";
         const string ActionChooser = "android.intent.action.CHOOSER";
+        public const string ExtraEmail = "android.intent.extra.EMAIL";
 
         public Intent() { }
 
@@ -100,6 +102,7 @@ namespace Android.Content
         public Intent PutExtra(string name, int value) { Extras.PutInt(name, value); return this; }
         public Intent PutExtra(string name, bool value) { Extras.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, sbyte value) { Extras.PutByte(name, value); return this; }
+        public Intent PutExtra(string name, string[] value) { Extras.Put(name, value); return this; }
 
         public string GetStringExtra(string name) => Extras.GetString(name);
         public int GetIntExtra(string name, int defaultValue) => Extras.GetInt(name, defaultValue);

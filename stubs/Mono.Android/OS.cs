@@ -13,6 +13,7 @@ namespace Android.OS
         readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
         internal T Get<T>(string key, T defaultValue) => _values.TryGetValue(key, out var value) && value is T typed ? typed : defaultValue;
+        internal void Put(string key, object value) => _values[key] = value;
 
         public bool ContainsKey(string key) => _values.ContainsKey(key);
 
@@ -93,6 +94,7 @@ namespace Android
         {
             public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+            public const string CallPhone = "android.permission.CALL_PHONE";
         }
     }
 }

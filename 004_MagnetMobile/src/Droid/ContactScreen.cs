@@ -160,6 +160,7 @@ namespace Magnet.Mobile.Droid
                 // mail app.
                 Intent emailIntent = new Intent(Intent.ActionSend, Android.Net.Uri.FromParts("mailto", SessionService.LastCartRestaurant.Email, null));
                 emailIntent.SetType("text/plain");
+                emailIntent.PutExtra(Intent.ExtraEmail, new string[] { SessionService.LastCartRestaurant.Email });
                 var chooserIntent = Intent.CreateChooser(emailIntent, Lang.Get(LangKey.SEND_EMAIL));
                 StartActivity(chooserIntent);
             };
@@ -176,7 +177,7 @@ namespace Magnet.Mobile.Droid
                                        Lang.Get(LangKey.NO), () =>
                     {
                         var url = Android.Net.Uri.Parse(string.Format("tel:{0}", SessionService.LastCartRestaurant.Phone));
-                        var intent = new Intent(Intent.ActionCall);
+                        var intent = new Intent((int)Build.VERSION.SdkInt < 23 || CheckSelfPermission(Manifest.Permission.CallPhone) == Permission.Granted ? Intent.ActionCall : Intent.ActionDial);
                         intent.SetData(url);
                         StartActivity(intent);
                     }, null);
