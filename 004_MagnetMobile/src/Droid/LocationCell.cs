@@ -62,12 +62,12 @@ namespace Magnet.Mobile.Droid
                     // Any status other than Open shows the closed drawable, and the view's context
                     // must be an Activity for the cast to succeed.
                     _deliveryStatusTextView.SetBackgroundResource(((Activity)this.View.Context).GetDrawableId(deliveryOrderMethod.Status == OrderMethodStatus.Open ? "open" : "closed"));
+                    _deliveryStatusTextView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
-                    // Visibility is only ever set to Gone here, never back to Visible, so a reused
-                    // cell whose earlier data hid a badge keeps it hidden even when the new data
-                    // has that method.
+                    // Visibility is set to Gone here and back to Visible above, so a reused
+                    // cell shows each badge according to its current data.
                     _deliveryStatusTextView.Visibility = ViewStates.Gone;
                 }
 
@@ -75,6 +75,7 @@ namespace Magnet.Mobile.Droid
                 if (pickupOrderMethod != null)
                 {
                     _pickupStatusTextView.SetBackgroundResource(((Activity)this.View.Context).GetDrawableId(pickupOrderMethod.Status == OrderMethodStatus.Open ? "open" : "closed"));
+                    _pickupStatusTextView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
@@ -85,6 +86,7 @@ namespace Magnet.Mobile.Droid
                 if (eatInOrderMethod != null)
                 {
                     _eatInStatusTextView.SetBackgroundResource(((Activity)this.View.Context).GetDrawableId(eatInOrderMethod.Status == OrderMethodStatus.Open ? "open" : "closed"));
+                    _eatInStatusTextView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
@@ -98,6 +100,7 @@ namespace Magnet.Mobile.Droid
                 if (tableOrderOrderMethod != null)
                 {
                     _tableOrderStatusTextView.SetBackgroundResource(((Activity)this.View.Context).GetDrawableId(tableOrderOrderMethod.Status == OrderMethodStatus.Open ? "open" : "closed"));
+                    _tableOrderStatusTextView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
