@@ -97,9 +97,12 @@ namespace Magnet.Mobile.Droid
         protected override void OnResume()
         {
             base.OnResume();
-            _waitingDialog.Show(this, Lang.Get(LangKey.MessagePleaseWait));
+            if (_payPalWebView.Url == null)
+            {
+                _waitingDialog.Show(this, Lang.Get(LangKey.MessagePleaseWait));
 
-            _payPalWebView.LoadUrl(string.Format(PAYPAL_CREATE_PAYMENT_URL, _checkoutResponse.OrderID));
+                _payPalWebView.LoadUrl(string.Format(PAYPAL_CREATE_PAYMENT_URL, _checkoutResponse.OrderID));
+            }
         }
 
         protected void FinishWithResult()
