@@ -21,6 +21,8 @@ namespace Magnet.Mobile.Droid
         private TextView _subTitleTextView;
         private TextView _priceTextView;
         private WebImageView _productWebImageView;
+        private ViewGroup.LayoutParams _titleLayoutParams;
+        private ViewGroup.LayoutParams _imageLayoutParams;
         private CompanyService _companyService;
 
         public string Title
@@ -33,10 +35,12 @@ namespace Magnet.Mobile.Droid
             set
             {
                 // An empty subtitle hides the view and stretches the title to fill. A non-empty
-                // value does not undo this on a recycled holder.
+                // value shows it again and gives the title back its inflated layout.
                 if (!string.IsNullOrEmpty(value))
                 {
                     _subTitleTextView.Text = value;
+                    _subTitleTextView.Visibility = ViewStates.Visible;
+                    _titleTextView.LayoutParameters = _titleLayoutParams;
                 }
                 else
                 {
@@ -63,12 +67,13 @@ namespace Magnet.Mobile.Droid
                 if (value && _companyService.ShowProductListImage)
                 {
                     _hasImage = true;
+                    _productWebImageView.LayoutParameters = _imageLayoutParams;
+                    _productWebImageView.Visibility = ViewStates.Visible;
                 }
                 else
                 {
                     _hasImage = false;
-                    // These sizes are raw pixels, not dp, and they stay applied once the holder is
-                    // reused.
+                    // These sizes are raw pixels, not dp, until an image shows again.
                     Android.Widget.RelativeLayout.LayoutParams lp = new Android.Widget.RelativeLayout.LayoutParams(55, 45);
                     lp.SetMargins(0, 0, 0, 0);
                     _productWebImageView.LayoutParameters = lp;
@@ -86,6 +91,8 @@ namespace Magnet.Mobile.Droid
             _subTitleTextView = view.FindViewById<TextView>(((Activity)view.Context).GetId("ProductListCellSubtitleTextView"));
             _priceTextView = view.FindViewById<TextView>(((Activity)view.Context).GetId("ProductListCellPriceTextView"));
             _productWebImageView = view.FindViewById<WebImageView>(((Activity)view.Context).GetId("ProductListCellProductWebImageView"));
+            _titleLayoutParams = _titleTextView.LayoutParameters;
+            _imageLayoutParams = _productWebImageView.LayoutParameters;
 
             view.Click += (sender, e) => listener(Position);
         }
