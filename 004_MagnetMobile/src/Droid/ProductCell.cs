@@ -17,6 +17,8 @@ namespace Magnet.Mobile.Droid
         private TextView _subTitleTextView;
         private TextView _priceTextView;
         private WebImageView _productWebImageView;
+        private ViewGroup.LayoutParams _titleLayoutParams;
+        private ViewGroup.LayoutParams _imageLayoutParams;
 
         private CompanyService _companyService;
 
@@ -45,11 +47,15 @@ namespace Magnet.Mobile.Droid
 			set
 			{
 				// An empty or null subtitle hides the subtitle view and lets the title fill the
-				// whole row; a later non-empty value sets text but does not make it visible again.
+				// whole row; a later non-empty value shows it again and restores the title layout.
 				if (!string.IsNullOrEmpty (value)) {
 					_subTitleTextView.Text						= value;
+					_subTitleTextView.Visibility				= ViewStates.Visible;
+					if (_titleLayoutParams != null)
+						_titleTextView.LayoutParameters			= _titleLayoutParams;
 				}
 				else {
+					_titleLayoutParams							= _titleLayoutParams ?? _titleTextView.LayoutParameters;
 					_subTitleTextView.Visibility				= ViewStates.Gone;
 					var lp										= new LinearLayout.LayoutParams (LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.MatchParent);
 					_titleTextView.LayoutParameters				= lp;
@@ -74,10 +80,14 @@ namespace Magnet.Mobile.Droid
                 if (value == true && _companyService.ShowProductListImage)
 				{
 					_hasImage = true;
+					if (_imageLayoutParams != null)
+						_productWebImageView.LayoutParameters = _imageLayoutParams;
+					_productWebImageView.Visibility = ViewStates.Visible;
 				}
 				else
 				{
                     _hasImage = false;
+                    _imageLayoutParams = _imageLayoutParams ?? _productWebImageView.LayoutParameters;
                     var lpr = new RelativeLayout.LayoutParams(55, 45);
                     lpr.SetMargins(0, 0, 0, 0);
                     _productWebImageView.LayoutParameters = lpr;
