@@ -40,6 +40,7 @@ namespace Magnet.Mobile.Droid
 		private CheckoutResponse _checkoutResponse;
 		private RedirectPaymentWebViewClient _webViewClient;
 		private WebView _mainWebView;
+		private bool _isRedirectUrlLoaded;
 
 		protected override void OnCreate (Bundle bundle)
 		{
@@ -87,10 +88,12 @@ namespace Magnet.Mobile.Droid
 		{
 			base.OnResume ();
 
-			_waitingDialog.Show (this, Lang.Get (LangKey.LOADING_PROCESS));
-			// Runs on every resume, so returning to this screen reloads the redirect URL from the
-			// start.
-			_mainWebView.LoadUrl(_checkoutResponse.RedirectPayment.RedirectUrl);
+			// Loads the redirect URL only once, so returning to this screen keeps the current page.
+			if (!_isRedirectUrlLoaded) {
+				_isRedirectUrlLoaded = true;
+				_waitingDialog.Show (this, Lang.Get (LangKey.LOADING_PROCESS));
+				_mainWebView.LoadUrl(_checkoutResponse.RedirectPayment.RedirectUrl);
+			}
 		}
 
 		protected void FinishWithResult ()
