@@ -72,7 +72,36 @@ namespace Magnet.Mobile.Droid
 		protected override void OnResume()
 		{
 			UpdateCustomerInfo();
+
+			if (_autoSlideTimer != null)
+			{
+				_autoSlideTimer.Start();
+			}
+
 			base.OnResume();
+		}
+
+		protected override void OnPause()
+		{
+			if (_autoSlideTimer != null)
+			{
+				_autoSlideTimer.Stop();
+			}
+
+			base.OnPause();
+		}
+
+		protected override void OnDestroy()
+		{
+			if (_autoSlideTimer != null)
+			{
+				_autoSlideTimer.Stop();
+				_autoSlideTimer.Elapsed -= OnAutoSlideTimerEvent;
+				_autoSlideTimer.Dispose();
+				_autoSlideTimer = null;
+			}
+
+			base.OnDestroy();
 		}
 
 		#endregion
