@@ -124,9 +124,9 @@ namespace Magnet.Mobile.Droid
                 var dialogInterface = (IDialogInterface)d;
                 dialogInterface.Dismiss();
 
-                // Only the first menu entry acts, and it deletes the address captured when the
+                // Only the delete entry acts, and it deletes the address captured when the
                 // menu was opened.
-                if (innerE.Which == 0)
+                if (innerE.Which == 1)
                 {
                     _waitingDialog.Show(this, Lang.Get(LangKey.DeleteUsAddressProcessingMessage));
                     _shopService.DeleteUsAddress(_userService.SessionToken, address.ID, HandleDeleteUsAddressCompleted);
