@@ -79,7 +79,8 @@ namespace Magnet.Mobile.Droid
 					{
 						((Activity)Context).RunOnUiThread(() =>
 						{
-							SetImageBitmap(imageBitmap);
+							if (Url == url)
+								SetImageBitmap(imageBitmap);
 						});
 					}
 				});
