@@ -132,8 +132,8 @@ namespace Square.OkHttp
     {
         readonly List<string> _pairs = new List<string>();
 
-        /// <summary>Name and value are taken as already form-encoded: '+' and %XX stay, anything unsafe is %-encoded.</summary>
-        public FormEncodingBuilder AddEncoded(string name, string value)
+        /// <summary>Name and value are taken as plain text: anything but letters, digits and "-._~*" is %-encoded.</summary>
+        public FormEncodingBuilder Add(string name, string value)
         {
             _pairs.Add(Encode(name) + "=" + Encode(value));
             return this;
@@ -144,15 +144,13 @@ namespace Square.OkHttp
         static string Encode(string text)
         {
             var result = new StringBuilder();
-            var bytes = Encoding.UTF8.GetBytes(text);
-            for (int i = 0; i < bytes.Length; i++)
+            foreach (byte b in Encoding.UTF8.GetBytes(text))
             {
-                char c = (char)bytes[i];
-                bool escaped = c == '%' && i + 2 < bytes.Length && Uri.IsHexDigit((char)bytes[i + 1]) && Uri.IsHexDigit((char)bytes[i + 2]);
-                if (char.IsAsciiLetterOrDigit(c) || "-._~*+".IndexOf(c) >= 0 || escaped)
+                char c = (char)b;
+                if (char.IsAsciiLetterOrDigit(c) || "-._~*".IndexOf(c) >= 0)
                     result.Append(c);
                 else
-                    result.Append('%').Append(bytes[i].ToString("X2"));
+                    result.Append('%').Append(b.ToString("X2"));
             }
             return result.ToString();
         }
@@ -177,5 +175,8 @@ namespace Square.OkHttp
         internal ResponseBody(string text) { _text = text; }
 
         public string String() => _text;
+
+        /// <summary>The body is held in memory, so there is no stream to release.</summary>
+        public void Close() { }
     }
 }

@@ -33,14 +33,14 @@ namespace Magnet.Mobile.Tests
         {
             using var backend = new Backend();
             var run = backend.Phone("wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap RegisterButton",
-                "type FullNameEntry John Smith", "type MobileEntry 2125550111", "type EmailEntry john@example.com", "type PasswordEntry pw1234",
+                "type FullNameEntry John Smith", "type MobileEntry 2125550111", "type EmailEntry john+food@example.com", "type PasswordEntry pw1234",
                 "type BirthDatePicker 1995-05-01", "tap TermsCheckBox", "tap PrivacyCheckBox", "tap EmailMarketingStackLayout",
                 "tap RegisterButton", "wait", "tap OK", "tap \"My Account\"", "wait");
 
             Assert.Contains("Your account has been activated.", run.Screens[^4]);
             Assert.Contains("Label FullNameLabel \"John Smith\"", run.Last);
             Assert.Contains("Label BirtDateLabel \"5/1/1995\"", run.Last);
-            var profile = Post(backend, "Account/Login", "companyID=1001&email=john@example.com&password=pw1234").GetProperty("Profile");
+            var profile = Post(backend, "Account/Login", "companyID=1001&email=john%2Bfood@example.com&password=pw1234").GetProperty("Profile");
             Assert.True(profile.GetProperty("IsEmailMarketingAllowed").GetBoolean());
             Assert.False(profile.GetProperty("IsSmsMarketingAllowed").GetBoolean());
         }

@@ -63,9 +63,8 @@ namespace Magnet.Mobile.Droid
                     var formEncodingBuilder = new FormEncodingBuilder();
                     foreach (var parameter in request.Parameters)
                     {                        
-                        // AddEncoded expects text that is already encoded, so keys and values go
-                        // through unchanged.
-                        formEncodingBuilder = formEncodingBuilder.AddEncoded(parameter.Key, parameter.Value != null ? parameter.Value.ToString() : string.Empty);    
+                        // Add encodes keys and values before they go into the body.
+                        formEncodingBuilder = formEncodingBuilder.Add(parameter.Key, parameter.Value != null ? parameter.Value.ToString() : string.Empty);    
                     }
                     okRequest = new Request.Builder().Url($"{(useSecure ? BaseSecureUrl : BaseUrl)}{request.Resource}").Post(formEncodingBuilder.Build());
                 }
@@ -139,6 +138,7 @@ namespace Magnet.Mobile.Droid
                         else
                         {
                             returningResponse.ResponseStatus = RestResponseStatus.Error;
+                            response.Body().Close();
                         }
                     }
                     catch
