@@ -39,7 +39,7 @@ namespace Android.OS
         }
     }
 
-    public enum BuildVersionCodes { M = 23, Oreo = 26, R = 30, Tiramisu = 33 }
+    public enum BuildVersionCodes { M = 23, Oreo = 26, R = 30, S = 31 }
 
     /// <summary>A window's token (View.WindowToken).</summary>
     public interface IBinder { }

@@ -37,9 +37,9 @@ namespace Magnet.Mobile.Services
         {
             var intent = new Intent(this, typeof(MainActivity));
             intent.AddFlags(ActivityFlags.ClearTop);
-            // Before API 33 the intent is one-shot and mutable. From API 33 it is immutable and
-            // can be used again.
-            PendingIntentFlags flags = Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu ? PendingIntentFlags.Immutable : PendingIntentFlags.OneShot;           
+            // Before API 31 the intent is one-shot and mutable. From API 31, which needs a
+            // mutability flag, it is immutable and can be used again.
+            PendingIntentFlags flags = Build.VERSION.SdkInt >= BuildVersionCodes.S ? PendingIntentFlags.Immutable : PendingIntentFlags.OneShot;
             var pendingIntent = PendingIntent.GetActivity(this, 0, intent, flags);
            
             BuildNotification(this, message, pendingIntent, withSound);
