@@ -445,4 +445,14 @@ namespace Android.Util
     {
         public AndroidRuntimeException(string message) : base(message) { }
     }
+
+    /// <summary>The system log: a message is written to the phone's error output.</summary>
+    public static class Log
+    {
+        public static int Error(string tag, string msg)
+        {
+            Console.Error.WriteLine("E/" + tag + ": " + msg);
+            return 0;
+        }
+    }
 }

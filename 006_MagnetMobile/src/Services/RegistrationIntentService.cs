@@ -52,7 +52,7 @@ namespace Magnet.Mobile.Services
 
                     InstanceID instanceID = InstanceID.GetInstance(this);
                     // Needs Company already loaded, because the sender ID comes from its
-                    // AndroidGcmProjectID. A null Company throws and the error is swallowed below.
+                    // AndroidGcmProjectID. A null Company throws and the error is logged below.
                     _deviceTokenString = instanceID.GetToken(_sessionService.Company.AndroidGcmProjectID, GoogleCloudMessaging.InstanceIdScope, null);
 
                     SendRegistrationToAppServer(_deviceTokenString);
@@ -61,8 +61,9 @@ namespace Magnet.Mobile.Services
                     SubscribeToTopics(_deviceTokenString, Topics);
                 }
             }
-            catch 
+            catch (Exception e)
             {
+                Log.Error("RegistrationIntentService", "Push registration failed: " + e);
             }
         }
 
