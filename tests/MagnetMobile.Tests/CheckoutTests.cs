@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Magnet.Mobile.Tests
 {
-    /// <summary>The jobs from the cart to the order (issue 8): checkout, payment, the completed order and past orders, driven from MainActivity.</summary>
+    /// <summary>The jobs from the cart to the order: checkout, payment, the completed order and past orders, driven from MainActivity.</summary>
     public class CheckoutTests
     {
         static readonly Dictionary<string, string> PreviewApp = new() { ["DEVICE_ASSETS"] = "stubs/AndroidDevice/assets/preview" };

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Magnet.Mobile.Tests
 {
-    /// <summary>The native version's jobs from the cart to the order (issue 17): checkout, payment and the completed order.</summary>
+    /// <summary>The native version's jobs from the cart to the order: checkout, payment and the completed order.</summary>
     public class NativeCheckoutTests
     {
         sealed class Script : PhoneScript

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Magnet.Mobile.Tests
 {
-    /// <summary>The jobs from a branch to the cart (issue 7), each driven on the phone from MainActivity.</summary>
+    /// <summary>The jobs from a branch to the cart, each driven on the phone from MainActivity.</summary>
     public class OrderingTests
     {
         const string Midtown = "Corner Kitchen Midtown", Williamsburg = "Corner Kitchen Williamsburg";
