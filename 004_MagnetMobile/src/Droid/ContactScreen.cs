@@ -76,7 +76,7 @@ namespace Magnet.Mobile.Droid
 
             // Below API level 23 permissions are granted at install, so the runtime check only
             // runs from 23 on.
-            if ((int)Build.VERSION.SdkInt < 23 || CheckSelfPermission(Manifest.Permission.AccessFineLocation) == Permission.Granted)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.M || CheckSelfPermission(Manifest.Permission.AccessFineLocation) == Permission.Granted)
             {
                 _googleMap.MyLocationEnabled = true;
             }
@@ -177,7 +177,7 @@ namespace Magnet.Mobile.Droid
                                        Lang.Get(LangKey.NO), () =>
                     {
                         var url = Android.Net.Uri.Parse(string.Format("tel:{0}", SessionService.LastCartRestaurant.Phone));
-                        var intent = new Intent((int)Build.VERSION.SdkInt < 23 || CheckSelfPermission(Manifest.Permission.CallPhone) == Permission.Granted ? Intent.ActionCall : Intent.ActionDial);
+                        var intent = new Intent(Build.VERSION.SdkInt < BuildVersionCodes.M || CheckSelfPermission(Manifest.Permission.CallPhone) == Permission.Granted ? Intent.ActionCall : Intent.ActionDial);
                         intent.SetData(url);
                         StartActivity(intent);
                     }, null);
