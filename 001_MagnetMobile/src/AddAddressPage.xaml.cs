@@ -73,7 +73,7 @@ namespace Magnet.Mobile
                 , new { Name = Lang.Get(LangKey.WORK) }
                 , new { Name = Lang.Get(LangKey.CAMPUS) }
             };
-#if FOREIGN_CODE // stores the index from 0 while DTO.AddressType counts from 1 (Home = 1), so a Home address was saved with no type; AddressTypePicker_SelectedIndexChanged in AddAddressPage.4.xaml.cs stores index + 1
+#if FOREIGN_CODE // stores the index from 0 while DTO.AddressType counts from 1 (Home = 1), so a Home address was saved with no type; AddressTypePicker_SelectedIndexChanged in AddAddressPage.Pickers.cs stores index + 1
             AddressTypePicker.SelectedIndexChanged += (sender, e) => {
                 // The picker index is stored as the address type, so the order of ItemsSource
                 // fixes the value sent: Home is 0, Work is 1, Campus is 2. Reordering the list
@@ -107,7 +107,7 @@ namespace Magnet.Mobile
             StateIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.StateProvince).IsVisible;
             StateIDLabel.Text = Lang.Get(LangKey.ADDRESS_STATE_PROVINCE);
             StateIDButton.Text = Lang.Get(LangKey.ADDRESS_STATE_PROVINCE);
-#if FOREIGN_CODE // opens StateProvinceListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; StateIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing StateProvincePage (a ContentPage) instead
+#if FOREIGN_CODE // opens StateProvinceListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; StateIDButton_Clicked in AddAddressPage.Pickers.cs pushes the existing StateProvincePage (a ContentPage) instead
             StateIDButton.Clicked += (sender, e) => {
                 try
                 {
@@ -133,7 +133,7 @@ namespace Magnet.Mobile
             CityIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.CityTown).IsVisible;
             CityIDLabel.Text = Lang.Get(LangKey.ADDRESS_CITY_TOWN);
             CityIDButton.Text = Lang.Get(LangKey.ADDRESS_CITY_TOWN);
-#if FOREIGN_CODE // opens CityTownListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; CityIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing CityTownPage (a ContentPage) instead
+#if FOREIGN_CODE // opens CityTownListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; CityIDButton_Clicked in AddAddressPage.Pickers.cs pushes the existing CityTownPage (a ContentPage) instead
             CityIDButton.Clicked += (sender, e) => {
                 try
                 {
@@ -158,7 +158,7 @@ namespace Magnet.Mobile
             DistrictIDFrame.IsVisible = _sessionService.Company.Country.AddressConfiguration.Single(i => i.FieldID == (byte)CountryAddressConfiguration.District).IsVisible;
             DistrictIDLabel.Text = Lang.Get(LangKey.ADDRESS_DISTRICT);
             DistrictIDButton.Text = Lang.Get(LangKey.ADDRESS_DISTRICT);
-#if FOREIGN_CODE // opens DistrictListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; DistrictIDButton_Clicked in AddAddressPage.4.xaml.cs pushes the existing DistrictPage (a ContentPage) instead
+#if FOREIGN_CODE // opens DistrictListPage, a popup page that exists nowhere, and calls ShowError, which exists nowhere; DistrictIDButton_Clicked in AddAddressPage.Pickers.cs pushes the existing DistrictPage (a ContentPage) instead
             DistrictIDButton.Clicked += (sender, e) => {
                 try
                 {

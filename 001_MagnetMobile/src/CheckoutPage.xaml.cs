@@ -96,7 +96,7 @@ namespace Magnet.Mobile
 			}
 			OrderDateLabel.Text = Lang.Get(LangKey.ORDER_DATE);
 			OrderDateButton.Text = Lang.Get(LangKey.PLEASE_SELECT);
-#if FOREIGN_CODE // OrderDatePage has no FutureOrderDate and takes the order dates through its constructor: OrderDateButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
+#if FOREIGN_CODE // OrderDatePage has no FutureOrderDate and takes the order dates through its constructor: OrderDateButton_Tapped (CheckoutPage.Handlers.cs) opens it with them
 			OrderDateButton.Clicked += (s, e) =>
 			{
 				var orderDatePage = Container.Resolve<OrderDatePage>();
@@ -112,7 +112,7 @@ namespace Magnet.Mobile
 
 			DeliveryOptionLabel.Text = Lang.Get(LangKey.DELIVERY_OPTIONS);
 			DeliveryOptionButton.Text = Lang.Get(LangKey.SELECT_DELIVERY_OPTION_TYPE);
-#if FOREIGN_CODE // DeliveryOptionTypePage is the existing DeliveryOptionPage, which has no AddressID and takes the options through its constructor: DeliveryOptionButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
+#if FOREIGN_CODE // DeliveryOptionTypePage is the existing DeliveryOptionPage, which has no AddressID and takes the options through its constructor: DeliveryOptionButton_Tapped (CheckoutPage.Handlers.cs) opens it with them
 			DeliveryOptionButton.Clicked += (s, e) =>
 			{
 				var deliveryOptionPage = Container.Resolve<DeliveryOptionTypePage>();
@@ -126,7 +126,7 @@ namespace Magnet.Mobile
 
 			PaymentMethodLabel.Text = Lang.Get(LangKey.PAYMENT_METHOD);
 			PaymentMethodButton.Text = Lang.Get(LangKey.PLEASE_SELECT);
-#if FOREIGN_CODE // PaymentMethodPage is the existing PaymentMethodsPage, which takes the methods through its constructor: PaymentMethodButton_Tapped (CheckoutPage.3.xaml.cs) opens it with them
+#if FOREIGN_CODE // PaymentMethodPage is the existing PaymentMethodsPage, which takes the methods through its constructor: PaymentMethodButton_Tapped (CheckoutPage.Handlers.cs) opens it with them
 			PaymentMethodButton.Clicked += (s, e) =>
 			{
 				var paymentMethodPage = Container.Resolve<PaymentMethodPage>();

@@ -56,7 +56,7 @@ namespace Magnet.Mobile
         }
 #endif
 
-#if FOREIGN_CODE // repeats LoadCheckout in CheckoutPage.2.xaml.cs (its one addition, showing MainFlexLayout, is in HandleGetCheckoutCompleted there); calls ShopService.LoadCheckoutAsync, which exists nowhere
+#if FOREIGN_CODE // repeats LoadCheckout in CheckoutPage.Order.cs (its one addition, showing MainFlexLayout, is in HandleGetCheckoutCompleted there); calls ShopService.LoadCheckoutAsync, which exists nowhere
         private async void LoadCheckout()
         {
             _waitingDialog.Show();
@@ -127,7 +127,7 @@ namespace Magnet.Mobile
         }
 #endif
 
-#if FOREIGN_CODE // async rewrite: calls _cart, Translator, ShowMessage, SetSenderEnabled, ShopService.CheckoutCartAsync and ErrorCode.None, which exist nowhere; Checkout in CheckoutPage.2.xaml.cs places the order and hands the reply to its payment step, built below as ContinueToPayment
+#if FOREIGN_CODE // async rewrite: calls _cart, Translator, ShowMessage, SetSenderEnabled, ShopService.CheckoutCartAsync and ErrorCode.None, which exist nowhere; Checkout in CheckoutPage.Order.cs places the order and hands the reply to its payment step, built below as ContinueToPayment
         private async void CheckoutButton_Tapped(object s, EventArgs e)
         {
             // A payment method is required only when there is something to pay; a cart whose total
@@ -151,7 +151,7 @@ namespace Magnet.Mobile
                 {                
                     _checkoutResponse = response.Data;
 #else
-        // The payment step of CheckoutButton_Tapped, run by HandleCheckoutCompleted (CheckoutPage.2.xaml.cs) once the order is placed.
+        // The payment step of CheckoutButton_Tapped, run by HandleCheckoutCompleted (CheckoutPage.Order.cs) once the order is placed.
         private async void ContinueToPayment(RestResponse<CheckoutResponse> response)
         {
 #endif
@@ -242,7 +242,7 @@ namespace Magnet.Mobile
         }
 #endif
 
-#if FOREIGN_CODE // repeats ApplyCouponCode in CheckoutPage.2.xaml.cs; calls SetSenderEnabled, _cart and ShopService.ApplyCouponAsync, which exist nowhere
+#if FOREIGN_CODE // repeats ApplyCouponCode in CheckoutPage.Order.cs; calls SetSenderEnabled, _cart and ShopService.ApplyCouponAsync, which exist nowhere
         private async void UseCouponButton_Tapped(object s, EventArgs e)
         {
             // An empty or whitespace-only code is ignored without calling the server.
@@ -269,7 +269,7 @@ namespace Magnet.Mobile
         }
 #endif
 
-#if FOREIGN_CODE // repeats RemoveCouponCode in CheckoutPage.2.xaml.cs; calls SetSenderEnabled, _cart and ShopService.RemoveCouponAsync, which exist nowhere
+#if FOREIGN_CODE // repeats RemoveCouponCode in CheckoutPage.Order.cs; calls SetSenderEnabled, _cart and ShopService.RemoveCouponAsync, which exist nowhere
         private async void RemoveCouponButton_Tapped(object s, EventArgs e)
         {
             // The button is disabled during the request to prevent a second removal call.

@@ -358,7 +358,7 @@ namespace Magnet.Mobile
 
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
-                    // The coupon changes the totals, so the checkout is loaded again (as CheckoutPage.3.xaml.cs does).
+                    // The coupon changes the totals, so the checkout is loaded again (as CheckoutPage.Handlers.cs does).
                     _checkout.Cart.CouponCode = response.Data.Data.CouponCode;
                     LoadCheckout();
                 }
@@ -405,7 +405,7 @@ namespace Magnet.Mobile
                     // kept, which is still null after a failed first load.
                     _checkout = response.Data.Data;
 
-                    // from LoadCheckout in CheckoutPage.3.xaml.cs: the form is shown once checkout data is loaded
+                    // from LoadCheckout in CheckoutPage.Handlers.cs: the form is shown once checkout data is loaded
                     MainFlexLayout.IsVisible = true;
                     UpdateViewControls();
                 }
@@ -424,10 +424,10 @@ namespace Magnet.Mobile
 
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
-                    // CheckoutResponse is itself the reply's body (as CheckoutPage.3.xaml.cs reads it)
+                    // CheckoutResponse is itself the reply's body (as CheckoutPage.Handlers.cs reads it)
                     _checkoutResponse = response.Data;
 
-                    // paid orders complete, unpaid ones go on to their payment page (CheckoutPage.3.xaml.cs)
+                    // paid orders complete, unpaid ones go on to their payment page (CheckoutPage.Handlers.cs)
                     ContinueToPayment(response);
                 }
                 else
