@@ -96,7 +96,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
-#if OLDER_DTO_COPY // RestaurantDistanceDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // RestaurantDistanceDTO is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Branch paired with its distance from the user, for sorting by nearest.
     /// </summary>
@@ -211,7 +211,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
-#if OLDER_DTO_COPY // WorkingHourDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // WorkingHourDTO is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Opening hours for one weekday. The hours are longs whose unit is set by the server, so a
     /// close time below the open time may mean past midnight.

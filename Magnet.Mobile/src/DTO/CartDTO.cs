@@ -40,7 +40,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
-#if OLDER_DTO_COPY // CartItemOptionDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CartItemOptionDTO is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Pairs a product option with the chosen value when adding to the cart; both IDs come from
     /// ProductOptionDTO and ProductOptionValueDTO.
@@ -65,7 +65,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // CartListResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CartListResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Full cart reply with totals. Every amount is computed by the server, and the client only
     /// displays them.
@@ -126,7 +126,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // CartResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CartResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Reply to a cart change; CartToken identifies the server-side cart in later calls.
     /// </summary>
@@ -175,7 +175,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
-#if OLDER_DTO_COPY // CheckoutResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CheckoutResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Checkout reply; OrderID and Points are only meaningful when ErrorCode is zero.
     /// </summary>
@@ -204,7 +204,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // ValidateDeliveryAddressResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // ValidateDeliveryAddressResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Delivery check. An address can be valid while the order is still below DeliveryMinAmount, so
     /// both flags must be checked.

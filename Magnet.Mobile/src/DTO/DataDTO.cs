@@ -2,7 +2,7 @@ using Magnet.Mobile.DTO;
 
 namespace Magnet.Mobile.DTO
 {
-#if OLDER_DTO_COPY // CategoryDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CategoryDTO is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Menu category with an optional image; Image can be null.
     /// </summary>
@@ -27,7 +27,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // CategoryImageDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CategoryImageDTO is built from Magnet.Mobile.DTO/src
     public class CategoryImageDTO
     {
         #region ctor
@@ -51,7 +51,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // CategoryListResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // CategoryListResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Category list reply, bundled with branch status so the menu can show whether ordering is
     /// possible.
@@ -167,7 +167,7 @@ namespace Magnet.Mobile.DTO
         #endregion
     }
 
-#if OLDER_DTO_COPY // ProductDetailResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // ProductDetailResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Product detail reply; ProductDetail is null on failure.
     /// </summary>
@@ -194,7 +194,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // ProductImageDTO is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // ProductImageDTO is built from Magnet.Mobile.DTO/src
     public class ProductImageDTO
     {
         #region ctor
@@ -215,7 +215,7 @@ namespace Magnet.Mobile.DTO
     }
 #endif
 
-#if OLDER_DTO_COPY // ProductListResponse is built from 003_MagnetMobileDTO/src
+#if OLDER_DTO_COPY // ProductListResponse is built from Magnet.Mobile.DTO/src
     /// <summary>
     /// Product list reply.
     /// </summary>
