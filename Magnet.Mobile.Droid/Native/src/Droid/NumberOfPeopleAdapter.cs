@@ -44,11 +44,11 @@ namespace Magnet.Mobile.Droid
             // Recycled rows are rebound in full, since the cell's text is overwritten on every
             // call.
             var cell = convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.number_of_people_cell, parent, false);
-            var mvx = new NumberOfPeopleCell(cell)
+            var numberOfPeopleCell = new NumberOfPeopleCell(cell)
             {
                 NumberOfPeople = string.Format(Lang.Get(LangKey.NUMBER_OF_PEOPLE_FORMAT), item)
             };
-            return mvx.View;
+            return numberOfPeopleCell.View;
         }
 
         public override int Count { get { return _numberOfPeople.Count; } }

@@ -40,11 +40,11 @@ namespace Magnet.Mobile.Droid
         {
             var item = _items[position];
             var cell = convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.restaurant_table_cell, parent, false);
-            var mvx = new RestaurantTableCell(cell)
+            var restaurantTableCell = new RestaurantTableCell(cell)
             {
                 Name = item.Name
             };
-            return mvx.View;
+            return restaurantTableCell.View;
         }
 
         public override int Count { get { return _items.Count; } }
