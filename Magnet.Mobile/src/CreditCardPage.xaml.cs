@@ -230,8 +230,7 @@ namespace Magnet.Mobile
                     return false;
                 }
 
-                if (string.IsNullOrWhiteSpace(ExpireMonthEntry.Text) || string.IsNullOrWhiteSpace(ExpireYearEntry.Text)
-                    || !int.TryParse(ExpireMonthEntry.Text, out _) || !int.TryParse(ExpireYearEntry.Text, out _))
+                if (!int.TryParse(ExpireMonthEntry.Text, out _) || !int.TryParse(ExpireYearEntry.Text, out _))
                 {
                     _messageDialog.Show(Lang.Get(LangKey.WARNING), string.Format(Lang.Get(LangKey.FIELD_IS_REQUIRED_FORMAT), Lang.Get(LangKey.EXPIRE_DATE)), Lang.Get(LangKey.OK));
                     return false;
