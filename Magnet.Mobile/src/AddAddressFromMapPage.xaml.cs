@@ -88,11 +88,14 @@ namespace Magnet.Mobile
             {
                 _waitingDialog.Show(this, Lang.Get(LangKey.PROCESSING));
                 
-                // Only the type, street, directions and phone are sent. Building, floor and
-                // apartment are checked for presence but not passed along. _addressType.Value is
-                // safe here because validation has already rejected a missing type.
+                // The building number goes as the second street line, floor and apartment as the
+                // third. _addressType.Value is safe here because validation has already rejected a
+                // missing type.
                 _shopService.AddAddress(_addressType.Value
-                          , Street1Entry.Text, null, null, null, null
+                          , Street1Entry.Text
+                          , string.Format("{0} {1}", Lang.Get(LangKey.BUILDING_NUMBER), BuildingNoEntry.Text)
+                          , string.Format("{0} {1}, {2} {3}", Lang.Get(LangKey.FLOOR), FloorEntry.Text, Lang.Get(LangKey.APARTMENT_NUMBER), ApartmentNoEntry.Text)
+                          , null, null
                           , null, null, null, null, null
                           , DirectionsEntry.Text, PhoneEntry.Text, HandleAddAddressCompleted);
             }

@@ -435,7 +435,7 @@ namespace Magnet.Mobile
 #if FOREIGN_CODE // RestResponse has no ErrorException, and SoapException (System.Web.Services) is not in netstandard2.0
                     // A SOAP exception is treated as a cart problem. The page is taken off the
                     // stack after the warning, while other failures leave the guest here to retry.
-                    if (response.ErrorException.GetType() == typeof(System.Web.Services.Protocols.SoapException))
+                    if (response.ErrorException is System.Web.Services.Protocols.SoapException)
                     {
                         _messageDialog.Show(Lang.Get(LangKey.WARNING), Lang.Get(LangKey.ERROR_CART_INFORMATION), Lang.Get(LangKey.OK));
 

@@ -257,8 +257,8 @@ namespace Magnet.Mobile
                 // Any other combination goes to ShowErrorMessage, which can receive a null Data.
                 if (response.ResponseStatus == RestResponseStatus.Completed && response.Data != null && response.Data.ErrorCode == 0)
                 {
-                    // The session is stored only when CustomerStatus is 1. For any other status on
-                    // a successful response, the page stays open and shows no message.
+                    // The session is stored only when CustomerStatus is 1. An account that waits
+                    // for its activation is told where its code was sent, and the page closes.
                     if (response.Data.CustomerStatus == 1)
                     {
                         _userService.SessionToken = response.Data.SessionToken;
@@ -269,6 +269,11 @@ namespace Magnet.Mobile
                             // message.
                             Navigation.PopModalAsync();
                         });
+                    }
+                    else
+                    {
+                        var hint = response.Data.CustomerStatus == (byte)CustomerStatus.WaitingForSmsActivation ? LangKey.ACTIVATION_SMS_HINT : LangKey.ACTIVATION_EMAIL_HINT;
+                        _messageDialog.Show(Lang.Get(LangKey.INFORMATION), Lang.Get(hint), Lang.Get(LangKey.OK), () => Navigation.PopModalAsync());
                     }
                 }
                 else

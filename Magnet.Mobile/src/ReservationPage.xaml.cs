@@ -141,12 +141,12 @@ namespace Magnet.Mobile
             // change: one stores _selectedDate, this one updates the label and raises
             // ReservationDateSelected.
             ReservationDatePicker.DateSelected += ReservationDatePicker_SelectedIndexChanged;
-            // A tap marks today as chosen before the picker opens. DateSelected fires only when
-            // the date changes, so confirming the preselected day would otherwise leave
-            // _selectedDate empty.
+            // A tap marks the picker's current day as chosen before the picker opens. DateSelected
+            // fires only when the date changes, so confirming the preselected day would otherwise
+            // leave _selectedDate empty.
             SelectDateValueLabel.GestureRecognizers.Add(new TapGestureRecognizer() { Command = new Command(() =>
             {
-                _selectedDate = DateTime.Now;
+                _selectedDate = ReservationDatePicker.Date;
                 SelectDateValueLabel.Text = _selectedDate.Value.ToShortDateString();
                 ReservationDatePicker.Focus();
             }) });

@@ -43,6 +43,13 @@ namespace Magnet.Mobile.Tests
             var profile = Post(backend, "Account/Login", "companyID=1001&email=john%2Bfood@example.com&password=pw1234").GetProperty("Profile");
             Assert.True(profile.GetProperty("IsEmailMarketingAllowed").GetBoolean());
             Assert.False(profile.GetProperty("IsSmsMarketingAllowed").GetBoolean());
+
+            // company 1003's new accounts wait for the e-mailed code: the page tells so and closes
+            var waiting = backend.Phone(null, new Dictionary<string, string> { ["DEVICE_ASSETS"] = "stubs/AndroidDevice/assets/mail" },
+                "wait", "tap More", "wait", "tap \"My Account\"", "wait", "tap RegisterButton", "type FullNameEntry John Smith", "type MobileEntry 2125550111",
+                "type EmailEntry john@example.com", "type PasswordEntry pw1234", "tap TermsCheckBox", "tap PrivacyCheckBox", "tap RegisterButton", "wait", "tap OK");
+            Assert.Contains("TextView \"Enter the code we sent to your e-mail address.\"", waiting.Screens[^2]);
+            Assert.DoesNotContain("RegisterPage", waiting.Last);
         }
 
         [Fact]
@@ -146,6 +153,12 @@ namespace Magnet.Mobile.Tests
             Assert.Contains("AddressesPage", run.Last);
             Assert.Contains("Label \"Kingdom Centre, King Fahd Rd, Riyadh\"", run.Last);
             Assert.Contains("Label \"Al Faisaliyah Tower, Olaya St, Riyadh, Saudi Arabia\"", run.Last);
+            Post(backend, "Account/VerifyMobileStart", "companyID=1002&mobile=501234567");
+            var token = Post(backend, "Account/VerifyMobileCheck", "companyID=1002&mobile=501234567&code=1234").GetProperty("Data").GetProperty("SessionToken").GetString();
+            using var http = new HttpClient();
+            var added = JsonDocument.Parse(http.GetStringAsync($"http://127.0.0.1:{backend.Port}/v1/CustomerAddress/List?sessionToken={token}").Result).RootElement.GetProperty("Data")[1];
+            Assert.Equal("Building No. 12", added.GetProperty("Street2").GetString());
+            Assert.Equal("Floor 3, Apartment No. 7", added.GetProperty("Street3").GetString());
         }
 
         [Fact]

@@ -125,12 +125,15 @@ namespace Magnet.Mobile.Tests
             "pick ReservationTimePicker 0", $"pick PeopleNumberPicker {people}", $"type MobileEntry {phone}", "tap SaveButton", "wait",
         };
 
-        /// <summary>Tomorrow at 00:00 on a phone west of UTC: a day early it would be in the past.</summary>
+        /// <summary>Tomorrow at 00:00 on a phone west of UTC: a day early it would be in the past. The date's label is
+        /// tapped again and the same day kept.</summary>
         [Fact]
         public void A_reservation_is_sent_for_the_chosen_branch_and_time()
         {
             using var backend = new Backend();
-            var run = backend.Phone(null, Setting("TZ", "America/New_York"), Reserve(1, 4, "2125550123").Prepend("wait").Append("tap OK").ToArray());
+            var steps = Reserve(1, 4, "2125550123").ToList();
+            steps.Insert(3, "tap SelectDateValueLabel");
+            var run = backend.Phone(null, Setting("TZ", "America/New_York"), steps.Prepend("wait").Append("tap OK").ToArray());
 
             Assert.Contains("TextView \"Your reservation request has been sent.\"", run.Screens[^2]);
             Assert.Contains("HomePage", run.Last);

@@ -28,9 +28,12 @@ namespace Magnet.Mobile.Services
             MessagingCenter.Unsubscribe<MessageService, T>(this, messageType);
         }
 
+        /// <summary>
+        /// Subscribers receive the click only when subscribed with T as object; the payload is null.
+        /// </summary>
         public void CartButtonClicked()
         {
-            MessagingCenter.Send(this, MESSAGE_CART_BUTTON_CLICKED);
+            MessagingCenter.Send<MessageService, object>(this, MESSAGE_CART_BUTTON_CLICKED, null);
         }
 
         /// <summary>

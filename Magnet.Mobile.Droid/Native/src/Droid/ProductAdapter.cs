@@ -159,10 +159,8 @@ namespace Magnet.Mobile.Droid
                 var viewHolder = (holder as ProductGridCell);
                 viewHolder.Title = product.Name;
                 viewHolder.Price = product.Price;
-                // A grid cell is not cleared when there is no image, so a recycled cell can keep a
-                // picture from an earlier product.
-                if (product.Image != null)
-                    viewHolder.DownloadImage(product.Image.ThumbnailUrl);
+                // A product without an image clears the picture that a recycled cell may still show.
+                viewHolder.DownloadImage(product.Image?.ThumbnailUrl);
             }
         }
 

@@ -77,9 +77,18 @@ namespace Magnet.Mobile.Droid
 
 		#region Public Methods
 
+		/// <summary>
+		/// A null url clears the picture and drops a download still on its way for an earlier url.
+		/// </summary>
 		public void DownloadImage(string url)
 		{
-			_productWebImageView.DownloadImage(url);
+			if (url != null)
+				_productWebImageView.DownloadImage(url);
+			else
+			{
+				_productWebImageView.Url = null;
+				_productWebImageView.SetImageDrawable(null);
+			}
 		}
 
 		#endregion

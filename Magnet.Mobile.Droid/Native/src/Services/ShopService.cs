@@ -644,7 +644,7 @@ namespace Magnet.Mobile.Services
         /// Card number, expiry, csc and postal code are sent as given. Card data is not checked or
         /// formatted in this method.
         /// </summary>
-        public void CreditCardPayment(string sessionToken, int orderID, string cardHolder, string cardNumber, int expireMonth, int expireYear, int csc, string postalCode, bool saveCard, Action<RestResponse<BaseResponse>> callback)
+        public void CreditCardPayment(string sessionToken, int orderID, string cardHolder, string cardNumber, int expireMonth, int expireYear, string csc, string postalCode, bool saveCard, Action<RestResponse<BaseResponse>> callback)
         {
             var method = new RestRequest("Payment/CreditCard", HttpMethod.POST);
 
